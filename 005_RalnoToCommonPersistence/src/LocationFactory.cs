@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
-using System.Xml.Serialization;
+using RalnoTo.Common.Persistence.Attribute.Xml;
 
 namespace RalnoTo.Common.Persistence
 {

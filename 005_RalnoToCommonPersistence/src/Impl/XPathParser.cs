@@ -181,8 +181,8 @@ namespace RalnoTo.Common.Persistence.Impl
 				while ( xpathStack.Count > 0 )
 				{
 					// Appending a new element directly under the document node would create a
-					// second root element, so it is refused.
-					if ( node.NodeType == XmlNodeType.Document )
+					// second root element, so it is refused once the document has one.
+					if ( node.NodeType == XmlNodeType.Document && ( (XmlDocument) node ).DocumentElement != null )
 					{
 						throw new PersistenceException( "XPath document element does not match existing document element." +
 							"  Documents can only have one document (base) element." );

@@ -81,7 +81,8 @@ namespace RalnoTo.Common.Persistence.Impl
 			}
 
 			// Versions are compared as strings, so "1.0" and "1.00" count as different.
-			if ( realPersistable.Version.CompareTo( serialVersion ) != 0 )
+			// An encrypted element carries its wrapper's version; the serializer checks the real one once decrypted.
+			if ( realPersistable.Version.CompareTo( serialVersion ) != 0 && type.GetCustomAttributes( typeof( Attribute.EncryptedAttribute ), true ).Length == 0 )
 			{
 				// Not equal, try to migrate
 				if ( !migrateVersion )

@@ -452,7 +452,8 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 				if (log.IsDebugEnabled) {
 					log.Debug("Persistable type has version of: "+attributes[VERSION_ATTRIBUTE]);
 				}
-				if (attributes[VERSION_ATTRIBUTE]!=((IPersistable)retrievedValue).Version) {
+				// An encrypted element carries its wrapper's version; the real one is checked once decrypted.
+				if (attributes[VERSION_ATTRIBUTE]!=((IPersistable)retrievedValue).Version && (this.decrypting || type.GetCustomAttributes(typeof(EncryptedAttribute), true).Length==0)) {
 					actualType=MigratorFactory.GetMigrator().GetPreviousVersionType(type, attributes[VERSION_ATTRIBUTE]);
 					if (actualType==null) {
 						throw new PersistenceException("Matching previous version could not be found");
@@ -535,6 +536,11 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 				type=GetTypeFromAttribute(aliasElementAttributes[TYPE_ATTRIBUTE], type);
 			}
 			IList valueList=(IList)Activator.CreateInstance(type);
+			if (reader.IsEmptyElement) {
+				reader.Read();
+				reader.MoveToContent();
+				return valueList;
+			}
 			reader.Read();
 			reader.MoveToContent();
 			while (reader.NodeType==XmlNodeType.Element && expectedSubElementNames.Contains(reader.Name)) {				
@@ -829,7 +835,7 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 				if (log.IsDebugEnabled) {
 					log.Debug("Serializing data type element array: "+memberElementName);
 				}
-				Object[] value=(Object[])memberValue;
+				Array value=(Array)memberValue;
 				string elementName=memberElementName;
 				foreach (Object arrayMemberValue in value) {
 					if (arrayMemberValue!=null) {
@@ -1021,7 +1027,7 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 				}
 			}
 			if (elementName==null) {
-				elementName=((elementAttributes.Length>0)?elementAttributes[0].ElementName:member.Name);
+				elementName=((elementAttributes.Length>0 && elementAttributes[0].ElementName!=null)?elementAttributes[0].ElementName:member.Name);
 			}
 			return elementName;
 		}
@@ -1073,6 +1079,14 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 					}
 				} else if (GetInheritedMemberAttributes(member, typeof(XmlIgnoreAttribute)).Length==0 &&
 					GetInheritedMemberAttributes(member, typeof(XmlAttributeAttribute)).Length==0) {
+					foreach (XmlTypeAliasAttribute alias in (XmlTypeAliasAttribute[])GetInheritedMemberAttributes(member, typeof(XmlTypeAliasAttribute))) {
+						if (alias.Alias!=null && alias.Alias.Equals(reader.Name)) {
+							matchingMember=member;
+						}
+					}
+					if (matchingMember!=null) {
+						break;
+					}
 					if (member.MemberType==MemberTypes.Property) {
 						if (((PropertyInfo)member).Name==reader.Name) {
 							matchingMember=member;
