@@ -1,0 +1,13 @@
+// Replacement for DevExpress's HorzAlignment, written from its callers in 009 (not from the vendor's code or documentation).
+namespace DevExpress.Utils
+{
+	/// <summary>
+	/// Horizontal alignment of a cell's text.
+	/// </summary>
+	public enum HorzAlignment
+	{
+		Default,
+		Near,
+		Far
+	}
+}

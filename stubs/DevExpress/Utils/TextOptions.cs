@@ -1,0 +1,14 @@
+// Replacement for DevExpress's TextOptions, written from its callers in 009 (not from the vendor's code or documentation).
+namespace DevExpress.Utils
+{
+	/// <summary>
+	/// Text layout of an appearance.
+	/// </summary>
+	public class TextOptions
+	{
+		/// <summary>
+		/// Gets or sets the horizontal alignment of the text.
+		/// </summary>
+		public HorzAlignment HAlignment { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+// Replacement for DevExpress's ToolTipTitleItem, written from its callers in 009 (not from the vendor's code or documentation).
+namespace DevExpress.Utils
+{
+	/// <summary>
+	/// The title line of a <see cref="SuperToolTip"/>.
+	/// </summary>
+	public class ToolTipTitleItem : ToolTipItem
+	{
+	}
+}

@@ -1,0 +1,12 @@
+// Replacement for DevExpress's RibbonControlStyle, written from its callers in 009 (not from the vendor's code or documentation).
+namespace DevExpress.XtraBars.Ribbon
+{
+	/// <summary>
+	/// The look of a ribbon.
+	/// </summary>
+	public enum RibbonControlStyle
+	{
+		Default,
+		Office365
+	}
+}

@@ -1,0 +1,12 @@
+// Replacement for DevExpress's RibbonItemStyles, written from its callers in 009 (not from the vendor's code or documentation).
+namespace DevExpress.XtraBars.Ribbon
+{
+	/// <summary>
+	/// How an item is laid out in a ribbon group.
+	/// </summary>
+	public enum RibbonItemStyles
+	{
+		Default,
+		Large
+	}
+}

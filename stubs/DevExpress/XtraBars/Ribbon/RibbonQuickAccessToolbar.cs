@@ -1,0 +1,32 @@
+// Replacement for DevExpress's RibbonQuickAccessToolbar, written from its callers in 009 (not from the vendor's code or documentation).
+using System.IO;
+using System.Text;
+
+namespace DevExpress.XtraBars.Ribbon
+{
+	/// <summary>
+	/// The quick access toolbar of a ribbon.
+	/// </summary>
+	public class RibbonQuickAccessToolbar
+	{
+		internal RibbonQuickAccessToolbar(BarItemLinkCollection itemLinks)
+		{
+			ItemLinks = itemLinks;
+		}
+
+		public BarItemLinkCollection ItemLinks { get; }
+
+		/// <summary>
+		/// Writes the toolbar's layout to the stream, one line per link: the item's name, a tab
+		/// and whether the link is visible. The stream is left open.
+		/// </summary>
+		public void SaveLayoutToStream(Stream stream)
+		{
+			using (StreamWriter writer = new StreamWriter(stream, new UTF8Encoding(false), 1024, true))
+			{
+				foreach (BarItemLink link in ItemLinks)
+					writer.WriteLine(link.Item.Name + "\t" + link.Visible);
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+// Replacement for DevExpress's DrawFocusRectStyle, written from its callers in 009 (not from the vendor's code or documentation).
+namespace DevExpress.XtraTreeList
+{
+	/// <summary>
+	/// How a tree list marks its focused cell.
+	/// </summary>
+	public enum DrawFocusRectStyle
+	{
+		Default,
+		None
+	}
+}
