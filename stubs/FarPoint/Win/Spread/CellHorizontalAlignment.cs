@@ -1,0 +1,13 @@
+// Replaces FarPoint Spread; written from the calls that 007 and 009 make to it.
+namespace FarPoint.Win.Spread
+{
+	/// <summary>
+	/// General puts text on the left and numbers on the right.
+	/// </summary>
+	public enum CellHorizontalAlignment
+	{
+		General,
+		Center,
+		Right,
+	}
+}

@@ -1,0 +1,22 @@
+// Replaces FarPoint Spread; written from the calls that 007 and 009 make to it.
+namespace FarPoint.Win.Spread
+{
+	/// <summary>
+	/// The columns of a sheet.
+	/// </summary>
+	public class Columns
+	{
+		private readonly SheetView _sheet;
+
+		internal Columns(SheetView sheet)
+		{
+			_sheet = sheet;
+		}
+
+		public Column this[int column] => new Column(_sheet, column, column);
+
+		public Column this[int column, int column2] => new Column(_sheet, column, column2);
+
+		public int Count => _sheet.ColumnCount;
+	}
+}

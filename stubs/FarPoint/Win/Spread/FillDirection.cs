@@ -1,0 +1,11 @@
+// Replaces FarPoint Spread; written from the calls that 007 and 009 make to it.
+namespace FarPoint.Win.Spread
+{
+	/// <summary>
+	/// The direction of SheetView.FillRange; the sheets fill to the right only.
+	/// </summary>
+	public enum FillDirection
+	{
+		Right,
+	}
+}
