@@ -1,8 +1,6 @@
 using System;
-using RalnoTo.Questor.Core.ComponentBase;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.Core.Exceptions;
-using RalnoTo.Questor.Core.Log;
 
 namespace RalnoTo.Questor.Domain.Component
 {

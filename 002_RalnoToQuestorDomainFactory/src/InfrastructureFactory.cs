@@ -463,7 +463,7 @@ namespace RalnoTo.Questor.Domain.Factory
                 {
                     double result = PFPowerLineLengthKm();
                     QValue val = _Defaults["LinesPF"];
-                    val.Parse(result, QUnitID.m);
+                    val.Parse(result, QUnitID.Kilometres);
                     return val;
                 }
             }
@@ -684,7 +684,7 @@ namespace RalnoTo.Questor.Domain.Factory
 
                     foreach (QFieldDevComponent comp in _Project.Components)
                     {
-                        if (comp.ComponentType == ComponentType.RegasificationFacility)
+                        if (comp.ComponentType == ComponentType.LngRegasOnshore)
                         {
                             NoOfFac++;
                         }
@@ -700,7 +700,7 @@ namespace RalnoTo.Questor.Domain.Factory
                     int NoInSF = 0;
                     foreach (QFieldDevComponent comp in _Project.Components)
                     {
-                        if (comp.ComponentType == ComponentType.RegasificationFacility)
+                        if (comp.ComponentType == ComponentType.LngRegasOnshore)
                         {
                             // if the regas facility is a 'Distribution Only' regas facility
                             // it is not one of the exporting regas facilities for which power must
@@ -730,7 +730,7 @@ namespace RalnoTo.Questor.Domain.Factory
 
                     foreach (QFieldDevComponent comp in _Project.Components)
                     {
-                        if (comp.ComponentType == ComponentType.RegasificationFacility)
+                        if (comp.ComponentType == ComponentType.LngRegasOnshore)
                         {
                             manHours += ((IOnshoreComponent)comp).Construction_Manhours;
                         }

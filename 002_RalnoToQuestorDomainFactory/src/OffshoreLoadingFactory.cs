@@ -1,9 +1,9 @@
 using System;
+using System.Linq;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.DesignManager;
 
 namespace RalnoTo.Questor.Domain.Factory
 {
@@ -142,11 +142,8 @@ namespace RalnoTo.Questor.Domain.Factory
 								(QUnitID.Metres);
 							break;
 						case linkStatus.TopsidesLink:
-							// LinkStatus may have found the Topside at any index, but only link 0
-							// is read here. If link 0 is not a Topside, the cast gives null and
-							// the depth stays 0.0.
-							Topside topside = _offshoreLoading.InboundLinks[0]
-												as Topside;
+							// The Topside that LinkStatus found, whatever its index.
+							Topside topside = _offshoreLoading.InboundLinks.OfType<Topside>().LastOrDefault();
 							if (topside != null)
 							{
 								waterDepth = topside.Properties["WaterDepth"].ToDouble(QUnitID.Metres);
@@ -192,8 +189,7 @@ namespace RalnoTo.Questor.Domain.Factory
 								(QUnitID.Metres);
 							break;
 						case linkStatus.TopsidesLink:
-							Topside topside = _offshoreLoading.InboundLinks[0]
-												as Topside;
+							Topside topside = _offshoreLoading.InboundLinks.OfType<Topside>().LastOrDefault();
 							if (topside != null)
 							{
 								waterDepth = topside.Properties["WaterDepth"].ToDouble(QUnitID.Metres);
@@ -259,8 +255,7 @@ namespace RalnoTo.Questor.Domain.Factory
 							}
 							break;
 						case linkStatus.TopsidesLink:
-							Topside topside = _offshoreLoading.InboundLinks[0]
-												as Topside;
+							Topside topside = _offshoreLoading.InboundLinks.OfType<Topside>().LastOrDefault();
 							if (topside != null)
 							{
 								// child component
@@ -425,10 +420,10 @@ namespace RalnoTo.Questor.Domain.Factory
 			private QFieldDevProject _project;
 			private OffshoreLoading _OffshoreLoading;
 			/// <summary>
-			/// Defaults are looked up under the Offloading component type name rather than the
+			/// Defaults are looked up under the OffshoreLoading component type name rather than the
 			/// display name. All units of this type therefore share one set of percentages.
 			/// </summary>
-			private string ComponentTypeName = ComponentType.Offloading.ToString();
+			private string ComponentTypeName = ComponentType.OffshoreLoading.ToString();
 			#endregion
 
 			#region Constructors / Destructors

@@ -1,6 +1,4 @@
-using ExceptionTools;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Domain.Component.AttributeStrings;
 using RalnoTo.Questor.Domain.Component.Calculation;
 using IRecalculable = RalnoTo.Questor.Core.IRecalculable;
 

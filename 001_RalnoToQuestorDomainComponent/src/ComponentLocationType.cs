@@ -1,0 +1,11 @@
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// Where a component stands.
+	/// </summary>
+	public enum ComponentLocationType
+	{
+		Offshore,
+		Onshore
+	}
+}

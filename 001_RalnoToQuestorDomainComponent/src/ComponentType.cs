@@ -1,0 +1,24 @@
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// The type of a component. The name of each member is also the key of that type's defaults.
+	/// </summary>
+	public enum ComponentType
+	{
+		/// <summary>
+		/// Not one of the types below, such as a sub-component.
+		/// </summary>
+		None = 0,
+		Topside,
+		Pipeline,
+		OffshoreLoading,
+		UserDefined,
+		ProductionFacility,
+		Terminal,
+		WellpadGroup,
+		Wellpad,
+		LngRegasOnshore,
+		Infrastructure,
+		UserDefinedOnshore
+	}
+}

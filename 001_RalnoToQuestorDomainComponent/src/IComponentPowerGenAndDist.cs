@@ -1,0 +1,10 @@
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// A facility that generates or distributes power.
+	/// </summary>
+	public interface IComponentPowerGenAndDist
+	{
+		PowerGenerationType PowerGenerationAndDistribution();
+	}
+}

@@ -1,0 +1,10 @@
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// A terminal facility.
+	/// </summary>
+	public interface IComponentTerminal
+	{
+		bool RailExport { get; }
+	}
+}

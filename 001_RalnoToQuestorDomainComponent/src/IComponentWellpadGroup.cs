@@ -1,0 +1,9 @@
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// Marks a group of wellpads.
+	/// </summary>
+	public interface IComponentWellpadGroup
+	{
+	}
+}

@@ -1,0 +1,63 @@
+using RalnoTo.Questor.Core;
+using RalnoTo.Questor.DataAccess;
+
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// The roads and power lines of an onshore development. Its adapter derives its inputs from
+	/// the rest of the project; its steel weight is held as data.
+	/// </summary>
+	public class Infrastructure : QFieldDevComponent, IQCostEngine
+	{
+		private readonly QCostValue _rootCostValue = CreateRootCostValue();
+
+		public Infrastructure(string DisplayName) : base(DisplayName)
+		{
+			CreateProperties();
+		}
+
+		public Infrastructure(string DisplayName, string ID) : base(DisplayName, ID)
+		{
+			CreateProperties();
+		}
+
+		private void CreateProperties()
+		{
+			_qPropTE.CreateProperty("SteelWeight", QValueType.Double, QUnitCategoryID.Mass);
+		}
+
+		public override ComponentType ComponentType
+		{
+			get { return ComponentType.Infrastructure; }
+		}
+
+		public override ComponentLocationType ComponentLocation
+		{
+			get { return ComponentLocationType.Onshore; }
+		}
+
+		public QProperties Properties
+		{
+			get { return _qPropTE; }
+		}
+
+		public IInfrastructureAdapter Adapter { get; set; }
+
+		public ICompDecommValuesAdapter DecommAdapter { get; set; }
+
+		public DBReader CostOnshoreDatabase
+		{
+			get { return JetDBReader.CostOnshore; }
+		}
+
+		QCostValue IQCostEngine.RootCostValue
+		{
+			get { return _rootCostValue; }
+		}
+
+		public double ScrapSteelWeightTe()
+		{
+			return _qPropTE["SteelWeight"].ToDouble(QUnitID.tonne);
+		}
+	}
+}

@@ -1,0 +1,63 @@
+using RalnoTo.Questor.Core;
+using RalnoTo.Questor.DataAccess;
+
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// An offshore loading unit. Its adapter derives its inputs from the topside or pipeline that
+	/// feeds it; its steel weight is held as data.
+	/// </summary>
+	public class OffshoreLoading : QFieldDevComponent
+	{
+		private readonly QCostValue _rootCostValue = CreateRootCostValue();
+
+		public OffshoreLoading(string DisplayName) : base(DisplayName)
+		{
+			CreateProperties();
+		}
+
+		public OffshoreLoading(string DisplayName, string ID) : base(DisplayName, ID)
+		{
+			CreateProperties();
+		}
+
+		private void CreateProperties()
+		{
+			_qPropTE.CreateProperty("SteelWeight", QValueType.Double, QUnitCategoryID.Mass);
+		}
+
+		public override ComponentType ComponentType
+		{
+			get { return ComponentType.OffshoreLoading; }
+		}
+
+		public override ComponentLocationType ComponentLocation
+		{
+			get { return ComponentLocationType.Offshore; }
+		}
+
+		public QProperties Properties
+		{
+			get { return _qPropTE; }
+		}
+
+		public IOffshoreLoadingAdapter Adapter { get; set; }
+
+		public ICompDecommValuesAdapter DecommAdapter { get; set; }
+
+		public QCostValue RootCostValue
+		{
+			get { return _rootCostValue; }
+		}
+
+		public DBReader CostDatabase
+		{
+			get { return JetDBReader.Cost; }
+		}
+
+		public double ScrapSteelWeightTe()
+		{
+			return _qPropTE["SteelWeight"].ToDouble(QUnitID.tonne);
+		}
+	}
+}

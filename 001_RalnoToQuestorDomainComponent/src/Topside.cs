@@ -1,0 +1,44 @@
+using RalnoTo.Questor.Core;
+
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// The process deck of an offshore platform.
+	/// </summary>
+	public class Topside : QFieldDevComponent
+	{
+		/// <summary>
+		/// The sub-components a topside may have, by SubComponentSubType.
+		/// </summary>
+		public enum TopsidesSubComponent
+		{
+			OilExport
+		}
+
+		public Topside(string DisplayName) : base(DisplayName)
+		{
+			_qPropTE.CreateProperty("WaterDepth", QValueType.Double, QUnitCategoryID.Length);
+			_qPropTE.CreateProperty("OilProcCapacity", QValueType.Double, QUnitCategoryID.OilFlowRate);
+		}
+
+		public override ComponentType ComponentType
+		{
+			get { return ComponentType.Topside; }
+		}
+
+		public override ComponentLocationType ComponentLocation
+		{
+			get { return ComponentLocationType.Offshore; }
+		}
+
+		public QProperties Properties
+		{
+			get { return _qPropTE; }
+		}
+
+		public QFieldDevSubComponent GetSubComponent(TopsidesSubComponent id)
+		{
+			return GetSubComponent((int)id);
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// A group of onshore wellpads, held in its sub-project.
+	/// </summary>
+	public class WellpadGroup : QFieldDevComponent, IComponentWellpadGroup
+	{
+		public WellpadGroup(string DisplayName) : base(DisplayName) {}
+
+		public override ComponentType ComponentType
+		{
+			get { return ComponentType.WellpadGroup; }
+		}
+
+		public override ComponentLocationType ComponentLocation
+		{
+			get { return ComponentLocationType.Onshore; }
+		}
+
+		public IEnumerable<Wellpad> Wellpads
+		{
+			get { return SubProject.SubComponents.OfType<Wellpad>(); }
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace RalnoTo.Questor.Core
+{
+	/// <summary>
+	/// How a QPrecision's number of places is applied.
+	/// </summary>
+	public enum QPrecisionType
+	{
+		MinimumDecimalPlaces
+	}
+}

@@ -1,0 +1,177 @@
+using System;
+using System.Globalization;
+
+namespace RalnoTo.Questor.Core
+{
+	/// <summary>
+	/// One named value of a component or project: a number, flag or text, held in the default unit
+	/// of its unit category and read in any unit of that category. A value is null until parsed.
+	/// A locked value holds what the user entered: parsing leaves it as it is, so calculations do
+	/// not overwrite it, and only resetting it to null clears it.
+	/// </summary>
+	public class QValue
+	{
+		#region variables
+		private double _number;
+		private string _text;
+		private bool _isNull = true;
+		#endregion
+
+		public QValue(string name, QValueType type, QUnitCategoryID category)
+		{
+			Name = name;
+			DisplayName = name;
+			Type = type;
+			Category = category;
+		}
+
+		#region properties
+		public string Name { get; }
+
+		public string DisplayName { get; set; }
+
+		public QValueType Type { get; }
+
+		public QUnitCategoryID Category { get; }
+
+		public bool IsNull
+		{
+			get { return _isNull; }
+		}
+
+		public bool IsLocked { get; set; }
+
+		public StaticRangeQValueValidator Validator { get; set; }
+		#endregion
+
+		#region parse
+		public void Parse(double value)
+		{
+			Parse(value, QUnitID.eDisplay);
+		}
+
+		/// <summary>
+		/// Sets the value given in the unit; a locked value keeps what it holds.
+		/// </summary>
+		public void Parse(double value, QUnitID unit)
+		{
+			if (IsLocked)
+			{
+				return;
+			}
+			_number = CoreUnitDatabase.Convert(Category, unit, DefaultUnit, value);
+			_text = null;
+			_isNull = false;
+		}
+
+		public void Parse(int value)
+		{
+			Parse((double)value);
+		}
+
+		public void Parse(bool value)
+		{
+			Parse(value ? 1.0 : 0.0);
+		}
+
+		/// <summary>
+		/// Sets a text value; a locked value keeps what it holds.
+		/// </summary>
+		public void Parse(string value)
+		{
+			if (IsLocked)
+			{
+				return;
+			}
+			_text = value;
+			_isNull = false;
+		}
+
+		public void ParseWithinLimits(double value)
+		{
+			ParseWithinLimits(value, QUnitID.eDisplay);
+		}
+
+		/// <summary>
+		/// Sets the value given in the unit, first brought within the validator's limits.
+		/// </summary>
+		public void ParseWithinLimits(double value, QUnitID unit)
+		{
+			if (Validator != null)
+			{
+				value = CoreUnitDatabase.Convert(Category, unit, Validator.Unit, value);
+				unit = Validator.Unit;
+				value = Validator.Clamp(value);
+			}
+			Parse(value, unit);
+		}
+
+		/// <summary>
+		/// Clears the value and its lock.
+		/// </summary>
+		public void ResetToNull()
+		{
+			_number = 0;
+			_text = null;
+			_isNull = true;
+			IsLocked = false;
+		}
+		#endregion
+
+		#region read
+		/// <summary>
+		/// The number in the default unit; a null value reads 0.
+		/// </summary>
+		public double ToDouble()
+		{
+			return _number;
+		}
+
+		public double ToDouble(QUnitID unit)
+		{
+			return CoreUnitDatabase.Convert(Category, DefaultUnit, unit, _number);
+		}
+
+		public double ToDouble(QPrecision precision, QUnitID unit)
+		{
+			return Math.Round(ToDouble(unit), precision.Places);
+		}
+
+		public int ToInt()
+		{
+			return (int)Math.Round(_number);
+		}
+
+		public bool ToBoolean()
+		{
+			return _number != 0;
+		}
+
+		public override string ToString()
+		{
+			if (_isNull)
+			{
+				return string.Empty;
+			}
+			if (Type == QValueType.Text)
+			{
+				return _text;
+			}
+			if (Type == QValueType.Boolean)
+			{
+				return ToBoolean().ToString();
+			}
+			return _number.ToString(CultureInfo.InvariantCulture);
+		}
+		#endregion
+
+		private QUnitID DefaultUnit
+		{
+			get
+			{
+				QUnitCategory category = CoreUnitDatabase.GetQUnitCategory(Category);
+				return category == null ? QUnitID.eDisplay : category.DefaultQUnit.ID;
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace RalnoTo.Questor.Core
+{
+	/// <summary>
+	/// The values touched by one recalculation.
+	/// </summary>
+	public class QValueList : List<QValue>
+	{
+	}
+}
