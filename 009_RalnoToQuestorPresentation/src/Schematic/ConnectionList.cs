@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace RalnoTo.Questor.Presentation
+{
+	/// <summary>
+	/// A list of connections.
+	/// </summary>
+	public class ConnectionList : List<Connection>
+	{
+	}
+}
