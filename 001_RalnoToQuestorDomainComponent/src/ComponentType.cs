@@ -19,6 +19,19 @@ namespace RalnoTo.Questor.Domain.Component
 		Wellpad,
 		LngRegasOnshore,
 		Infrastructure,
-		UserDefinedOnshore
+		UserDefinedOnshore,
+		PipelineOnshore,
+		/// <summary>
+		/// The process units of onshore facilities, which onshore pipelines link.
+		/// </summary>
+		GasProcessing,
+		GasTreating,
+		OilProcessing,
+		LNG,
+		NaturalGasLiquids,
+		OilRefining,
+		OilExport,
+		ProductExport,
+		WaterInjection
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using RalnoTo.Questor.Core;
+using RalnoTo.Questor.Core.Exceptions;
 using RalnoTo.Questor.Domain.Component.Calculation;
 using RalnoTo.Questor.Domain.Project;
 
@@ -34,6 +35,7 @@ namespace RalnoTo.Questor.Domain.Component
 		protected QFieldDevComponent(string DisplayName, string ID)
 		{
 			Name = DisplayName;
+			Alias = DisplayName;
 			_id = ID;
 			_subProject = new QFieldDevSubProject();
 		}
@@ -46,6 +48,11 @@ namespace RalnoTo.Questor.Domain.Component
 
 		#region properties
 		public string Name { get; }
+
+		/// <summary>
+		/// The name the user gives the component; it starts as its display name.
+		/// </summary>
+		public string Alias { get; set; }
 
 		public string ID
 		{
@@ -96,6 +103,11 @@ namespace RalnoTo.Questor.Domain.Component
 		/// </summary>
 		public virtual LinkDirection AttachNeighbourComponent(QFieldDevComponent neighbour, LinkDirection direction)
 		{
+			LinkDirection opposite = direction == LinkDirection.Incoming ? LinkDirection.Outgoing : LinkDirection.Incoming;
+			if (!ValidateLink(neighbour, direction) || !neighbour.ValidateLink(this, opposite))
+			{
+				throw new QInvalidLinkException("Attempt to link components that were not meant to be linked");
+			}
 			if (direction == LinkDirection.Incoming)
 			{
 				_inNeighbourComponents.Add(neighbour);
@@ -110,6 +122,15 @@ namespace RalnoTo.Questor.Domain.Component
 		}
 
 		/// <summary>
+		/// Whether the component may be linked at that end of this one; both ends of a link are
+		/// asked before it is made. Every link is valid unless a component model says otherwise.
+		/// </summary>
+		protected virtual bool ValidateLink(QFieldDevComponent component, LinkDirection direction)
+		{
+			return true;
+		}
+
+		/// <summary>
 		/// Removes every link between this component and the neighbour, from both ends.
 		/// </summary>
 		public virtual void DetachNeighbourComponent(QFieldDevComponent neighbour)
@@ -118,6 +139,18 @@ namespace RalnoTo.Questor.Domain.Component
 			_outNeighbourComponents.Remove(neighbour);
 			neighbour._inNeighbourComponents.Remove(this);
 			neighbour._outNeighbourComponents.Remove(this);
+		}
+		#endregion
+
+		#region messages
+		/// <summary>
+		/// Raised when the component reports an error or a warning to the user.
+		/// </summary>
+		public event EventHandler<QMessageEventArgs> MessageRaised;
+
+		public void RaiseMessage(QMessageEventArgs message)
+		{
+			MessageRaised?.Invoke(this, message);
 		}
 		#endregion
 
@@ -158,6 +191,23 @@ namespace RalnoTo.Questor.Domain.Component
 				result => new QValueCalculationArgs<TAdapter>(adapter(), result));
 		}
 		#endregion
+
+		/// <summary>
+		/// Checks/fixes special cases before all calculations are performed.
+		/// </summary>
+		/// <returns>True if any calculation should be redone</returns>
+		public virtual bool CheckSpecialCases()
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// The cost of the parent cost tree that stands for the named proxy.
+		/// </summary>
+		protected virtual QCostValue ReturnQCostValueByProxyName(QCostValue parentCostValue, string proxyName)
+		{
+			return parentCostValue.ReturnQCostValue(proxyName);
+		}
 
 		/// <summary>
 		/// A cost tree broken down into the capex items every component is costed by.

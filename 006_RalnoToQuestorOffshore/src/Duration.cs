@@ -62,20 +62,20 @@ namespace RalnoTo.Questor.Offshore
                     highWater = waterDepthM; // no high water
                     break;
                 case LinePipeLayVessel.ReelShipSteel:
-                    highWater = DataItemEN.COST_LAY_REEL_HIGH_WATER;
+                    highWater = _technicalRegionalDatabase.GetItem(DataItemEN.COST_LAY_REEL_HIGH_WATER, QUnitID.METRE);
                     break;
                 case LinePipeLayVessel.JLay:
-                    highWater = DataItemEN.COST_LAY_J_HIGH_WATER;
+                    highWater = _technicalRegionalDatabase.GetItem(DataItemEN.COST_LAY_J_HIGH_WATER, QUnitID.METRE);
                     break;
                 case LinePipeLayVessel.Solitaire:
                     // Solitaire shares the J-lay depth limit.
-                    highWater = DataItemEN.COST_LAY_J_HIGH_WATER;
+                    highWater = _technicalRegionalDatabase.GetItem(DataItemEN.COST_LAY_J_HIGH_WATER, QUnitID.METRE);
                     break;
                 case LinePipeLayVessel.SLay:
-                    highWater = DataItemEN.COST_LAY_S_HIGH_WATER;
+                    highWater = _technicalRegionalDatabase.GetItem(DataItemEN.COST_LAY_S_HIGH_WATER, QUnitID.METRE);
                     break;
                 case LinePipeLayVessel.SLayDP:
-                    highWater = DataItemEN.COST_LAY_S_DP_HIGH_WATER;
+                    highWater = _technicalRegionalDatabase.GetItem(DataItemEN.COST_LAY_S_DP_HIGH_WATER, QUnitID.METRE);
                     break;
                 default:
                     // Any vessel value not listed throws here, before any database read.

@@ -1,5 +1,5 @@
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.CoreUnitDatabase;
+using static RalnoTo.Questor.Core.CoreUnitDatabase;
 using RalnoTo.Questor.Domain.Component;
 
 namespace RalnoTo.Questor.Offshore {

@@ -175,7 +175,7 @@ namespace RalnoTo.Questor.Offshore
 
         private static bool UseReelShip(double lengthKm, double diameterInches)
         {
-            foreach (var (maxDiameterInches, minLengthKm) in TechnicalLayVesselDefaultData.GetReelShipThresholds)
+            foreach (var (maxDiameterInches, minLengthKm) in TechnicalLayVesselDefaultData.GetReelShipThresholds())
             {
                 // A pipe qualifies if it falls within any one threshold pair, with both limits
                 // inclusive. The name minLengthKm is used here as an upper bound on length.

@@ -27,6 +27,14 @@ namespace RalnoTo.Questor.Core
 			return value;
 		}
 
+		/// <summary>
+		/// True when a value of that name was created.
+		/// </summary>
+		public bool ItemExists(string name)
+		{
+			return _items.ContainsKey(name);
+		}
+
 		public QValue CreateProperty(string name, QValueType type)
 		{
 			return CreateProperty(name, type, QUnitCategoryID.eNone);
@@ -40,6 +48,25 @@ namespace RalnoTo.Questor.Core
 			QValue value = new QValue(name, type, category);
 			_items[name] = value;
 			return value;
+		}
+
+		/// <summary>
+		/// Creates a null integer value that holds one of the options' values.
+		/// </summary>
+		public QValue CreateProperty(string name, QValueEnumOption[] options)
+		{
+			QValue value = CreateProperty(name, QValueType.Integer);
+			value.EnumOptions = options;
+			return value;
+		}
+
+		/// <summary>
+		/// Holds the value itself under its name, replacing any value of that name, so that this
+		/// container and the one the value came from share it.
+		/// </summary>
+		public void AddQValueByRef(QValue value)
+		{
+			_items[value.Name] = value;
 		}
 	}
 }

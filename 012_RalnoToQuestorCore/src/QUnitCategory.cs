@@ -22,5 +22,30 @@ namespace RalnoTo.Questor.Core
 		/// The unit a value of this category is held in; conversions go through it.
 		/// </summary>
 		public QUnit DefaultQUnit { get; }
+
+		/// <summary>
+		/// The unit of that id; a unit of another category is refused.
+		/// </summary>
+		public QUnit GetQUnit(QUnitID id)
+		{
+			return CoreUnitDatabase.GetUnit(ID, id);
+		}
+
+		/// <summary>
+		/// Converts a value of this category from one unit to another.
+		/// </summary>
+		public double Convert(QUnitID from, QUnitID to, double value)
+		{
+			return CoreUnitDatabase.Convert(ID, from, to, value);
+		}
+
+		/// <summary>
+		/// Converts a rate per unit of this category, such as a cost per barrel, from a rate per
+		/// one unit to a rate per the other: 10 per barrel is about 62.9 per cubic metre.
+		/// </summary>
+		public double ConvertUnitRate(QUnitID from, QUnitID to, double rate)
+		{
+			return rate * CoreUnitDatabase.Convert(ID, to, from, 1.0);
+		}
 	}
 }

@@ -15,6 +15,7 @@ namespace RalnoTo.Questor.Core
 		private double _number;
 		private string _text;
 		private bool _isNull = true;
+		private double[] _yearly;
 		#endregion
 
 		public QValue(string name, QValueType type, QUnitCategoryID category)
@@ -42,6 +43,11 @@ namespace RalnoTo.Questor.Core
 		public bool IsLocked { get; set; }
 
 		public StaticRangeQValueValidator Validator { get; set; }
+
+		/// <summary>
+		/// The values an enumerated value may hold, each with its text; null for other values.
+		/// </summary>
+		public QValueEnumOption[] EnumOptions { get; internal set; }
 		#endregion
 
 		#region parse
@@ -107,12 +113,31 @@ namespace RalnoTo.Questor.Core
 		}
 
 		/// <summary>
+		/// Sets a value of one number a year, given in the unit; a locked value keeps what it
+		/// holds.
+		/// </summary>
+		public void Parse(double[] values, QUnitID unit)
+		{
+			if (IsLocked)
+			{
+				return;
+			}
+			_yearly = new double[values.Length];
+			for (int i = 0; i < values.Length; i++)
+			{
+				_yearly[i] = CoreUnitDatabase.Convert(Category, unit, DefaultUnit, values[i]);
+			}
+			_isNull = false;
+		}
+
+		/// <summary>
 		/// Clears the value and its lock.
 		/// </summary>
 		public void ResetToNull()
 		{
 			_number = 0;
 			_text = null;
+			_yearly = null;
 			_isNull = true;
 			IsLocked = false;
 		}
@@ -130,6 +155,37 @@ namespace RalnoTo.Questor.Core
 		public double ToDouble(QUnitID unit)
 		{
 			return CoreUnitDatabase.Convert(Category, DefaultUnit, unit, _number);
+		}
+
+		/// <summary>
+		/// The number in the unit of that id.
+		/// </summary>
+		public double ToDouble(ulong unit)
+		{
+			return ToDouble((QUnitID)unit);
+		}
+
+		/// <summary>
+		/// The yearly numbers in the default unit, one a year; a value without them has none.
+		/// </summary>
+		public double[] ToArray()
+		{
+			return ToArray(DefaultUnit);
+		}
+
+		public double[] ToArray(QUnitID unit)
+		{
+			double[] values = new double[_yearly == null ? 0 : _yearly.Length];
+			for (int i = 0; i < values.Length; i++)
+			{
+				values[i] = CoreUnitDatabase.Convert(Category, DefaultUnit, unit, _yearly[i]);
+			}
+			return values;
+		}
+
+		public double[] ToArray(ulong unit)
+		{
+			return ToArray((QUnitID)unit);
 		}
 
 		public double ToDouble(QPrecision precision, QUnitID unit)

@@ -7,5 +7,12 @@ namespace RalnoTo.Questor.Core
 	/// </summary>
 	public class QValueList : List<QValue>
 	{
+		public QValueList()
+		{
+		}
+
+		public QValueList(IEnumerable<QValue> values) : base(values)
+		{
+		}
 	}
 }

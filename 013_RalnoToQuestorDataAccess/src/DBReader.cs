@@ -44,15 +44,120 @@ namespace RalnoTo.Questor.DataAccess
 		/// </summary>
 		public double GetItem(DataItem item, QUnitID unit)
 		{
-			string id = item.ID.ToString(CultureInfo.InvariantCulture);
-			XElement element = _database.Elements("Item").FirstOrDefault(e => (string)e.Attribute("id") == id);
+			XElement element = FindItem(item);
 			if (element == null)
 			{
-				throw new KeyNotFoundException("Data item " + id + " is not in database " + (string)_database.Attribute("name") + ".");
+				throw new KeyNotFoundException("Data item " + item.ID + " is not in database " + (string)_database.Attribute("name") + ".");
 			}
-			QUnitID itemUnit = (QUnitID)(ulong)element.Attribute("unit");
-			QUnitCategoryID category = itemUnit == QUnitID.eDisplay ? QUnitCategoryID.eNone : CoreUnitDatabase.GetQUnit(itemUnit).Category;
-			return CoreUnitDatabase.Convert(category, itemUnit, unit, (double)element.Attribute("value"));
+			return Convert(element, (double)element.Attribute("value"), unit);
+		}
+
+		/// <summary>
+		/// The item's value in the unit it is held in.
+		/// </summary>
+		public double GetItem(DataItem item)
+		{
+			return GetItem(item, QUnitID.eDisplay);
+		}
+
+		/// <summary>
+		/// Whether the database holds the item, to be read in the unit.
+		/// </summary>
+		public bool IsDataItemPresent(DataItem item, QUnitID unit)
+		{
+			return FindItem(item) != null;
+		}
+
+		/// <summary>
+		/// Looks the key up in a table: the row taken is the first, in key order, whose key is not
+		/// below it, or the last row for a key past them all. Returns that row's value column.
+		/// </summary>
+		public double GetItemFromTable(DataItem table, double key, DataItem keyColumn, QUnitID keyUnit, DataItem valueColumn, QUnitID valueUnit)
+		{
+			XElement tableElement = FindTable(table.ID);
+			XElement keyColumnElement = FindColumn(tableElement, keyColumn.ID);
+			XElement[] rows = tableElement.Elements("Row")
+				.OrderBy(r => Convert(keyColumnElement, (double)r.Attribute("c" + keyColumn.ID), keyUnit))
+				.ToArray();
+			if (rows.Length == 0)
+			{
+				throw new KeyNotFoundException("Table " + table.ID + " has no rows.");
+			}
+			XElement row = rows.FirstOrDefault(r => Convert(keyColumnElement, (double)r.Attribute("c" + keyColumn.ID), keyUnit) >= key) ?? rows[rows.Length - 1];
+			return Convert(FindColumn(tableElement, valueColumn.ID), (double)row.Attribute("c" + valueColumn.ID), valueUnit);
+		}
+
+		public double GetItemFromTable(DataItem.DataItemCG table, double key, int keyColumn, QUnitID keyUnit, int valueColumn, QUnitID valueUnit)
+		{
+			return GetItemFromTable((DataItem)(int)table, key, (DataItem)keyColumn, keyUnit, (DataItem)valueColumn, valueUnit);
+		}
+
+		/// <summary>
+		/// The value column of the table's row with the largest key.
+		/// </summary>
+		public double GetMaxFromTable(DataItem.DataItemCG table, tblInsBarge keyColumn, tblInsBarge valueColumn, QUnitID valueUnit)
+		{
+			return GetItemFromTable(table, double.MaxValue, (int)keyColumn, QUnitID.eDisplay, (int)valueColumn, valueUnit);
+		}
+
+		/// <summary>
+		/// The text in the value column of the table's row whose key column holds the key; a key
+		/// the table lacks is refused.
+		/// </summary>
+		public string GetItemTextFromTable<TColumn>(DataItem table, string key, TColumn keyColumn, TColumn valueColumn)
+		{
+			string keyName = string.Format(CultureInfo.InvariantCulture, "c{0}", keyColumn);
+			XElement row = FindTable(table.ID).Elements("Row").FirstOrDefault(r => (string)r.Attribute(keyName) == key);
+			if (row == null)
+			{
+				throw new KeyNotFoundException("Table " + table.ID + " has no row " + key + ".");
+			}
+			return (string)row.Attribute(string.Format(CultureInfo.InvariantCulture, "c{0}", valueColumn));
+		}
+
+		/// <summary>
+		/// The flag (true or false) in the value column of the table's row whose key column holds
+		/// the key; a key the table lacks is refused.
+		/// </summary>
+		public bool GetItemAsBooleanFromTable<TColumn>(DataItem table, string key, TColumn keyColumn, TColumn valueColumn)
+		{
+			return bool.Parse(GetItemTextFromTable(table, key, keyColumn, valueColumn));
+		}
+
+		private XElement FindItem(DataItem item)
+		{
+			string id = item.ID.ToString(CultureInfo.InvariantCulture);
+			return _database.Elements("Item").FirstOrDefault(e => (string)e.Attribute("id") == id);
+		}
+
+		private XElement FindTable(int id)
+		{
+			XElement table = _database.Elements("Table").FirstOrDefault(t => (int?)t.Attribute("id") == id);
+			if (table == null)
+			{
+				throw new KeyNotFoundException("Table " + id + " is not in database " + (string)_database.Attribute("name") + ".");
+			}
+			return table;
+		}
+
+		private static XElement FindColumn(XElement table, int id)
+		{
+			XElement column = table.Elements("Column").FirstOrDefault(c => (int)c.Attribute("id") == id);
+			if (column == null)
+			{
+				throw new KeyNotFoundException("Table " + (string)table.Attribute("id") + " has no column " + id + ".");
+			}
+			return column;
+		}
+
+		/// <summary>
+		/// A value held in the unit that the element names, converted to the unit.
+		/// </summary>
+		private static double Convert(XElement element, double value, QUnitID unit)
+		{
+			QUnitID held = (QUnitID)(ulong)element.Attribute("unit");
+			QUnitCategoryID category = held == QUnitID.eDisplay ? QUnitCategoryID.eNone : CoreUnitDatabase.GetQUnit(held).Category;
+			return CoreUnitDatabase.Convert(category, held, unit, value);
 		}
 
 		/// <summary>

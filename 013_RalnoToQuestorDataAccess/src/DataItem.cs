@@ -3,7 +3,7 @@ namespace RalnoTo.Questor.DataAccess
 	/// <summary>
 	/// The id of one item of a reference database.
 	/// </summary>
-	public struct DataItem
+	public partial struct DataItem
 	{
 		/// <summary>
 		/// The value of steel scrap per tonne.

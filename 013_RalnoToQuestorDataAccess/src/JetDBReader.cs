@@ -33,6 +33,22 @@ namespace RalnoTo.Questor.DataAccess
 			get { return Open("Cost"); }
 		}
 
+		/// <summary>
+		/// The offshore technical database of the region.
+		/// </summary>
+		public static DBReader Technical
+		{
+			get { return Open("Technical"); }
+		}
+
+		/// <summary>
+		/// The technical data that holds everywhere.
+		/// </summary>
+		public static DBReader TechnicalGlobal
+		{
+			get { return Open("TechnicalGlobal"); }
+		}
+
 		private static DBReader Open(string name)
 		{
 			if (_root == null)

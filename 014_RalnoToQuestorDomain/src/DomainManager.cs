@@ -21,6 +21,7 @@ namespace RalnoTo.Questor.Domain
 			{
 				{ ComponentType.Infrastructure, new InfrastructureFactory() },
 				{ ComponentType.OffshoreLoading, new OffshoreLoadingFactory() },
+				{ ComponentType.Pipeline, new PipelineFactory() },
 				{ ComponentType.UserDefined, new UserDefinedFactory() },
 				{ ComponentType.UserDefinedOnshore, new UserDefinedOnshoreFactory() }
 			};

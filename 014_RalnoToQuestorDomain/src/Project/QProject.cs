@@ -19,5 +19,23 @@ namespace RalnoTo.Questor.Domain.Project
 		{
 			_components.Add(component);
 		}
+
+		public void RemoveComponent(QFieldDevComponent component)
+		{
+			_components.Remove(component);
+		}
+
+		public void Clear()
+		{
+			_components.Clear();
+		}
+
+		/// <summary>
+		/// The first component of that name, or null.
+		/// </summary>
+		public QFieldDevComponent FindComponentByName(string name)
+		{
+			return _components.Find(c => c.Name == name);
+		}
 	}
 }

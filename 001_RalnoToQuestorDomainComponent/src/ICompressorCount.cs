@@ -1,0 +1,9 @@
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// A component that may hold compressors.
+	/// </summary>
+	public interface ICompressorCount
+	{
+	}
+}

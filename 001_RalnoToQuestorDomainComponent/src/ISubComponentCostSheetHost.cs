@@ -1,0 +1,9 @@
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// A component whose cost sheet holds the costs of its sub-components.
+	/// </summary>
+	public interface ISubComponentCostSheetHost
+	{
+	}
+}

@@ -1,0 +1,16 @@
+namespace RalnoTo.Questor.Domain.Component.Leasing
+{
+	/// <summary>
+	/// A component that may be leased instead of bought: the costs its lease fee must cover.
+	/// </summary>
+	public interface ILease
+	{
+		bool IsLeased { get; }
+
+		double TotalCapexCost { get; }
+
+		double TotalDecomCost { get; }
+
+		double ScrapCost { get; }
+	}
+}
