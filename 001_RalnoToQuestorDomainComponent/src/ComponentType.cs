@@ -32,6 +32,23 @@ namespace RalnoTo.Questor.Domain.Component
 		OilRefining,
 		OilExport,
 		ProductExport,
-		WaterInjection
+		WaterInjection,
+		/// <summary>
+		/// The types the OPEX sheets count; other spellings of a type are aliases.
+		/// </summary>
+		Jacket,
+		GBS,
+		Subsea,
+		Drilling,
+		DrillingOnshore,
+		PowerCableOffshore,
+		WindFarmOffshore,
+		FixedPlatform,
+		ArcticFPSO,
+		LngLiquefactionOnshore,
+		OffshoreDrilling = Drilling,
+		Platform = Topside,
+		QTWellpadGroup = WellpadGroup,
+		ctWindFarmOffshore = WindFarmOffshore
 	}
 }

@@ -6,6 +6,12 @@ namespace RalnoTo.Questor.Domain.Component
 	public enum LinkDirection
 	{
 		Incoming,
-		Outgoing
+		Outgoing,
+		/// <summary>
+		/// The components linked below a component on the schematic, that is at its incoming end.
+		/// </summary>
+		Down = Incoming,
+		AllInboundLinks = Incoming,
+		Downstream = Incoming
 	}
 }

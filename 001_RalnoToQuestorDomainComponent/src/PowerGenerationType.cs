@@ -12,6 +12,16 @@ namespace RalnoTo.Questor.Domain.Component
 		/// <summary>
 		/// Generates none; it receives power and distributes it.
 		/// </summary>
-		DistributionOnly
+		DistributionOnly,
+
+		// The spellings the OPEX sheets use: generation on the facility, and power from outside.
+		PowerGridVoltage = LocalGeneration,
+		OnSite = LocalGeneration,
+		DerivedFromGas = LocalGeneration,
+		Other = LocalGeneration,
+		Grid = DistributionOnly,
+		FromGrid = DistributionOnly,
+		ExternalImport = DistributionOnly,
+		OffShore = DistributionOnly
 	}
 }

@@ -5,14 +5,22 @@ namespace RalnoTo.Questor.Domain.Component
 	/// <summary>
 	/// An onshore production facility. Its power type and construction man-hours are held as data.
 	/// </summary>
-	public class ProductionFacility : QFieldDevComponent, IComponentPowerGenAndDist, IOnshoreComponent
+	public partial class ProductionFacility : QFieldDevComponent, IComponentPowerGenAndDist, IOnshoreComponent
 	{
 		/// <summary>
 		/// The sub-components a production facility may have, by SubComponentSubType.
 		/// </summary>
 		public enum ProductionFacilitySubComponent
 		{
-			ProcessMachinery
+			ProcessMachinery,
+			PowerGeneration,
+			Utilities,
+			Dimensions,
+			WaterInjection,
+			Export,
+			GProc,
+			PFPowerGeneration = PowerGeneration,
+			PFUtilities = Utilities
 		}
 
 		public ProductionFacility(string DisplayName) : base(DisplayName)

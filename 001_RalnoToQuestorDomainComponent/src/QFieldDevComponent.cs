@@ -80,6 +80,27 @@ namespace RalnoTo.Questor.Domain.Component
 		}
 
 		/// <summary>
+		/// True when the user keeps the component on the schematic but out of the OPEX sheets.
+		/// </summary>
+		public bool GhostedOpex { get; set; }
+
+		/// <summary>
+		/// The neighbours linked at that end.
+		/// </summary>
+		public ComponentLinkList ComponentList(LinkDirection direction)
+		{
+			return direction == LinkDirection.Incoming ? _inNeighbourComponents : _outNeighbourComponents;
+		}
+
+		/// <summary>
+		/// True for a component that carries a topside: a jacket, a gravity base or a floater.
+		/// </summary>
+		public bool IsSubstructure()
+		{
+			return this is IComponentSubstructure;
+		}
+
+		/// <summary>
 		/// The sub-components of this component.
 		/// </summary>
 		public QFieldDevSubProject SubProject

@@ -5,17 +5,29 @@ namespace RalnoTo.Questor.Domain.Component
 	/// <summary>
 	/// The process deck of an offshore platform.
 	/// </summary>
-	public class Topside : QFieldDevComponent
+	public partial class Topside : QFieldDevComponent
 	{
 		/// <summary>
 		/// The sub-components a topside may have, by SubComponentSubType.
 		/// </summary>
 		public enum TopsidesSubComponent
 		{
-			OilExport
+			OilExport,
+			PowerRequirements,
+			Utilities = 11000
 		}
 
 		public Topside(string DisplayName) : base(DisplayName)
+		{
+			CreateProperties();
+		}
+
+		public Topside(string DisplayName, string ID) : base(DisplayName, ID)
+		{
+			CreateProperties();
+		}
+
+		private void CreateProperties()
 		{
 			_qPropTE.CreateProperty("WaterDepth", QValueType.Double, QUnitCategoryID.Length);
 			_qPropTE.CreateProperty("OilProcCapacity", QValueType.Double, QUnitCategoryID.OilFlowRate);

@@ -21,7 +21,7 @@ namespace RalnoTo.Questor.Domain.Component
             string lengthUnitName = lengthUnit.Name;
             string lengthUnitAbbr = lengthUnit.Abbr;
             QUnitID lengthUnitID = lengthUnit.ID;
-            QUnit moneyUnit = CoreUnitDatabase.QUnitDatabase.GetQUnitCategory(QUnitCategoryID.Money).DefaultQUnit;
+            QUnit moneyUnit = CoreUnitDatabase.QUnitDatabase.GetQUnitCategory(QUnitCategoryID.QVT_NominalMetricPipeDiameter).DefaultQUnit;
             string moneyName = moneyUnit.Name;
             string moneyAbbr = moneyUnit.Abbr;
 

@@ -3,7 +3,6 @@ using System;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Core.UnitConversion;
 using RalnoTo.Questor.Core.Technical;
-using RalnoTo.Questor.Core.PropertyValidators;
 using RalnoTo.Questor.Domain.Component.SulphurHandling;
 
 namespace RalnoTo.Questor.Domain.Component
@@ -178,7 +177,7 @@ namespace RalnoTo.Questor.Domain.Component
 				(QUnitCategoryID)QUnitCategoryIDs.Density);
 
 			QValue sulphurProd = properties.CreateProperty(PropertyName.SulphurProductionQuantity, QValueType.Double, 
-				(QUnitCategoryID)QUnitCategoryIDs.MoleWeightFlow);
+				(QUnitCategoryID)QUnitCategoryIDs.MassFlow);
 			sulphurProd.DisplayName = "Sulphur quantity";
 
 			StaticRangeQValueValidator sulphurQtyValidator =  new StaticRangeQValueValidator((QUnitID)QUnitIDs.TonnesPerDay);		
@@ -373,7 +372,7 @@ namespace RalnoTo.Questor.Domain.Component
 			ResetSizes();
 
 			double design = 4d;
-			double outletPressure = GasProcessing.DesignPressure(design);
+			double outletPressure = GasProcessingDesign.DesignPressure(design);
 			// range 20 - 90% / 0.2 - 0.9
 			double H2SConcentrationPer = (_H2SContent / 1e6) * 100;
 			double H2SConcentration = 0;
@@ -580,7 +579,7 @@ namespace RalnoTo.Questor.Domain.Component
 			{
 				double Length;
 				double Diameter;
-				weight = GasProcessing.VesselWeight(actualFlowm3PerS, liquidDensitykgPerm3, 
+				weight = GasProcessingDesign.VesselWeight(actualFlowm3PerS, liquidDensitykgPerm3, 
 										gasDensitykgPerM3, designPressureBar, out Length, out Diameter, out area);
 			}
 

@@ -41,6 +41,22 @@ namespace RalnoTo.Questor.Core
 		}
 
 		/// <summary>
+		/// The costs this cost is the sum of, under their names.
+		/// </summary>
+		public QCostValueLineItems LineItems
+		{
+			get
+			{
+				QCostValueLineItems items = new QCostValueLineItems();
+				foreach (QCostValue lineItem in _lineItems)
+				{
+					items.Add(lineItem.Name, lineItem);
+				}
+				return items;
+			}
+		}
+
+		/// <summary>
 		/// The named cost of this tree, or 0 when the tree has none of that name.
 		/// </summary>
 		public double ExtractCost(string name)

@@ -31,6 +31,11 @@ namespace RalnoTo.Questor.Core
 
 		public string DisplayName { get; set; }
 
+		/// <summary>
+		/// What the value is, told to the user.
+		/// </summary>
+		public string Description { get; set; }
+
 		public QValueType Type { get; }
 
 		public QUnitCategoryID Category { get; }

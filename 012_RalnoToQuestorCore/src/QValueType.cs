@@ -44,6 +44,7 @@ namespace RalnoTo.Questor.Core
 		YesNo = Boolean,
 		TrueFalse = Boolean,
 		String = Text,
+		Str = Text,
 		Literal = Text
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -122,6 +123,73 @@ namespace RalnoTo.Questor.DataAccess
 		public bool GetItemAsBooleanFromTable<TColumn>(DataItem table, string key, TColumn keyColumn, TColumn valueColumn)
 		{
 			return bool.Parse(GetItemTextFromTable(table, key, keyColumn, valueColumn));
+		}
+
+		/// <summary>
+		/// The item of that number, converted to the unit of that number.
+		/// </summary>
+		public double GetItem(ulong item, ulong unit)
+		{
+			return GetItem((DataItem)(int)item, (QUnitID)unit);
+		}
+
+		public double GetItem(ulong item, QUnitID unit)
+		{
+			return GetItem((DataItem)(int)item, unit);
+		}
+
+		/// <summary>
+		/// The item of that number in the unit it is held in.
+		/// </summary>
+		public double GetItem(ulong item)
+		{
+			return GetItem((DataItem)(int)item);
+		}
+
+		public double GetItem(DataDictionaryAttributeIDs item, QUnitID unit)
+		{
+			return GetItem((DataItem)(int)item, unit);
+		}
+
+		public bool IsDataItemPresent(ulong item, ulong unit)
+		{
+			return IsDataItemPresent((DataItem)(int)item, (QUnitID)unit);
+		}
+
+		/// <summary>
+		/// Looks the key up in a table, as GetItemFromTable does, with the table, its columns and
+		/// the key's unit given by their numbers; the value comes in the unit it is held in.
+		/// </summary>
+		public double GetItemFromTable(ulong table, double key, int keyColumn, ulong keyUnit, int valueColumn)
+		{
+			return GetItemFromTable((DataItem)(int)table, key, (DataItem)keyColumn, (QUnitID)keyUnit, (DataItem)valueColumn, QUnitID.eDisplay);
+		}
+
+		/// <summary>
+		/// Looks the key up in a table whose columns an enum names by their numbers.
+		/// </summary>
+		public double GetItemFromTable<TColumn>(DataItem table, double key, TColumn keyColumn, QUnitID keyUnit, TColumn valueColumn, QUnitID valueUnit)
+			where TColumn : struct, IConvertible
+		{
+			return GetItemFromTable(table, key, (DataItem)keyColumn.ToInt32(CultureInfo.InvariantCulture), keyUnit,
+				(DataItem)valueColumn.ToInt32(CultureInfo.InvariantCulture), valueUnit);
+		}
+
+		/// <summary>
+		/// As the lookup above, with the value in the unit it is held in.
+		/// </summary>
+		public double GetItemFromTable<TColumn>(DataItem table, double key, TColumn keyColumn, QUnitID keyUnit, TColumn valueColumn)
+			where TColumn : struct, IConvertible
+		{
+			return GetItemFromTable(table, key, keyColumn, keyUnit, valueColumn, QUnitID.eDisplay);
+		}
+
+		/// <summary>
+		/// The symbol the database's costs are written with.
+		/// </summary>
+		public string GetCurrencySymbol()
+		{
+			return CurrencyAbbreviation;
 		}
 
 		private XElement FindItem(DataItem item)

@@ -23,7 +23,9 @@ namespace RalnoTo.Questor.Domain
 				{ ComponentType.OffshoreLoading, new OffshoreLoadingFactory() },
 				{ ComponentType.Pipeline, new PipelineFactory() },
 				{ ComponentType.UserDefined, new UserDefinedFactory() },
-				{ ComponentType.UserDefinedOnshore, new UserDefinedOnshoreFactory() }
+				{ ComponentType.UserDefinedOnshore, new UserDefinedOnshoreFactory() },
+				{ ComponentType.PipelineOnshore, new PipelineOnshoreFactory() },
+				{ ComponentType.GasProcessing, new GasProcessingFactory() }
 			};
 		}
 

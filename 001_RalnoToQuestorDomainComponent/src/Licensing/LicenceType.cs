@@ -1,10 +1,17 @@
 namespace RalnoTo.Questor.Domain.Component.Licensing
 {
 	/// <summary>
-	/// A licence a user must hold to use a kind of component.
+	/// A licence a user must hold to use a kind of component, or to cost its decommissioning.
 	/// </summary>
 	public enum LicenceType
 	{
-		Onshore
+		Onshore,
+		Offshore,
+		LngRegas,
+		LngLiquefaction,
+		DecomOffshore,
+		DecomOnshore,
+		DecomLngRegas,
+		DecomLngLiquefaction
 	}
 }

@@ -5,5 +5,6 @@ namespace RalnoTo.Questor.Domain.Component.Metrics
 	/// </summary>
 	public interface IComponentMetricsSectionProvider
 	{
+		MetricsSection GetMetricsSection(ComponentMetricsSectionArgs args);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using RalnoTo.Questor.Core;
 
@@ -47,7 +48,7 @@ namespace RalnoTo.Questor.Domain.Component.PipeSize
 		/// <summary>
 		/// A diameter above every size keeps its own value.
 		/// </summary>
-		private static double Nominal(double inches, System.Collections.Generic.IList<double> sizes)
+		private static double Nominal(double inches, IList<double> sizes)
 		{
 			foreach (double size in sizes)
 			{

@@ -10,9 +10,9 @@ namespace RalnoTo.Questor.Domain.Project
 	{
 		private readonly List<QFieldDevComponent> _components = new List<QFieldDevComponent>();
 
-		public IEnumerable<QFieldDevComponent> Components
+		public QFieldDevComponent[] Components
 		{
-			get { return _components; }
+			get { return _components.ToArray(); }
 		}
 
 		public void AddComponent(QFieldDevComponent component)

@@ -1,0 +1,11 @@
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// How the wells of a wellpad group are controlled.
+	/// </summary>
+	public enum ControlType
+	{
+		ControlMethodCentralized,
+		ControlMethodSatellite
+	}
+}

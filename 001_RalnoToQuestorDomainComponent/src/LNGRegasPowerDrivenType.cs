@@ -1,0 +1,11 @@
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// How the generators of an LNG facility are fuelled.
+	/// </summary>
+	public enum LNGRegasPowerDrivenType
+	{
+		Electric,
+		Gas
+	}
+}

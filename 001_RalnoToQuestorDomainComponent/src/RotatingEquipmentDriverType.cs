@@ -1,0 +1,13 @@
+namespace RalnoTo.Questor.Domain.Component
+{
+	/// <summary>
+	/// What drives a generator or other rotating machine.
+	/// </summary>
+	public enum RotatingEquipmentDriverType
+	{
+		GAS_TURBINE,
+		GAS_ENGINE,
+		MICRO_TURB,
+		ELECTRIC_MOTOR
+	}
+}
