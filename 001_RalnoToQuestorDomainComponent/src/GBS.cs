@@ -27,6 +27,24 @@ namespace RalnoTo.Questor.Domain.Component
 		private void CreateProperties()
 		{
 			_qPropTE.CreateProperty(QWaterDepth, QValueType.Double, QUnitCategoryID.Length);
+			CreateSpecificTypeProperty(SpecificType.PrecastConcrete);
+		}
+
+		/// <summary>
+		/// The kind of gravity base, as picked from its menu.
+		/// </summary>
+		public SpecificType SpecificGBSType
+		{
+			get { return SpecificType; }
+			set { SpecificType = value; }
+		}
+
+		/// <summary>
+		/// The kind of gravity base a menu caption names.
+		/// </summary>
+		public static SpecificType TypeID(string caption)
+		{
+			return FindSpecificType(caption, SpecificType.GBSMonotower, SpecificType.GBSConventional);
 		}
 
 		public override ComponentType ComponentType

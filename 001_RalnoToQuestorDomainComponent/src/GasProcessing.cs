@@ -7,7 +7,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// and the acid gas removal process from it, and selects the sulphur removal process in the
 	/// train's own value of that name.
 	/// </summary>
-	public class GasProcessing : QFieldDevSubComponent, IQTechnicalEngine
+	public partial class GasProcessing : QFieldDevSubComponent, IQTechnicalEngine
 	{
 		private SulphurRemovalAdapter _sulphurRemovalAdapter;
 

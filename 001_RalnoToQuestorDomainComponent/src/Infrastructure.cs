@@ -7,7 +7,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// The roads and power lines of an onshore development. Its adapter derives its inputs from
 	/// the rest of the project; its steel weight is held as data.
 	/// </summary>
-	public class Infrastructure : QFieldDevComponent, IQCostEngine
+	public partial class Infrastructure : QFieldDevComponent, IQCostEngine
 	{
 		private readonly QCostValue _rootCostValue = CreateRootCostValue();
 

@@ -27,6 +27,25 @@ namespace RalnoTo.Questor.Domain.Component
 		private void CreateProperties()
 		{
 			_qPropTE.CreateProperty(QWaterDepth, QValueType.Double, QUnitCategoryID.Length);
+			CreateSpecificTypeProperty(SpecificType.TruncatedJacket);
+		}
+
+		/// <summary>
+		/// The kind of jacket, as picked from its menu.
+		/// </summary>
+		public SpecificType SpecificJacketType
+		{
+			get { return SpecificType; }
+			set { SpecificType = value; }
+		}
+
+		/// <summary>
+		/// The kind of jacket a menu caption names.
+		/// </summary>
+		public static SpecificType TypeID(string caption)
+		{
+			return FindSpecificType(caption, SpecificType.JacketLeg3, SpecificType.JacketLeg4, SpecificType.JacketLeg6, SpecificType.JacketLeg8,
+				SpecificType.JacketLegs3Or4WithMonoTower, SpecificType.JacketLegs3Or4Lightweight, SpecificType.JacketLegs3Or4WithCaisson);
 		}
 
 		public override ComponentType ComponentType

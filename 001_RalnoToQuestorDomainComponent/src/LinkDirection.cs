@@ -12,6 +12,11 @@ namespace RalnoTo.Questor.Domain.Component
 		/// </summary>
 		Down = Incoming,
 		AllInboundLinks = Incoming,
-		Downstream = Incoming
+		Downstream = Incoming,
+		/// <summary>
+		/// The ends as the schematic names them when it asks whether a link is valid.
+		/// </summary>
+		Inbound = Incoming,
+		Outbound = Outgoing
 	}
 }

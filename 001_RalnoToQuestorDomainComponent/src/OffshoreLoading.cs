@@ -7,7 +7,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// An offshore loading unit. Its adapter derives its inputs from the topside or pipeline that
 	/// feeds it; its steel weight is held as data.
 	/// </summary>
-	public class OffshoreLoading : QFieldDevComponent
+	public partial class OffshoreLoading : QFieldDevComponent, IQCostEngine
 	{
 		private readonly QCostValue _rootCostValue = CreateRootCostValue();
 
@@ -24,6 +24,16 @@ namespace RalnoTo.Questor.Domain.Component
 		private void CreateProperties()
 		{
 			_qPropTE.CreateProperty("SteelWeight", QValueType.Double, QUnitCategoryID.Mass);
+			CreateSpecificTypeProperty(SpecificType.SoftYoke);
+		}
+
+		/// <summary>
+		/// The kind of loading unit a menu caption names.
+		/// </summary>
+		public static SpecificType TypeID(string caption)
+		{
+			return FindSpecificType(caption, SpecificType.SALM, SpecificType.CALM, SpecificType.SALMWithOilStorage,
+				SpecificType.CALMWithOilStorage, SpecificType.FloatingManifoldPlatform);
 		}
 
 		public override ComponentType ComponentType

@@ -147,6 +147,22 @@ namespace RalnoTo.Questor.Domain.Component
 		{
 		}
 
+		/// <summary>
+		/// The component the line runs from, or null when it has none.
+		/// </summary>
+		public QFieldDevComponent InBoundComponent
+		{
+			get { return _inNeighbourComponents[0]; }
+		}
+
+		/// <summary>
+		/// The component the line runs to, or null when it has none.
+		/// </summary>
+		public QFieldDevComponent OutBoundComponent
+		{
+			get { return _outNeighbourComponents[0]; }
+		}
+
 		QFieldDevComponent IComponentPipeline.ComponentIn()
 		{
 			return _inNeighbourComponents[0];

@@ -6,13 +6,14 @@ namespace RalnoTo.Questor.Domain.Component
 	/// A station along an onshore pipeline. It boosts the pressure, reduces it, or both; a
 	/// station that does neither is inactive.
 	/// </summary>
-	public class PipelineOnshoreStation : QFieldDevSubComponent, IQTechnicalEngine
+	public partial class PipelineOnshoreStation : QFieldDevSubComponent, IQTechnicalEngine
 	{
 		internal PipelineOnshoreStation(string DisplayName, PipelineOnshoreStationAdapter adapter) : base(DisplayName, adapter)
 		{
 			SubComponentSubType = (int)PipelineOnshoreSubComponentType.Station;
 			_qPropTE.CreateProperty("Booster", QValueType.Boolean).Parse(false);
 			_qPropTE.CreateProperty("Reducer", QValueType.Boolean).Parse(false);
+			CreateOpexProperties();
 		}
 
 		public bool IsActive

@@ -85,6 +85,17 @@ namespace RalnoTo.Questor.Domain.Component
 		public bool GhostedOpex { get; set; }
 
 		/// <summary>
+		/// True when the user keeps the component on the schematic but out of the capital costs.
+		/// </summary>
+		public bool GhostedCapex { get; set; }
+
+		/// <summary>
+		/// True when the user keeps the component on the schematic but out of the decommissioning
+		/// costs.
+		/// </summary>
+		public bool GhostedDecomm { get; set; }
+
+		/// <summary>
 		/// The neighbours linked at that end.
 		/// </summary>
 		public ComponentLinkList ComponentList(LinkDirection direction)
@@ -106,6 +117,15 @@ namespace RalnoTo.Questor.Domain.Component
 		public QFieldDevSubProject SubProject
 		{
 			get { return _subProject; }
+		}
+
+		/// <summary>
+		/// The technical properties, whatever name the component's own class gives them; the
+		/// project file keeps them.
+		/// </summary>
+		internal QProperties TechnicalProperties
+		{
+			get { return _qPropTE; }
 		}
 
 		/// <summary>
@@ -160,6 +180,202 @@ namespace RalnoTo.Questor.Domain.Component
 			_outNeighbourComponents.Remove(neighbour);
 			neighbour._inNeighbourComponents.Remove(this);
 			neighbour._outNeighbourComponents.Remove(this);
+		}
+		#endregion
+
+		#region schematic
+		/// <summary>
+		/// The name of the property that holds the component's SpecificType.
+		/// </summary>
+		private const string QSpecificType = "SpecificType";
+
+		/// <summary>
+		/// What the window keeps with the component: its row in the cost summary.
+		/// </summary>
+		public object Tag { get; set; }
+
+		/// <summary>
+		/// True for a component the window made to stand in for a missing one, which it removes
+		/// again.
+		/// </summary>
+		public bool Dummy { get; set; }
+
+		/// <summary>
+		/// The kind of the component within its type, for the types that have kinds; None for the
+		/// others, which refuse a kind.
+		/// </summary>
+		public SpecificType SpecificType
+		{
+			get { return _qPropTE.ItemExists(QSpecificType) ? (SpecificType)_qPropTE[QSpecificType].ToInt() : SpecificType.None; }
+			set { _qPropTE[QSpecificType].Parse((int)value); }
+		}
+
+		/// <summary>
+		/// Gives the component kinds, of which it starts as the one given; the project file keeps
+		/// the kind with the other properties.
+		/// </summary>
+		protected void CreateSpecificTypeProperty(SpecificType kind)
+		{
+			_qPropTE.CreateProperty(QSpecificType, QValueType.Integer).Parse((int)kind);
+		}
+
+		/// <summary>
+		/// The kind, among those given, that a menu caption names: the caption is matched with the
+		/// kind's name, letters and digits only and in any case, whole or as the end or the start
+		/// of the name ("Caisson topped" is CylindricalHullCaissonTopped).
+		/// </summary>
+		/// <exception cref="ArgumentException">No kind given has that name.</exception>
+		protected static SpecificType FindSpecificType(string caption, params SpecificType[] kinds)
+		{
+			string text = Letters(caption);
+			string[] names = Enum.GetNames(typeof(SpecificType)).Where(n => kinds.Contains((SpecificType)Enum.Parse(typeof(SpecificType), n))).ToArray();
+			string name = names.FirstOrDefault(n => Letters(n) == text) ?? names.FirstOrDefault(n => text.Length > 0 && Letters(n).EndsWith(text))
+				?? names.FirstOrDefault(n => text.Length > 0 && Letters(n).StartsWith(text));
+			if (name == null)
+			{
+				throw new ArgumentException("No kind of this component is called " + caption + ".", "caption");
+			}
+			return (SpecificType)Enum.Parse(typeof(SpecificType), name);
+		}
+
+		private static string Letters(string text)
+		{
+			return new string(text.Where(char.IsLetterOrDigit).ToArray()).ToLowerInvariant();
+		}
+
+		/// <summary>
+		/// Whether the component may be linked at that end of this one on the schematic: the
+		/// project's link rules must allow the pair, and this component's model must accept it.
+		/// A component already linked to this one, or this one itself, may not be linked again.
+		/// </summary>
+		public bool IsLinkValid(QFieldDevComponent component, LinkDirection direction)
+		{
+			if (component == null || component == this || _inNeighbourComponents.Contains(component) || _outNeighbourComponents.Contains(component))
+			{
+				return false;
+			}
+			bool outgoing = direction == LinkDirection.Outgoing;
+			return QFieldDevProject.IsLinkAllowed(outgoing ? this : component, outgoing ? component : this) && ValidateLink(component, direction);
+		}
+		#endregion
+
+		#region ghosting
+		/// <summary>
+		/// True when the component is kept out of any of the costs.
+		/// </summary>
+		public bool IsGhosted
+		{
+			get { return GhostedCapex || GhostedOpex || GhostedDecomm; }
+		}
+
+		/// <summary>
+		/// A component with a cost tree can be kept out of the capital costs.
+		/// </summary>
+		public virtual bool IsCapexGhostable
+		{
+			get { return this is IQCostEngine; }
+		}
+
+		/// <summary>
+		/// A component that the OPEX sheets count can be kept out of them.
+		/// </summary>
+		public virtual bool IsOpexGhostable
+		{
+			get { return true; }
+		}
+
+		/// <summary>
+		/// A component with decommissioning costs, its own or a share of its capital costs, can be
+		/// kept out of them.
+		/// </summary>
+		public virtual bool IsDecommGhostable
+		{
+			get { return IsCapexGhostable || this is IQDecommCostEngine || this is IQDecommDefaultCostEngine; }
+		}
+		#endregion
+
+		#region calculation
+		private bool _calculationOn;
+		/// <summary>
+		/// The costs a duplicate takes from its original once it has been calculated.
+		/// </summary>
+		private QCostValue _deferredCosts;
+
+		/// <summary>
+		/// Lets the component calculate; until then its calculations are put off, so that values
+		/// set while it is made are not calculated over.
+		/// </summary>
+		public void CalculationOn()
+		{
+			_calculationOn = true;
+		}
+
+		/// <summary>
+		/// True once the component may calculate.
+		/// </summary>
+		internal bool IsCalculationOn
+		{
+			get { return _calculationOn; }
+		}
+
+		/// <summary>
+		/// Calculates this component alone, not the components linked to it. A locked value or
+		/// cost keeps what it holds.
+		/// </summary>
+		public void CalculateMeOnly()
+		{
+			if (_calculationOn)
+			{
+				IQTechnicalEngine technical = this as IQTechnicalEngine;
+				if (technical != null)
+				{
+					technical.Calculate();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Takes an edit of the component, or a change of its links, into the network: the
+		/// component and those linked to it are calculated again.
+		/// </summary>
+		public void ApplyChanges()
+		{
+			CalculateMeOnly();
+			foreach (QFieldDevComponent neighbour in _inNeighbourComponents.Union(_outNeighbourComponents).ToArray())
+			{
+				neighbour.CalculateMeOnly();
+			}
+		}
+
+		/// <summary>
+		/// True when any technical value or cost of the component is locked.
+		/// </summary>
+		public bool IsLocked()
+		{
+			IQCostEngine costs = this as IQCostEngine;
+			return _qPropTE.Any(value => value.IsLocked) || (costs != null && costs.RootCostValue.AnyLocked);
+		}
+
+		/// <summary>
+		/// Keeps the costs to be given to this component by ApplyDeferredCostValues.
+		/// </summary>
+		internal void DeferCostValues(QCostValue costs)
+		{
+			_deferredCosts = costs;
+		}
+
+		/// <summary>
+		/// Gives the component the costs put off for it, with their locks and comments, over
+		/// what its calculation gave; a duplicate so costs what its original did.
+		/// </summary>
+		public void ApplyDeferredCostValues()
+		{
+			IQCostEngine costs = this as IQCostEngine;
+			if (_deferredCosts != null && costs != null)
+			{
+				costs.RootCostValue.CopyFrom(_deferredCosts);
+			}
+			_deferredCosts = null;
 		}
 		#endregion
 

@@ -1,3 +1,4 @@
+using System;
 using RalnoTo.Questor.Core;
 
 namespace RalnoTo.Questor.Domain.Component
@@ -5,20 +6,37 @@ namespace RalnoTo.Questor.Domain.Component
 	/// <summary>
 	/// An onshore terminal facility. Its rail export and construction man-hours are held as data.
 	/// </summary>
-	public class Terminal : QFieldDevComponent, IComponentTerminal, IOnshoreComponent
+	public partial class Terminal : QFieldDevComponent, IComponentTerminal, IOnshoreComponent
 	{
 		/// <summary>
 		/// The sub-components a terminal may have, by SubComponentSubType.
 		/// </summary>
 		public enum TerminalSubComponent
 		{
-			ProcessMachinery
+			ProcessMachinery,
+			StationLayout,
+			Power,
+			TPowerGeneration = Power
 		}
 
-		public Terminal(string DisplayName) : base(DisplayName)
+		public Terminal(string DisplayName) : this(DisplayName, Guid.NewGuid().ToString()) {}
+
+		public Terminal(string DisplayName, string ID) : base(DisplayName, ID)
 		{
 			_qPropTE.CreateProperty("RailExport", QValueType.Boolean).Parse(false);
 			_qPropTE.CreateProperty("ConstructionManhours", QValueType.Double, QUnitCategoryID.Manhours);
+			CreateSpecificTypeProperty(SpecificType.ExportTerminal);
+			CreateOpexSubComponents();
+		}
+
+		/// <summary>
+		/// The kind of terminal a menu caption names.
+		/// </summary>
+		public static SpecificType TypeID(string caption)
+		{
+			return FindSpecificType(caption, SpecificType.InlandFacility, SpecificType.CoastalFacility,
+				SpecificType.LngRegasificationOffshore, SpecificType.LngRegasificationOnshoreProcessPlant,
+				SpecificType.LngLiquefactionOffshore, SpecificType.LngLiquefactionOnshoreProcessPlant);
 		}
 
 		public override ComponentType ComponentType

@@ -22,39 +22,63 @@ namespace RalnoTo.Questor.Domain.Component
 		public ITopsideAdapter Adapter { get; set; }
 
 		#region functions
-		public bool HasProduction { get; set; }
+		/// <summary>
+		/// What the topside is for, as picked from its menu when it is placed; the project file
+		/// keeps them with the other properties.
+		/// </summary>
+		public bool FunctionProduction
+		{
+			get { return _qPropTE["FunctionProduction"].ToBoolean(); }
+			set { _qPropTE["FunctionProduction"].Parse(value); }
+		}
 
-		public bool HasQuarters { get; set; }
+		public bool FunctionQuarters
+		{
+			get { return _qPropTE["FunctionQuarters"].ToBoolean(); }
+			set { _qPropTE["FunctionQuarters"].Parse(value); }
+		}
 
-		public bool HasCompression { get; set; }
+		public bool FunctionCompression
+		{
+			get { return _qPropTE["FunctionCompression"].ToBoolean(); }
+			set { _qPropTE["FunctionCompression"].Parse(value); }
+		}
 
-		public bool HasDrilling { get; set; }
+		public bool FunctionDrilling
+		{
+			get { return _qPropTE["FunctionDrilling"].ToBoolean(); }
+			set { _qPropTE["FunctionDrilling"].Parse(value); }
+		}
 
-		public bool HasWellhead { get; set; }
+		public bool FunctionWellhead
+		{
+			get { return _qPropTE["FunctionWellhead"].ToBoolean(); }
+			set { _qPropTE["FunctionWellhead"].Parse(value); }
+		}
 
 		public bool functionProduction()
 		{
-			return HasProduction;
+			return FunctionProduction;
 		}
 
 		public bool functionQuarters()
 		{
-			return HasQuarters;
+			return FunctionQuarters;
 		}
 
 		public bool functionCompression()
 		{
-			return HasCompression;
+			return FunctionCompression;
 		}
 
 		public bool functionDrilling()
 		{
-			return HasDrilling;
+			return FunctionDrilling;
 		}
 
 		public bool functionWellhead()
 		{
-			return HasWellhead;
+			return FunctionWellhead;
 		}
 		#endregion
 
@@ -200,6 +224,8 @@ namespace RalnoTo.Questor.Domain.Component
 		public double TotalDecomCost { get; set; }
 
 		public double ScrapCost { get; set; }
+
+		public bool LeaseCompanyIncursOpex { get; set; }
 		#endregion
 	}
 }

@@ -31,6 +31,13 @@ namespace RalnoTo.Questor.Domain.Component
 		{
 			_qPropTE.CreateProperty("WaterDepth", QValueType.Double, QUnitCategoryID.Length);
 			_qPropTE.CreateProperty("OilProcCapacity", QValueType.Double, QUnitCategoryID.OilFlowRate);
+			// The power brought to the topside by cable, from within the project and from outside.
+			_qPropTE.CreateProperty("PowerFromWithinProject", QValueType.Double, QUnitCategoryID.Power).Parse(0.0);
+			_qPropTE.CreateProperty("PowerFromOutsideProject", QValueType.Double, QUnitCategoryID.Power).Parse(0.0);
+			foreach (string function in new[] { "FunctionProduction", "FunctionQuarters", "FunctionCompression", "FunctionDrilling", "FunctionWellhead" })
+			{
+				_qPropTE.CreateProperty(function, QValueType.Boolean).Parse(false);
+			}
 		}
 
 		public override ComponentType ComponentType

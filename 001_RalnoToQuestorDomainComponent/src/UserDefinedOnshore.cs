@@ -6,7 +6,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// An onshore component whose costs the user enters. Its switches turn on its OPEX and GHG
 	/// sub-components; its adapter gives the region and currency.
 	/// </summary>
-	public class UserDefinedOnshore : QFieldDevComponent, IQTechnicalEngine
+	public partial class UserDefinedOnshore : QFieldDevComponent, IQTechnicalEngine
 	{
 		public UserDefinedOnshore(string DisplayName) : base(DisplayName)
 		{
@@ -55,6 +55,21 @@ namespace RalnoTo.Questor.Domain.Component
 		{
 			((IQTechnicalEngine)Opex).Calculate();
 			((IQTechnicalEngine)Ghg).Calculate();
+		}
+
+		/// <summary>
+		/// Unlocks the technical values of the component and of its OPEX and GHG sub-components,
+		/// so that what is read or calculated next replaces them.
+		/// </summary>
+		public void UnlockComponentTechnical()
+		{
+			foreach (QProperties properties in new[] { _qPropTE, ((IQTechnicalEngine)Opex).Properties, ((IQTechnicalEngine)Ghg).Properties })
+			{
+				foreach (QValue value in properties)
+				{
+					value.IsLocked = false;
+				}
+			}
 		}
 	}
 }

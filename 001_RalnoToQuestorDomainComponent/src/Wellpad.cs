@@ -11,6 +11,7 @@ namespace RalnoTo.Questor.Domain.Component
 		public Wellpad(string DisplayName) : base(DisplayName)
 		{
 			_qPropTE.CreateProperty("Connection_PF_Guid", QValueType.Text);
+			_qPropTE.CreateProperty("Power_EmergencyRequirement", QValueType.Double, QUnitCategoryID.Power).Parse(0.0);
 			AssociatedFlowlineBundle = new FlowlineBundle(DisplayName);
 		}
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -6,9 +7,14 @@ namespace RalnoTo.Questor.Domain.Component
 	/// <summary>
 	/// A group of onshore wellpads, held in its sub-project.
 	/// </summary>
-	public class WellpadGroup : QFieldDevComponent, IComponentWellpadGroup
+	public partial class WellpadGroup : QFieldDevComponent, IComponentWellpadGroup
 	{
-		public WellpadGroup(string DisplayName) : base(DisplayName) {}
+		public WellpadGroup(string DisplayName) : this(DisplayName, Guid.NewGuid().ToString()) {}
+
+		public WellpadGroup(string DisplayName, string ID) : base(DisplayName, ID)
+		{
+			CreateOpexProperties();
+		}
 
 		public override ComponentType ComponentType
 		{

@@ -173,6 +173,7 @@ namespace RalnoTo.Questor.Domain.Opex
             SetSpreadFormula(OpexSheet.Cells[iRow, 5], "SUM(" + OpexSheet.Cells[iRow, 6, iRow, _fieldLife + 5].ToString() + ")");
             OpexSheet.Cells[iRow, 5].StyleName = "LcCur";
             SetSpreadFormula(OpexSheet.Cells[iRow, 6], UUMFormulaRows);
+            AddRowToFixedOpexCost(iRow);
             OpexSheet.Cells[iRow, 6].StyleName = "LcCur";
             // This copies every column-6 formula from iIMStart down to the total row into the
             // remaining _fieldLife-1 year columns. Relative references shift per year, while named

@@ -3,7 +3,6 @@ using FarPoint.Win.Spread;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Project;
-using RalnoTo.Questor.Domain.Units;
 using RalnoTo.Questor.QuestorShared;
 
 using System;
@@ -588,7 +587,7 @@ namespace RalnoTo.Questor.Domain.Opex
               // Before assigning, find out what the value type is, and convert.
               switch (value.Type)
               {
-                case QValueType.Float:
+                case QValueType.Double:
                   SetEditedCell(
                     valueCell,
                     opexValue.Properties["Value"].ToDouble(QUnitID.None));

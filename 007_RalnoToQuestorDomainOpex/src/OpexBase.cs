@@ -4,7 +4,6 @@ namespace RalnoTo.Questor.Domain.Opex
 	using System.Drawing;
 	using System.Globalization;
 	using RalnoTo.Questor.Core;
-	using RalnoTo.Questor.CoreLegacy;
 	using RalnoTo.Questor.DataAccess;
 	using RalnoTo.Questor.Domain.Component;
 	using RalnoTo.Questor.Domain.Component.Leasing;
@@ -262,8 +261,8 @@ namespace RalnoTo.Questor.Domain.Opex
 			}
 
 			// Set the database and worksheet
-			_dbCostReader = (_opexType == OpexSegmentType.OffShore) ? JetDBReader.Cost : JetDBReader.CostOnshore;
-			_dbTechReader = (_opexType == OpexSegmentType.OffShore) ? JetDBReader.Technical : JetDBReader.TechnicalOnshore;
+			_dbCostReader = (_opexType == OpexSegmentType.Offshore) ? JetDBReader.Cost : JetDBReader.CostOnshore;
+			_dbTechReader = (_opexType == OpexSegmentType.Offshore) ? JetDBReader.Technical : JetDBReader.TechnicalOnshore;
 			_dbTechGlobal = JetDBReader.TechnicalGlobal;
 
 			// Init

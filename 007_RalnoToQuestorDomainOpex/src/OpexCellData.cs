@@ -1,5 +1,4 @@
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Domain.Profile;
 namespace RalnoTo.Questor.Domain.Opex
 {
 	/// <summary>

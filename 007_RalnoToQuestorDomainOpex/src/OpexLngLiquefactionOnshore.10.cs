@@ -7,17 +7,23 @@ using FarPoint.Win;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.Model;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.CoreUnitDatabase;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.QuestorShared;
-using QuestorDAL;
-using TextAlignment = FarPoint.Win.Spread.TextAlignment;
 
 namespace RalnoTo.Questor.Domain.Opex
 {
 	public sealed partial class OpexLngLiquefactionOnshore : OpexBase
 	{
+		// Columns of the tariffs paid section, as OpexLngRegasOnshore lays them out: the labels,
+		// the Yes/No switch, the unit, and the first year; the section spans 7 column widths.
+		private const int _colLabel = 0;
+		private const int _colParam = 3;
+		private const int colUnit = 4;
+		private const int _colYear = 6;
+		private const int _shiftColumns = 3;
+		private const int COST_SHEET_NO_COLS = 7;
+
 		private void TariffsPaid(SheetView OpexSheet, ref int iRow)
 		{
 			// Used to reset worksheet row every time a new PageBreak is created.
@@ -107,7 +113,7 @@ namespace RalnoTo.Questor.Domain.Opex
 			// profiles are 0 in every year.
 			foreach (QFieldDevComponent component in ((QProject)_project).Components)
 			{
-				if ((component.ComponentType == ENUM_COMPONENT_TYPE.LngRegasOnshore) && !component.GhostedOpex)
+				if ((component.ComponentType == ComponentType.LngLiquefactionOnshore) && !component.GhostedOpex)
 				{
 					LngRegasOnshore qComponent = (LngRegasOnshore)(object)component;
 

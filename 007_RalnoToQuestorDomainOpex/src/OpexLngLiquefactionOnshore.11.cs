@@ -3,7 +3,6 @@ using System;
 using FarPoint.Win.Spread;
 
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.CoreUnitDatabase;
 using RalnoTo.Questor.QuestorShared;
 
 namespace RalnoTo.Questor.Domain.Opex

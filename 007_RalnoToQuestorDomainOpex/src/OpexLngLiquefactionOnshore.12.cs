@@ -11,6 +11,17 @@ namespace RalnoTo.Questor.Domain.Opex
 {
     public sealed partial class OpexLngLiquefactionOnshore : OpexBase
     {
+        // Columns of the CO2 and leases sections, as OpexLngRegasOnshore lays them out: the
+        // labels, the unit, the total and the first year; the page-break tag sits in column 2.
+        private const int BASE_COL = 0;
+        private const int BASE_COL1 = 1;
+        private const int BASE_COL2 = 2;
+        private const int BASE_COL3 = 3;
+        private const int UNITN = 4;
+        private const int LCOST = 5;
+        private const int INSOTUPDN = 6;
+        private const int COL_PAGE_BREAK = 2;
+
         /// <summary>
         /// Holds report item name constants for the report menu.
         /// </summary>

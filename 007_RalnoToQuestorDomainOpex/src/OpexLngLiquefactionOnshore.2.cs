@@ -5,7 +5,6 @@ using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Project;
 using FarPoint.Win.Spread;
-using RalnoTo.Questor.Domain.QProperty;
 
 namespace RalnoTo.Questor.Domain.Opex
 {

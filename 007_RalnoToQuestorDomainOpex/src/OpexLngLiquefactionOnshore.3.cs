@@ -2,11 +2,9 @@ using System;
 using System.Globalization;
 using FarPoint.Win.Spread;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Domain.Field;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.Lng;
 
 namespace RalnoTo.Questor.Domain.Opex
 {
@@ -20,7 +18,7 @@ namespace RalnoTo.Questor.Domain.Opex
             // despite the MMscfd method name. It returns 0 when there are none.
             foreach (QFieldDevComponent comp in _project.Components)
             {
-                if (comp.ComponentType == QFieldDevComponentType.LngRegasOnshore && comp.GhostedOpex == false)
+                if (comp.ComponentType == ComponentType.LngLiquefactionOnshore && comp.GhostedOpex == false)
                 {
                     double val = ((LngRegasOnshore)comp).Properties[RalnoTo.Questor.QuestorShared.PropertiesLngRegasOnshore.SendOutRate].ToDouble(QUnitID.VolumeRate_mscmd);
                     lngRatio += val;
@@ -74,7 +72,7 @@ namespace RalnoTo.Questor.Domain.Opex
             {
                 // Counts only onshore LNG components whose opex is not ghosted; the other methods
                 // must use the same filter to keep indices aligned.
-                if (comp.ComponentType == QFieldDevComponentType.LngRegasOnshore && comp.GhostedOpex == false)
+                if (comp.ComponentType == ComponentType.LngLiquefactionOnshore && comp.GhostedOpex == false)
                 {
                     // _noLNG is a field, not a local, so the numbering continues from its value on
                     // entry. Each name suffix n is the 1-based count of the plants written so far.
@@ -238,7 +236,7 @@ namespace RalnoTo.Questor.Domain.Opex
             // the LNG_*_n names there, provided that numbering started at zero.
             foreach (QFieldDevComponent comp in _project.Components)
             {
-                if (comp.ComponentType == QFieldDevComponentType.LngRegasOnshore && comp.GhostedOpex == false)
+                if (comp.ComponentType == ComponentType.LngLiquefactionOnshore && comp.GhostedOpex == false)
                 {
                     noNumber++;
                     // Currently ALL Lng Liquefaction modules are present for ALL of the Field Life (Jira TOOLS-857).

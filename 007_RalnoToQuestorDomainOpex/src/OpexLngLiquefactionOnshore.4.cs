@@ -2,10 +2,8 @@ using System.Globalization;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 
-using RalnoTo.Questor.Data;
 using RalnoTo.Questor.QuestorShared;
 
-using Summit = RalnoTo.Questor.QuestorShared.StringConcatenate;
 
 namespace RalnoTo.Questor.Domain.Opex
 {
@@ -417,6 +415,7 @@ namespace RalnoTo.Questor.Domain.Opex
                 SetSpreadFormula(OpexSheet.Cells[iRow, 6], strTotalCost);
             OpexSheet.Cells[iRow, 6].StyleName = "LcCur";
             int idxTotal = iRow;
+            AddRowToFixedOpexCost(iRow);
 
             OpexSheet.Cells[header1row, 1].Tag = iRow + 1;
             // OperatingPersonnelLNG writes below the total row and moves iRow on. It returns a

@@ -3,7 +3,6 @@ namespace RalnoTo.Questor.Domain.Opex
     using FarPoint.Win.Spread;
     using RalnoTo.Questor.Core;
     using RalnoTo.Questor.QuestorShared;
-    using RalnoTo.Questor.SchedulingRules.Domain;
     using System;
 
     public sealed partial class OpexLngLiquefactionOnshore : OpexBase
@@ -477,6 +476,7 @@ namespace RalnoTo.Questor.Domain.Opex
 			SetSpreadFormula(OpexSheet.Cells[iRow, 6], costFormula);
 			OpexSheet.Cells[iRow, 6].StyleName = "LcCur";
 			this._RowConsumablesTotal = iRow;
+			AddRowToVariableOpexCost(iRow);
 
 			// Every per-year formula is written only in the first year column (6); this copies
 			// rows rowNitrogenCalcsFrom..iRow right across _fieldLife-1 further columns, so

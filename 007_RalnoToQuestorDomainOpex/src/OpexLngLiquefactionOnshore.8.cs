@@ -405,6 +405,7 @@ namespace RalnoTo.Questor.Domain.Opex
 			OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 5], "SUM(" + OpexSheet.Cells[iRow, 6, iRow, _fieldLife + 5].ToString() + ")");
 			OpexSheet.Cells[iRow, 5].StyleName = "LcCur";
 			OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 6], sSpreadRefTransCostMethod);
+			AddRowToFixedOpexCost(iRow);
 			OpexSheet.Cells[iRow, 6].StyleName = "LcCur";
 			// Copies each column-6 formula from the first data row down to the total into the next
 			// _fieldLife-1 columns. Column 6 is year one, so with a field life of 20 the years run
@@ -455,6 +456,7 @@ namespace RalnoTo.Questor.Domain.Opex
 				OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 6], sumExpression);
 			}
 			OpexSheet.Cells[iRow, 6].StyleName = "LcCur";
+			AddRowToFixedOpexCost(iRow);
 			// Fills the yearly formulas across the field life the same way as the logistics
 			// section.
 			OpexSheet.FillRange(fillStartRow, 6, iRow - fillStartRow + 1, 1, _fieldLife - 1, FillDirection.Right);

@@ -3,17 +3,9 @@ using System.Text;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 using FarPoint.Win.Spread.Model;
-using RalnoTo.Questor.Domain.Economics;
-using RalnoTo.Questor.Domain.LngLiquefaction;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.Core.CoreUnitDatabase;
-using RalnoTo.Questor.Domain.LngShared;
-using RalnoTo.Questor.UI.LngLiquefaction;
-using RalnoTo.Questor.UI.Economics.Forms;
 using RalnoTo.Questor.SharedResources;
-using RalnoTo.Questor.UI.Economics.Dialogs;
-using RalnoTo.Questor.Domain.Economics.Tariffs;
 
 namespace RalnoTo.Questor.Domain.Opex
 {
@@ -256,6 +248,7 @@ namespace RalnoTo.Questor.Domain.Opex
             // The total of all appended rows is rounded to thousands. The appended refs are
             // column-relative, so each filled year sums its own column.
             SetSpreadFormula(OpexSheet.Cells[iRow, 6], SpreadHelper.Round(sumExpression, -3));
+            AddRowToFixedOpexCost(iRow);
             OpexSheet.Cells[iRow, 6].StyleName = "LcCur";
             // Copies column 6 of every row from the spacer at rowFPstart to the total row into the
             // next _fieldLife - 1 columns.

@@ -8,7 +8,6 @@ using RalnoTo.Questor.Core;
 using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Project;
-using RalnoTo.Questor.SharedResources.Phase0;
 
 namespace RalnoTo.Questor.Domain.Opex
 {
@@ -168,7 +167,7 @@ namespace RalnoTo.Questor.Domain.Opex
             bool UseExPats = false;
             // The tech database encodes "true" as -1.0. Any other value, including 1.0, leaves
             // expats off.
-            if (_dbTechReader.GetItem(ON_UseExpats, QUnitID.none) == -1.0)
+            if (_dbTechReader.GetItem(DataItem.T27003001_ON_ExpatTaxAbsorbedByContractor, QUnitID.none) == -1.0)
                 UseExPats = true;
             // Stored as a boolean cell value, not as a formula.
             OpexSheet.Cells[iRow, 3].Value = UseExPats;
@@ -182,7 +181,7 @@ namespace RalnoTo.Questor.Domain.Opex
             // Formulas _f_521 and _f_522 below divide by this value, so a zero heating value
             // yields a division error in those cells.
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbTechGlobal.GetItem(ON_NetHeatValueGas,
+                             _dbTechGlobal.GetItem(DataItem.TGLOB618010_ON_GasWetNhv,
                                                    QUnitID.megajoulePerStandardCubicMetre).ToString(
                                                        CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
@@ -194,7 +193,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 2].Text = "";
             // Divisor in _f_521. A zero efficiency makes that formula fail.
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbTechGlobal.GetItem(ON_FuelEfficiency, QUnitID.none).ToString(
+                             _dbTechGlobal.GetItem(DataItem.TGLOB617940_ON_AverageFuelEfficiency, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
             OpexSheet.AddCustomName("_f_422", OpexSheet.Cells[iRow, 3].ToString());
@@ -205,7 +204,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 2].Text = "";
             // Divisor in _f_522.
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbTechGlobal.GetItem(ON_FuelEfficiencyMicro, QUnitID.none).ToString(
+                             _dbTechGlobal.GetItem(DataItem.TGLOB617941_ON_AverageMicroturbineFuelEfficiency, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
             OpexSheet.AddCustomName("_f_423", OpexSheet.Cells[iRow, 3].ToString());
@@ -217,7 +216,7 @@ namespace RalnoTo.Questor.Domain.Opex
             // Together with _f_432 and _f_433, this forms the denominator of the diesel
             // requirement formulas _Con_BoostRqd and _Con_EmerRqd.
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbTechGlobal.GetItem(ON_DieselEnergyCV, QUnitID.kilojoulePerKilogram).ToString(
+                             _dbTechGlobal.GetItem(DataItem.TGLOB618020_ON_NetCalorificValDiesel, QUnitID.kilojoulePerKilogram).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo";
             OpexSheet.AddCustomName("_f_431", OpexSheet.Cells[iRow, 3].ToString());
@@ -227,7 +226,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Diesel fuel efficiency";
             OpexSheet.Cells[iRow, 2].Text = "";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbTechGlobal.GetItem(ON_DieselGeneratorFuelEff, QUnitID.none).ToString(
+                             _dbTechGlobal.GetItem(DataItem.TGLOB617950_ON_DieselFuelEfficiency, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo";
             OpexSheet.AddCustomName("_f_432", OpexSheet.Cells[iRow, 3].ToString());
@@ -237,7 +236,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Diesel density";
             OpexSheet.Cells[iRow, 2].Text = "kg/m3";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbTechGlobal.GetItem(ON_DieselDensity, QUnitID.kilogramPerCubicMetre).ToString(
+                             _dbTechGlobal.GetItem(DataItem.TGLOB617960_ON_DieselDensity, QUnitID.kilogramPerCubicMetre).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo";
             OpexSheet.AddCustomName("_f_433", OpexSheet.Cells[iRow, 3].ToString());
@@ -249,7 +248,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "ON_DieselEngineNoDaysEmergencyPower";
             OpexSheet.Cells[iRow, 2].Text = "days";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbTechGlobal.GetItem(ON_DieselEngineVolAvailableDays, QUnitID.day).ToString(
+                             _dbTechGlobal.GetItem(DataItem.TGLOB617970_ON_DieselEngineNoDaysEmergencyPower, QUnitID.day).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo";
             OpexSheet.AddCustomName("_f_434", OpexSheet.Cells[iRow, 3].ToString());
@@ -280,7 +279,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "BaseLoadReqPowerDemand";
             OpexSheet.Cells[iRow, 2].Text = "";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbTechGlobal.GetItem(ON_BaseLoadReqPowerDemand, QUnitID.none).ToString(
+                             _dbTechGlobal.GetItem(DataItem.TGLOB617980_ON_BaseLoadReqPowerDemand, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
             OpexSheet.AddCustomName("_f_600", OpexSheet.Cells[iRow, 3].ToString());
@@ -314,7 +313,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "CO2 tax rate";
             OpexSheet.Cells[iRow, 2].Text = "";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(CO2_TAX_RATE, QUnitID.dollarPerTonne).ToString(
+                             _dbCostReader.GetItem(DataItem.C8008801_ON_CO2_Rate_TonnesCO2, QUnitID.dollarPerTonne).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
             OpexSheet.AddCustomName("_CO2TaxRate", OpexSheet.Cells[iRow, 3].ToString());
@@ -325,7 +324,7 @@ namespace RalnoTo.Questor.Domain.Opex
             bool CO2TaxPaid = true;
             // The value is truncated to int before the test, so any database value between -1 and
             // 1 (for example 0.5) counts as "not paid". Every other value counts as paid.
-            if ((int) _dbCostReader.GetItem(CO2_TAX_PAID, QUnitID.none) == 0)
+            if ((int) _dbCostReader.GetItem(DataItem.C8008901_ON_CO2Tax_Applied, QUnitID.none) == 0)
                 CO2TaxPaid = false;
             OpexSheet.Cells[iRow, 3].Value = CO2TaxPaid;
             OpexSheet.AddCustomName("_CO2TaxPaid", OpexSheet.Cells[iRow, 3].ToString());
@@ -351,16 +350,16 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Expats";
             OpexSheet.Cells[iRow, 2].Text = "";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_ExpatsCost, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8000301_ON_ExPatriate_Cost, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Expats_Rate", OpexSheet.Cells[iRow, 3].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbTechReader.GetItem(ON_ExpatsWorkingDays, QUnitID.day).ToString(
+                             _dbTechReader.GetItem(DataItem.T27001401_ON_ExPatrirateDayRate, QUnitID.day).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo";
             OpexSheet.AddCustomName("_Expats_DaysOn", OpexSheet.Cells[iRow, 4].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 5],
-                             _dbTechReader.GetItem(ON_ExpatsNonWorkingDays, QUnitID.day).ToString(
+                             _dbTechReader.GetItem(DataItem.T27001501_ON_ExPatriateDaysOff, QUnitID.day).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 5].StyleName = "EdNo";
             OpexSheet.AddCustomName("_Expats_DaysOff", OpexSheet.Cells[iRow, 5].ToString());
@@ -374,18 +373,18 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Management";
             OpexSheet.Cells[iRow, 2].Text = "";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_ManningCosts, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8000201_ON_Management_Cost, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Management_Rate", OpexSheet.Cells[iRow, 3].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbTechReader.GetItem(ON_ManningWorkingDays, QUnitID.day).ToString(
+                             _dbTechReader.GetItem(DataItem.T27001201_ON_Management_DaysOnSite, QUnitID.day).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo";
             OpexSheet.AddCustomName("_Management_DaysOn", OpexSheet.Cells[iRow, 4].ToString());
             // The DaysOff column for management and operating personnel is filled from the
             // "TotalDays" items, not a separate off-days item.
             SetSpreadFormula(OpexSheet.Cells[iRow, 5],
-                             _dbTechReader.GetItem(ON_ManningTotalDays, QUnitID.day).ToString(CultureInfo.InvariantCulture));
+                             _dbTechReader.GetItem(DataItem.T27001301_ON_Management_DaysOffSite, QUnitID.day).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 5].StyleName = "EdNo";
             OpexSheet.AddCustomName("_Management_DaysOff", OpexSheet.Cells[iRow, 5].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 6], "10");
@@ -396,20 +395,20 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Operating personnel";
             OpexSheet.Cells[iRow, 2].Text = "";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_OAPCosts, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8000101_ON_OperationsPersonnel_Cost, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_OpPersonnel_Rate", OpexSheet.Cells[iRow, 3].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbTechReader.GetItem(ON_OAPWorkingDays, QUnitID.day).ToString(CultureInfo.InvariantCulture));
+                             _dbTechReader.GetItem(DataItem.T27001001_ON_OperationsPersonnel_DaysOnSite, QUnitID.day).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo";
             OpexSheet.AddCustomName("_OpPersonnel_DaysOn", OpexSheet.Cells[iRow, 4].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 5],
-                             _dbTechReader.GetItem(ON_OAPTotalDays, QUnitID.day).ToString(CultureInfo.InvariantCulture));
+                             _dbTechReader.GetItem(DataItem.T27001101_ON_Operations_DaysOffSite, QUnitID.day).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 5].StyleName = "EdNo";
             OpexSheet.AddCustomName("_OpPersonnel_DaysOff", OpexSheet.Cells[iRow, 5].ToString());
             // The labour rate sits only on the operating personnel row, in column 7.
             SetSpreadFormula(OpexSheet.Cells[iRow, 7],
-                             _dbCostReader.GetItem(LABOUR_RATE, QUnitID.hour).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8000701_ON_Operations_LabourRate, QUnitID.hour).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 7].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Labour_Rate", OpexSheet.Cells[iRow, 7].ToString());
 
@@ -420,7 +419,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "% of Equipment & Materials";
             OpexSheet.Cells[iRow, 2].Text = "";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_InspectionAndMaintenanceCost, QUnitID.none).ToString(
+                             _dbCostReader.GetItem(DataItem.C8000601_ON_Inspection_Maintenance_Percentage, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
             OpexSheet.AddCustomName("_Inspection", OpexSheet.Cells[iRow, 3].ToString());
@@ -429,7 +428,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Maint. hours per tonne";
             OpexSheet.Cells[iRow, 2].Text = "hrs";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbTechReader.GetItem(ON_ManHoursPerTonne, QUnitID.hoursPerTonne).ToString(
+                             _dbTechReader.GetItem(DataItem.T27001601_ON_MaintenanceHoursPerTonne, QUnitID.hoursPerTonne).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
             OpexSheet.AddCustomName("_MaintHrPerTonne", OpexSheet.Cells[iRow, 3].ToString());
@@ -441,7 +440,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Nitrogen";
             OpexSheet.Cells[iRow, 2].Text = "$/mmscf";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_NitrogenCost, QUnitID.dollarPerMillionStandardCubicFoot).ToString(
+                             _dbCostReader.GetItem(DataItem.C8008601_ON_Consumables_NitrogenUnitRate, QUnitID.dollarPerMillionStandardCubicFoot).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo";
             OpexSheet.AddCustomName("_Nitrogen", OpexSheet.Cells[iRow, 3].ToString());
@@ -450,7 +449,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Fuel Gas";
             OpexSheet.Cells[iRow, 2].Text = "$/mmscf";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_FuelGasCost, QUnitID.dollarPerMillionStandardCubicFoot).ToString(
+                             _dbCostReader.GetItem(DataItem.C8001101_ON_FuelGas_Cost_Per_Unit, QUnitID.dollarPerMillionStandardCubicFoot).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Fuel_Gas", OpexSheet.Cells[iRow, 3].ToString());
@@ -459,7 +458,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Electricity";
             OpexSheet.Cells[iRow, 2].Text = "$/MWhr";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_ElectricityCost, QUnitID.dollarPerMegaWattHour).ToString(
+                             _dbCostReader.GetItem(DataItem.C8001201_ON_Electricity_Power_ValueMWHr, QUnitID.dollarPerMegaWattHour).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Electricity", OpexSheet.Cells[iRow, 3].ToString());
@@ -468,7 +467,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Diesel";
             OpexSheet.Cells[iRow, 2].Text = "$/bbl";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_DieselCost, QUnitID.dollarPerStockTankBarrel).ToString(
+                             _dbCostReader.GetItem(DataItem.C8001301_ON_Diesel_Power_ValueBbl, QUnitID.dollarPerStockTankBarrel).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Diesel", OpexSheet.Cells[iRow, 3].ToString());
@@ -480,7 +479,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Others";
             OpexSheet.Cells[iRow, 2].Text = "bbl";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_OtherChemicalsCost, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8002601_ON_LngOp_Chem_Other_UnitRate_Bbl, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Others_Chemicals", OpexSheet.Cells[iRow, 3].ToString());
 
@@ -497,14 +496,14 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Road";
             OpexSheet.Cells[iRow, 2].Text = "";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_RoadTransportationLabourCost, QUnitID.kilometer).ToString(
+                             _dbCostReader.GetItem(DataItem.C8003001_ON_Transportation_Road_UnitCostManKm, QUnitID.kilometer).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo4dp";
             // This name covers three rows in road, rail, air order. The transport-method codes 1,
             // 2 and 3 further down select within this range, so the row order must not change.
             OpexSheet.AddCustomName("_Transportation_Labour", OpexSheet.Cells[iRow, 3, iRow + 2, 3].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbCostReader.GetItem(ON_RoadTransportationConsumablesCost, QUnitID.none).ToString(
+                             _dbCostReader.GetItem(DataItem.C8002701_ON_Transportation_PercentageMarine, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo2dp";
             // Same three-row road, rail, air range as the labour name, but in the consumables
@@ -515,13 +514,13 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Rail";
             OpexSheet.Cells[iRow, 2].Text = "";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_RailTransportationLabourCost, QUnitID.kilometer).ToString(
+                             _dbCostReader.GetItem(DataItem.C8003101_ON_Rail_UnitCostManKm, QUnitID.kilometer).ToString(
                                  CultureInfo.InvariantCulture));
             // Rail and air rows get no names of their own. They are reached only through the range
             // names defined on the road row.
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo4dp";
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbCostReader.GetItem(ON_RailTransportationConsumablesCost, QUnitID.none).ToString(
+                             _dbCostReader.GetItem(DataItem.C8002801_ON_Cost_Rail_Percentage, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo2dp";
 
@@ -529,11 +528,11 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Air";
             OpexSheet.Cells[iRow, 2].Text = "";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_AirTransportationLabourCost, QUnitID.kilometer).ToString(
+                             _dbCostReader.GetItem(DataItem.C8003201_ON_Air_UnitCostManKm, QUnitID.kilometer).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo4dp";
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbCostReader.GetItem(ON_AirTransportationConsumablesCost, QUnitID.none).ToString(
+                             _dbCostReader.GetItem(DataItem.C8002901_ON_Cost_Air_Percentage, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo2dp";
 
@@ -544,7 +543,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Tugs";
             OpexSheet.Cells[iRow, 2].Text = "$/tanker";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_TugsCost, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8008701_ON_Tugs_UnitCostPerTanker, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Tugs", OpexSheet.Cells[iRow, 3].ToString());
 
@@ -554,21 +553,21 @@ namespace RalnoTo.Questor.Domain.Opex
             iRow = iRow + 1;
             OpexSheet.Cells[iRow, 1].Text = "Cars";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_CarsLease, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8003301_ON_Cars_UnitCostMonthly, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Cars", OpexSheet.Cells[iRow, 3].ToString());
 
             iRow = iRow + 1;
             OpexSheet.Cells[iRow, 1].Text = "Pick-ups / 4 - W.D.";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_Pickups4WDLease, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8003401_ON_Pickups_UnitCostMonth, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Pick_ups", OpexSheet.Cells[iRow, 3].ToString());
 
             iRow = iRow + 1;
             OpexSheet.Cells[iRow, 1].Text = "Trucks";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_TrucksLease, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8003501_ON_Trucks_UnitCostPerDay, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Trucks", OpexSheet.Cells[iRow, 3].ToString());
 
@@ -579,7 +578,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Messing";
             OpexSheet.Cells[iRow, 2].Text = "$/manday";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_MessingCost, QUnitID.dollarPerManDay).ToString(
+                             _dbCostReader.GetItem(DataItem.C8003601_ON_Messing_UnitCostOnshore, QUnitID.dollarPerManDay).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Messing", OpexSheet.Cells[iRow, 3].ToString());
@@ -591,7 +590,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Percent of LNG cost";
             OpexSheet.Cells[iRow, 2].Text = "%";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_InsurancePctLNG, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8004631_ON_Ins_Percentage, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
             OpexSheet.AddCustomName("_Ins_PctLNG", OpexSheet.Cells[iRow, 3].ToString());
 
@@ -602,7 +601,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Admin % of personnel cost";
             OpexSheet.Cells[iRow, 2].Text = "%";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_AdminPct, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8004701_ON_Admin_PercentageOfPersonnelCost, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
             OpexSheet.AddCustomName("_PctAdmin", OpexSheet.Cells[iRow, 3].ToString());
 
@@ -610,7 +609,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Warehousing % of personnel cost";
             OpexSheet.Cells[iRow, 2].Text = "%";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_AdminPctWareHousing, QUnitID.none).ToString(
+                             _dbCostReader.GetItem(DataItem.C8004801_ON_Admin_PercentageOfPersonnelCostWarehouse, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
             OpexSheet.AddCustomName("_PctAdminWarehousing", OpexSheet.Cells[iRow, 3].ToString());
@@ -619,7 +618,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Operations support % of direct costs";
             OpexSheet.Cells[iRow, 2].Text = "%";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_AdminPctCorporate, QUnitID.none).ToString(
+                             _dbCostReader.GetItem(DataItem.C8004901_ON_Admin_OpsSupportCorporate, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo2dp";
             OpexSheet.AddCustomName("_PctAdminCorporate", OpexSheet.Cells[iRow, 3].ToString());
@@ -632,7 +631,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Rented";
             OpexSheet.Cells[iRow, 2].Text = "$/m2/yr";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_LandCost, QUnitID.dollarPerHectare).ToString(
+                             _dbCostReader.GetItem(DataItem.C8005101_ON_Land_RentalPerSquareMeter, QUnitID.dollarPerHectare).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdCur";
             // This name spans the rented, purchased and none rows in that order. The following two
@@ -644,7 +643,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Purchased";
             OpexSheet.Cells[iRow, 2].Text = "$/m2";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_PurchasedLandCost, QUnitID.dollarPerHectare).ToString(
+                             _dbCostReader.GetItem(DataItem.C8005201_ON_Land_PricePerSquareMeter, QUnitID.dollarPerHectare).ToString(
                                  CultureInfo.InvariantCulture));
             // Purchased land is read in the same per-hectare unit as rented land and relies on the
             // _LandCost range for access.
@@ -678,17 +677,17 @@ namespace RalnoTo.Questor.Domain.Opex
             // Gas tariffs are per thousand scf, and only pipeline, processing and storage exist
             // for gas. The transport and plateau columns stay empty on this row.
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_TariffGasPipeline, QUnitID.dollarPerThousandStandardCubicFoot).
+                             _dbCostReader.GetItem(DataItem.C8005901_ON_Transfer_GasPipelineTransportTariff, QUnitID.dollarPerThousandStandardCubicFoot).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffGasPipeline", OpexSheet.Cells[iRow, 3].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbCostReader.GetItem(ON_TariffGasProcessing, QUnitID.dollarPerThousandStandardCubicFoot).
+                             _dbCostReader.GetItem(DataItem.C8006001_ON_Transfer_GasProcessTransportTariff, QUnitID.dollarPerThousandStandardCubicFoot).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffGasProcessing", OpexSheet.Cells[iRow, 4].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 5],
-                             _dbCostReader.GetItem(ON_TariffGasStorage, QUnitID.dollarPerThousandStandardCubicFoot).
+                             _dbCostReader.GetItem(DataItem.C8006101_ON_Transfer_GasStorageTransportTariff, QUnitID.dollarPerThousandStandardCubicFoot).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 5].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffGasStorage", OpexSheet.Cells[iRow, 5].ToString());
@@ -696,32 +695,32 @@ namespace RalnoTo.Questor.Domain.Opex
             iRow = iRow + 1;
             OpexSheet.Cells[iRow, 1].Text = "Ngl";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_TariffNglPipeline, QUnitID.dollarPerStockTankBarrel).ToString(
+                             _dbCostReader.GetItem(DataItem.C8006201_ON_Transfer_NglPipelineTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffNglPipeline", OpexSheet.Cells[iRow, 3].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbCostReader.GetItem(ON_TariffNglProcessing, QUnitID.dollarPerStockTankBarrel).ToString(
+                             _dbCostReader.GetItem(DataItem.C8006301_ON_Transfer_NglProcessTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffNglProcessing", OpexSheet.Cells[iRow, 4].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 5],
-                             _dbCostReader.GetItem(ON_TariffNglStorage, QUnitID.dollarPerStockTankBarrel).ToString(
+                             _dbCostReader.GetItem(DataItem.C8006401_ON_Transfer_NglStorageTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 5].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffNglStorage", OpexSheet.Cells[iRow, 5].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 6],
-                             _dbCostReader.GetItem(ON_TariffNglTransportMarine, QUnitID.dollarPerStockTankBarrel).
+                             _dbCostReader.GetItem(DataItem.C8006501_ON_Transfer_NglMarineTransportTariff, QUnitID.dollarPerStockTankBarrel).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 6].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffNglTransportMarine", OpexSheet.Cells[iRow, 6].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 7],
-                             _dbCostReader.GetItem(ON_TariffNglTransportRoad, QUnitID.dollarPerStockTankBarrel).
+                             _dbCostReader.GetItem(DataItem.C8006601_ON_Transfer_NglRoadTransportTariff, QUnitID.dollarPerStockTankBarrel).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 7].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffNglTransportRoad", OpexSheet.Cells[iRow, 7].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 8],
-                             _dbCostReader.GetItem(ON_TariffNglTransportRail, QUnitID.dollarPerStockTankBarrel).ToString(
+                             _dbCostReader.GetItem(DataItem.C8006701_ON_Transfer_NglRailTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 8].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffNglTransportRail", OpexSheet.Cells[iRow, 8].ToString());
@@ -737,32 +736,32 @@ namespace RalnoTo.Questor.Domain.Opex
             iRow = iRow + 1;
             OpexSheet.Cells[iRow, 1].Text = "Lpg";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_TariffLpgPipeline, QUnitID.dollarPerStockTankBarrel).ToString(
+                             _dbCostReader.GetItem(DataItem.C8006801_ON_Transfer_LpgPipelineTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffLpgPipeline", OpexSheet.Cells[iRow, 3].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbCostReader.GetItem(ON_TariffLpgProcessing, QUnitID.dollarPerStockTankBarrel).ToString(
+                             _dbCostReader.GetItem(DataItem.C8006901_ON_Transfer_LpgProcessTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffLpgProcessing", OpexSheet.Cells[iRow, 4].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 5],
-                             _dbCostReader.GetItem(ON_TariffLpgStorage, QUnitID.dollarPerStockTankBarrel).ToString(
+                             _dbCostReader.GetItem(DataItem.C8007001_ON_Transfer_LpgStorageTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 5].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffLpgStorage", OpexSheet.Cells[iRow, 5].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 6],
-                             _dbCostReader.GetItem(ON_TariffLpgTransportMarine, QUnitID.dollarPerStockTankBarrel).
+                             _dbCostReader.GetItem(DataItem.C8007101_ON_Transfer_LpgMarineTransportTariff, QUnitID.dollarPerStockTankBarrel).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 6].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffLpgTransportMarine", OpexSheet.Cells[iRow, 6].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 7],
-                             _dbCostReader.GetItem(ON_TariffLpgTransportRoad, QUnitID.dollarPerStockTankBarrel).ToString(
+                             _dbCostReader.GetItem(DataItem.C8007201_ON_Transfer_LpgRoadTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 7].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffLpgTransportRoad", OpexSheet.Cells[iRow, 7].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 8],
-                             _dbCostReader.GetItem(ON_TariffLpgTransportRail, QUnitID.dollarPerStockTankBarrel).ToString(
+                             _dbCostReader.GetItem(DataItem.C8007301_ON_Transfer_LpgRailTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 8].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffLpgTransportRail", OpexSheet.Cells[iRow, 8].ToString());
@@ -775,32 +774,32 @@ namespace RalnoTo.Questor.Domain.Opex
             iRow = iRow + 1;
             OpexSheet.Cells[iRow, 1].Text = "Gasoline";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_TariffGasolinePipeline, QUnitID.dollarPerStockTankBarrel).ToString
+                             _dbCostReader.GetItem(DataItem.C8007401_ON_Transfer_GasolinePipelineTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString
                                  (CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffGasolinePipeline", OpexSheet.Cells[iRow, 3].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbCostReader.GetItem(ON_TariffGasolineProcessing, QUnitID.dollarPerStockTankBarrel).
+                             _dbCostReader.GetItem(DataItem.C8007501_ON_Transfer_GasolineProcessTransportTariff, QUnitID.dollarPerStockTankBarrel).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffGasolineProcessing", OpexSheet.Cells[iRow, 4].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 5],
-                             _dbCostReader.GetItem(ON_TariffGasolineStorage, QUnitID.dollarPerStockTankBarrel).ToString
+                             _dbCostReader.GetItem(DataItem.C8007601_ON_Transfer_GasolineStorageTransportTariff, QUnitID.dollarPerStockTankBarrel).ToString
                                  (CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 5].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffGasolineStorage", OpexSheet.Cells[iRow, 5].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 6],
-                             _dbCostReader.GetItem(ON_TariffGasolineTransportMarine, QUnitID.dollarPerStockTankBarrel)
+                             _dbCostReader.GetItem(DataItem.C8007701_ON_Transfer_GasolineMarineTransportTariff, QUnitID.dollarPerStockTankBarrel)
                                  .ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 6].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffGasolineTransportMarine", OpexSheet.Cells[iRow, 6].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 7],
-                             _dbCostReader.GetItem(ON_TariffGasolineTransportRoad, QUnitID.dollarPerStockTankBarrel).
+                             _dbCostReader.GetItem(DataItem.C8007801_ON_Transfer_GasolineRoadTransportTariff, QUnitID.dollarPerStockTankBarrel).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 7].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffGasolineTransportRoad", OpexSheet.Cells[iRow, 7].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 8],
-                             _dbCostReader.GetItem(ON_TariffGasolineTransportRail, QUnitID.dollarPerStockTankBarrel).
+                             _dbCostReader.GetItem(DataItem.C8007901_ON_Transfer_GasolineRailTransportTariff, QUnitID.dollarPerStockTankBarrel).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 8].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffGasolineTransportRail", OpexSheet.Cells[iRow, 8].ToString());
@@ -814,32 +813,32 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 1].Text = "Other";
             // The "Other" row is read with no unit conversion and has no plateau cell.
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbCostReader.GetItem(ON_TariffOtherPipeline, QUnitID.none).ToString(
+                             _dbCostReader.GetItem(DataItem.C8008001_ON_Transfer_OtherPipelineTransportTariff, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffOtherPipeline", OpexSheet.Cells[iRow, 3].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbCostReader.GetItem(ON_TariffOtherProcessing, QUnitID.none).ToString(
+                             _dbCostReader.GetItem(DataItem.C8008101_ON_Transfer_OtherProcessTransportTariff, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffOtherProcessing", OpexSheet.Cells[iRow, 4].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 5],
-                             _dbCostReader.GetItem(ON_TariffOtherStorage, QUnitID.none).ToString(
+                             _dbCostReader.GetItem(DataItem.C8008201_ON_Transfer_OtherStorageTransportTariff, QUnitID.none).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 5].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffOtherStorage", OpexSheet.Cells[iRow, 5].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 6],
-                             _dbCostReader.GetItem(ON_TariffOtherTransportMarine, QUnitID.none).
+                             _dbCostReader.GetItem(DataItem.C8008301_ON_Transfer_OtherMarineTransportTariff, QUnitID.none).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 6].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffOtherTransportMarine", OpexSheet.Cells[iRow, 6].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 7],
-                             _dbCostReader.GetItem(ON_TariffOtherTransportRoad, QUnitID.none).
+                             _dbCostReader.GetItem(DataItem.C8008401_ON_Transfer_OtherRoadTransportTariff, QUnitID.none).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 7].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffOtherTransportRoad", OpexSheet.Cells[iRow, 7].ToString());
             SetSpreadFormula(OpexSheet.Cells[iRow, 8],
-                             _dbCostReader.GetItem(ON_TariffOtherTransportRail, QUnitID.none).
+                             _dbCostReader.GetItem(DataItem.C8008501_ON_Transfer_OtherRailTransportTariff, QUnitID.none).
                                  ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 8].StyleName = "EdNo4dp";
             OpexSheet.AddCustomName("_TariffOtherTransportRail", OpexSheet.Cells[iRow, 8].ToString());
@@ -1047,20 +1046,20 @@ namespace RalnoTo.Questor.Domain.Opex
             iRow = iRow + 1;
             OpexSheet.Cells[iRow, 1].Text = "Production";
             SetSpreadFormula(OpexSheet.Cells[iRow, 3],
-                             _dbTechReader.GetItem(ON_FrequencyFactorProduction, QUnitID.divisor).ToString(
+                             _dbTechReader.GetItem(DataItem.T27002301_ON_Freq_Production, QUnitID.divisor).ToString(
                                  CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo";
             OpexSheet.AddCustomName("_Freq_Prod", OpexSheet.Cells[iRow, 3].ToString());
 
             //_f_18N2	Dur_Prod	day				
             SetSpreadFormula(OpexSheet.Cells[iRow, 4],
-                             _dbTechReader.GetItem(ON_DurationProduction, QUnitID.day).ToString(CultureInfo.InvariantCulture));
+                             _dbTechReader.GetItem(DataItem.T27002701_ON_Duration_Production, QUnitID.day).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 4].StyleName = "EdNo";
             OpexSheet.AddCustomName("_Dur_Prod", OpexSheet.Cells[iRow, 4].ToString());
 
             //_f_18N3	Mat_Prod	$/tonne				
             SetSpreadFormula(OpexSheet.Cells[iRow, 5],
-                             _dbCostReader.GetItem(ON_MatProduction, QUnitID.none).ToString(CultureInfo.InvariantCulture));
+                             _dbCostReader.GetItem(DataItem.C8003801_ON_OperationsMaterialDecomissioncost, QUnitID.none).ToString(CultureInfo.InvariantCulture));
             OpexSheet.Cells[iRow, 5].StyleName = "EdCur";
             OpexSheet.AddCustomName("_Mat_Prod", OpexSheet.Cells[iRow, 5].ToString());
 

@@ -9,7 +9,6 @@ namespace RalnoTo.Questor.Domain.Opex
 	using FarPoint.Win.Spread;
 	using FarPoint.Win.Spread.CellType;
 	using Project;
-	using RalnoTo.Questor.Lng;
 
 	public sealed partial class OpexLngRegasOnshore : OpexBase
 	{

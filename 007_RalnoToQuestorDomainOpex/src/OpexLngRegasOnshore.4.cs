@@ -11,18 +11,8 @@ namespace RalnoTo.Questor.Domain.Opex
     /// block whose rows point back at the detail totals. Stored row numbers are zero-based, while
     /// formula references add one because spreadsheet rows are one-based.
     /// </summary>
-    public sealed class OpexLngRegasOnshore : OpexBase
+    public sealed partial class OpexLngRegasOnshore : OpexBase
     {
-        private int _noLNG;
-
-        private int _rowOPLNGStart;
-        private int _rowGrandStart;
-
-        private int _RowTotalExpat;
-        private int _RowTotalMngt;
-        private int _RowTotalOthr;
-        private int _TotalOthrCount;
-
         /// <summary>
         /// Every detail method moves iRow past what it wrote. The summary is built only after all
         /// detail blocks, because its formulas need their final row numbers.
@@ -236,7 +226,7 @@ namespace RalnoTo.Questor.Domain.Opex
                 if (_OpsSupportRow > 0)
                 {
                     SetSpreadFormula(OpexSheet.Cells[_OpsSupportRow, 6], SpreadHelper.Round("PctAdminCorporate/100*" + _dataCol1s + _rowDCTotal.ToString(), -3));
-                    OpexSheet.FillRange(_OpsSupportRow, 6, 1, 1, _fieldLife - 1, FillDirection.Across);
+                    OpexSheet.FillRange(_OpsSupportRow, 6, 1, 1, _fieldLife - 1, FillDirection.Right);
                 }
             }
             #endregion
@@ -349,13 +339,13 @@ namespace RalnoTo.Questor.Domain.Opex
 
             #region Totals to accumulate costs
             //Gran Total OPEX Rows
-            OpexSheet.FillRange(iRow - tService + 1, 6, (int)tService, 1, _fieldLife - 1, FillDirection.Across);
+            OpexSheet.FillRange(iRow - tService + 1, 6, (int)tService, 1, _fieldLife - 1, FillDirection.Right);
 
             //Gran Total OPEX
             SetSpreadFormula(OpexSheet.Cells[tmpGrand, 6], OYEAR);
             // This copies the first-year grand total across the remaining _fieldLife - 1 year
             // columns. The row references stay fixed because of the "$".
-            OpexSheet.FillRange(tmpGrand, 6, 1, 1, _fieldLife - 1, FillDirection.Across);
+            OpexSheet.FillRange(tmpGrand, 6, 1, 1, _fieldLife - 1, FillDirection.Right);
             #endregion
 
             _rowOCTotal = iRow + 1;
@@ -545,7 +535,7 @@ namespace RalnoTo.Questor.Domain.Opex
             // The fill runs from the first count row to the footer. It has to come after the LNG
             // detail block and the "Other" fix-up so that their final first-year formulas are the
             // ones copied across.
-            OpexSheet.FillRange(_RowTotalExpat, 6, tfoot - _RowTotalExpat + 1, 1, _fieldLife - 1, FillDirection.Across);
+            OpexSheet.FillRange(_RowTotalExpat, 6, tfoot - _RowTotalExpat + 1, 1, _fieldLife - 1, FillDirection.Right);
 
             iRow = iRow + 1;
 

@@ -3,8 +3,6 @@ using System;
 using FarPoint.Win.Spread;
 
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Framework;
-using RalnoTo.Questor.Framework.Tools;
 using RalnoTo.Questor.QuestorShared;
 
 namespace RalnoTo.Questor.Domain.Opex
@@ -44,7 +42,7 @@ namespace RalnoTo.Questor.Domain.Opex
 			int cell1 = iRow + 1;
 
 			var unit = CoreUnitDatabase.QUnitDatabase.GetQUnitCategory(QUnitCategoryID.Tonnage).DefaultQUnit;
-			var Conversion = CoreUnitDatabase.Convert(QUnitCategoryID.Tonnage, unit.ID, QUnitID.lb, 1.0);
+			var Conversion = CoreUnitDatabase.Convert(QUnitCategoryID.Tonnage, unit.ID, QUnitID.tonne, 1.0);
 
 			++iRow;
 			OpexSheet.Rows[iRow].Height = 7f;
@@ -133,7 +131,7 @@ namespace RalnoTo.Questor.Domain.Opex
 					// in the base unit. That is multiplied by the converted hours per unit and by
 					// yearly presence. Example: 10 display units, factor 2.2 and 5 converted hours
 					// give 10*2.2*5 = 110 hrs.
-					SetSpreadFormula(OpexSheet.Cells[iRow, 6], _dataColns + iRow + "*" + _colConversions + iRow + "*(LNG_MaintHrPerTonne*LNG_MaintHrPerTonneConv)" +
+					SetSpreadFormula(OpexSheet.Cells[iRow, 6], _dataColns + iRow + "*" + _colConversions + iRow + "*(LNG_MaintHrPerTonne/LNG_MaintHrPerTonneConv)" +
 					ComponentPresenceStr("LNG", i));
 					OpexSheet.Cells[iRow, 6].StyleName = "EdCur";
 					OpexNode.CreateYearlyValue(OpexSheet, infraLNGNode, "SpecMaint", "Manhours for specialist maint.", QValueType.Dynamic, iRow, 6, _fieldLife, "hrs");

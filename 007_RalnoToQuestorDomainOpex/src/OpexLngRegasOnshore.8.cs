@@ -1,10 +1,7 @@
 using System;
 
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.CoreUnitDatabase;
-using RalnoTo.Questor.LngRegasOnshore;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.Shared;
 
 namespace RalnoTo.Questor.Domain.Opex
 {

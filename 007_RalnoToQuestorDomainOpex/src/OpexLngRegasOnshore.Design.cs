@@ -5,33 +5,8 @@ using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.DataProviders;
-using RalnoTo.Questor.Profile;
 using RalnoTo.Questor.DataAccess;
-using RalnoTo.Questor.Scheduling;
-using RalnoTo.Questor.LngRegasOnshore;
-using RalnoTo.Questor.LngShared.LngShared;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.GasCompression;
-using RalnoTo.Questor.Topside;
-using RalnoTo.Questor.Drilling;
-using RalnoTo.Questor.Subsea;
-using RalnoTo.Questor.Jacket;
-using RalnoTo.Questor.GBS;
-using RalnoTo.Questor.OffshoreLoading;
-using RalnoTo.Questor.UserDefined;
-using RalnoTo.Questor.Pipeline;
-using RalnoTo.Questor.PipelineSizing;
-using RalnoTo.Questor.WindFarmOffshore;
-using RalnoTo.Questor.PipelineOnshore;
-using RalnoTo.Questor.WellpadGroup;
-using RalnoTo.Questor.ProductionFacility;
-using RalnoTo.Questor.GasProcessing;
-using RalnoTo.Questor.Terminal;
-using RalnoTo.Questor.OnshoreShared;
-using RalnoTo.Questor.Infrastructure;
-using RalnoTo.Questor.UserDefinedOnshore;
-using RalnoTo.Questor.DrillingOnshore;
 
 namespace RalnoTo.Questor.Domain.Opex {
 	public sealed partial class OpexLngRegasOnshore : OpexBase

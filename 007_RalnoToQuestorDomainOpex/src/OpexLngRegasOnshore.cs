@@ -1,10 +1,7 @@
 namespace RalnoTo.Questor.Domain.Opex
 {
     using FarPoint.Win.Spread;
-    using RalnoTo.Questor.Domain.FieldDevelopment;
     using RalnoTo.Questor.Domain.Project;
-    using RalnoTo.Questor.Domain.Concept;
-    using RalnoTo.Questor.Resources.Enums;
 
     public sealed partial class OpexLngRegasOnshore : OpexBase
     {

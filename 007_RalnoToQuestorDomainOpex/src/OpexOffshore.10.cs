@@ -1,21 +1,7 @@
 using System;
-using RalnoTo.Questor.ComponentCore;
-using RalnoTo.Questor.ComponentCore.Database.Catalog;
-using RalnoTo.Questor.ComponentCore.Optimize;
-using RalnoTo.Questor.ComponentCore.Reports;
-using RalnoTo.Questor.ComponentCore.Validators;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Data.Read;
-using RalnoTo.Questor.Domain.LngRegasOnshore;
-using RalnoTo.Questor.Domain.QuestorShared.Offshore;
-using RalnoTo.Questor.Domain.UserDefinedShared;
-using RalnoTo.Questor.Domain.UserDefined.Read;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.WellpadGroup;
-using RalnoTo.Questor.Xml;
 using FarPoint.Win.Spread;
-using RalnoTo.Questor.Domain.LngShared;
-using RalnoTo.Questor.Questor.Opex.Offshore;
 
 namespace RalnoTo.Questor.Domain.Opex {
     /// <summary>

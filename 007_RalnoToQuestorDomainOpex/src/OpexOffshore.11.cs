@@ -95,7 +95,7 @@ namespace RalnoTo.Questor.Domain.Opex
 			}
 
             // Force a page break here if at bottom of page 
-            base.ForcePageBreak(iRow, ref TopOfPageRow);
+            this.ForcePageBreak(iRow, ref TopOfPageRow);
 			
 			// *****************
 			// TOPSIDES
@@ -125,7 +125,7 @@ namespace RalnoTo.Questor.Domain.Opex
 				OpexSheet.AddCustomName("Rotating_Equip_Changeout_Percentage", OpexSheet.Cells[iRow, 5].ToString(), 0, 0);
 
                 // Force a page break after the rotating equipment rows if the group does not fit
-                base.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 9);
+                this.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 9);
 
                 iRow++;
 				OpexSheet.Rows[iRow].Height = 7;
@@ -164,7 +164,7 @@ namespace RalnoTo.Questor.Domain.Opex
 				for (int iT = 1; iT <= _noTopsides; iT++)
 				{
 					// Force a page break here if at bottom of page 
-					base.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 6);
+					this.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 6);
 
 					iRow++;
 					SetSpreadFormula(OpexSheet.Cells[iRow, 1], "T_Name_" + iT.ToString());
@@ -257,7 +257,7 @@ namespace RalnoTo.Questor.Domain.Opex
             if (_noJackets > 0)
             {
                 // Force a page break here if at bottom of page 
-                base.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 7);
+                this.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 7);
 				
                 iRow++;
 				OpexSheet.Rows[iRow].Height = 7;
@@ -282,7 +282,7 @@ namespace RalnoTo.Questor.Domain.Opex
 				for (int iJ = 1; iJ <= _noJackets; iJ++)
 				{
 					// Force a page break here if at bottom of page 
-					base.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 5);
+					this.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 5);
 					
 					iRow++;
 					SetSpreadFormula(OpexSheet.Cells[iRow, 1], "J_Name_" + iJ.ToString());
@@ -350,7 +350,7 @@ namespace RalnoTo.Questor.Domain.Opex
             if (_noFloaters > 0)
             {
                 // Force a page break here if at bottom of page 
-                base.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 6);
+                this.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 6);
 				
                 iRow++;
 				OpexSheet.Rows[iRow].Height = 7;
@@ -363,7 +363,7 @@ namespace RalnoTo.Questor.Domain.Opex
                 for (int iF = 1; iF <= _noFloaters; iF++)
 				{
 					// Force a page break here if at bottom of page 
-					base.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 5);
+					this.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 5);
 					
 					iRow++;
 					SetSpreadFormula(OpexSheet.Cells[iRow, 1], "F_Name_" + iF.ToString());
@@ -442,7 +442,7 @@ namespace RalnoTo.Questor.Domain.Opex
             if (_noGBSs > 0)
             {
                 // Force a page break here if at bottom of page 
-                base.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 6);
+                this.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 6);
 				
                 iRow++;
 				OpexSheet.Rows[iRow].Height = 7;
@@ -467,7 +467,7 @@ namespace RalnoTo.Questor.Domain.Opex
                 for (int iG = 1; iG <= _noGBSs; iG++)
 				{
 					// Force a page break here if at bottom of page 
-					base.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 4);
+					this.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 4);
 					
 					iRow++;
 					SetSpreadFormula(OpexSheet.Cells[iRow, 1], "G_Name_" + iG.ToString());
@@ -520,7 +520,7 @@ namespace RalnoTo.Questor.Domain.Opex
             if (_noOffshoreLoadings > 0)
             {
                 // Force a page break here if at bottom of page 
-                base.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 6);
+                this.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 6);
 				
                 iRow++;
 				OpexSheet.Rows[iRow].Height = 7;
@@ -545,7 +545,7 @@ namespace RalnoTo.Questor.Domain.Opex
 				for (int iO = 1; iO <= _noOffshoreLoadings; iO++)
 				{
 					// Force a page break here if at bottom of page 
-					base.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 4);
+					this.ForcePageBreakOnGroup(iRow, ref TopOfPageRow, 4);
 					
 					iRow++;
 					SetSpreadFormula(OpexSheet.Cells[iRow, 1], "O_Name_" + iO.ToString());

@@ -9,22 +9,9 @@ namespace RalnoTo.Questor.Domain.Opex
     using FarPoint.Win.Spread.CellType;
 
     using RalnoTo.Questor.Core;
-    using RalnoTo.Questor.Core.Collections;
-    using RalnoTo.Questor.Core.CoreUnitDatabase;
-    using RalnoTo.Questor.Core.Extensions;
-    using RalnoTo.Questor.Core.Orm;
-    using RalnoTo.Questor.Core.Services;
-    using RalnoTo.Questor.Core.UnitAttributes;
-    using RalnoTo.Questor.Core.Visitors.DataEntryGridCell;
-    using RalnoTo.Questor.Domain.Sets;
     using RalnoTo.Questor.QuestorShared;
-    using RalnoTo.Questor.QuestorShared.UnitConverters;
     using System.Linq;
-    using RalnoTo.Questor.Core.DensityServices;
-    using RalnoTo.Questor.Core.AssetManagerServices;
     using RalnoTo.Questor.Domain.Component.PipeSize;
-    using RalnoTo.Questor.Domain.Maximo;
-    using QUnit = RalnoTo.Questor.Core.QUnit;
 
     #endregion
 
@@ -277,6 +264,20 @@ namespace RalnoTo.Questor.Domain.Opex
                         case Component.PipeSize.Material.Corroded:
                         case Component.PipeSize.Material.Multi_Phase:
                         case Component.PipeSize.Material.Unknown:
+                        // The pipelines' own grades of carbon steel, by their line pipe specification.
+                        case Component.PipeSize.Material.APISpec5L_X42:
+                        case Component.PipeSize.Material.APISpec5L_X52:
+                        case Component.PipeSize.Material.APISpec5L_X60:
+                        case Component.PipeSize.Material.APISpec5L_X65:
+                        case Component.PipeSize.Material.APISpec5L_X70:
+                        case Component.PipeSize.Material.APISpec5L_X80:
+                        case Component.PipeSize.Material.APIGrade5L_NACE_X52:
+                        case Component.PipeSize.Material.APIGrade5L_NACE_X60:
+                        case Component.PipeSize.Material.DNV_450:
+                        case Component.PipeSize.Material.DNV_360:
+                        case Component.PipeSize.Material.DNV_415:
+                        case Component.PipeSize.Material.SMLS_415:
+                        case Component.PipeSize.Material.SMLS_360:
                             sF_Exotic = string.Empty;
                             break;
                         case Component.PipeSize.Material.CS_LX:
@@ -284,6 +285,8 @@ namespace RalnoTo.Questor.Domain.Opex
                         case Component.PipeSize.Material.Duplex_22CR:
                         case Component.PipeSize.Material.Duplex_25CR:
                         case Component.PipeSize.Material.SS:
+                        case Component.PipeSize.Material.Duplex:
+                        case Component.PipeSize.Material.Titanium:
                             sF_Exotic = "_Exotic";
                             break;
                         default:

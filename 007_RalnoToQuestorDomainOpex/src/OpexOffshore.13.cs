@@ -8,13 +8,9 @@ using RalnoTo.Questor.Core;
 
 using RalnoTo.Questor.DataAccess;
 
-using RalnoTo.Questor.Domain.Concept;
 
-using RalnoTo.Questor.Domain.Drilling;
 
-using RalnoTo.Questor.Domain.Subsea;
 
-using RalnoTo.Questor.Domain.Topside;
 
 using FarPoint.Win.Spread;
 

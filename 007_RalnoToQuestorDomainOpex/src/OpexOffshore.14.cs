@@ -2,45 +2,11 @@ using System;
 using System.Text;
 using RalnoTo.Questor.Core;
 using FarPoint.Win.Spread;
-using RalnoTo.Questor.Business;
-using RalnoTo.Questor.Controls;
 using System.IO;
-using RalnoTo.Questor.CoreTopSide;
-using RalnoTo.Questor.CoreProductionFacility;
-using RalnoTo.Questor.CoreSubsea;
-using RalnoTo.Questor.CoreDrilling;
-using RalnoTo.Questor.CorePipeline;
-using RalnoTo.Questor.CoreJacket;
-using RalnoTo.Questor.CoreOffshoreLoading;
-using RalnoTo.Questor.CoreTerminal;
-using RalnoTo.Questor.CoreGasCompression;
-using RalnoTo.Questor.CoreGasProcessing;
-using RalnoTo.Questor.CoreLngTreatment;
-using RalnoTo.Questor.CoreLngShared;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.CoreQuestorShared;
-using RalnoTo.Questor.CoreUserDefined;
-using RalnoTo.Questor.CoreWindFarmOffshore;
-using RalnoTo.Questor.CoreScheduling;
-using RalnoTo.Questor.CoreGVA;
 using System.Windows.Forms;
-using RalnoTo.Questor.Scheduling.FixedSchedule;
-using RalnoTo.Questor.Scheduling.BoundaryDates;
-using RalnoTo.Questor.Scheduling.Conversion;
-using RalnoTo.Questor.Scheduling.PersistentFunctions;
-using RalnoTo.Questor.Scheduling.ThrowAwayFunctions;
-using RalnoTo.Questor.Scheduling.Wizards.Selection;
-using RalnoTo.Questor.Scheduling.Wizards.Default;
-using RalnoTo.Questor.Scheduling;
-using RalnoTo.Questor.Scheduling.ProductionFacility;
-using RalnoTo.Questor.Scheduling.Wizards.Production;
-using RalnoTo.Questor.Scheduling.CommercialOperations;
-using RalnoTo.Questor.Scheduling.Wizards.CommercialOperations;
-using RalnoTo.Questor.WindFarmOffshore;
 using System.Windows.Forms.DataVisualization;
 using System.Windows.Forms.DataVisualization.Charting;
-using RalnoTo.Questor.CoreCommon;
-using RalnoTo.Questor.CoreOffshore;
 
 namespace RalnoTo.Questor.Domain.Opex {
     public sealed partial class OpexOffshore : OpexBase {
@@ -49,11 +15,12 @@ namespace RalnoTo.Questor.Domain.Opex {
             string SOVCostSum = "";
             string TotalWfTurbineCost = "";
             string TotalWfIrmCost = "";
+            var c = new OpexSheetContext { Owner = this, OpexSheet = OpexSheet };
 
             // See if wind-farms exist
             if (_noWindFarms > 0) {
                 // Force page break
-                ForcePageBreakOnGroup(iRow, ref TopOfPageRow, breakOverrunRows: 36);
+                ForcePageBreakOnGroup(iRow, ref TopOfPageRow, GroupRowCount: 36);
 
                 // Insert row
                 iRow = iRow + 1;
@@ -110,7 +77,7 @@ namespace RalnoTo.Questor.Domain.Opex {
                 OpexNode nodeWfTurbine = OpexNode.Create(nodeWf, "WindTurbines", "Wind turbines");
 
                 // Service operational vessel (SOV)
-                SetHireRow_SOV(OpexSheet, nodeWfTurbine, "SOV day rate", "WF_WindTurbine_Sov", ref iRow);
+                AddSovDayRateRow(OpexSheet, nodeWfTurbine, "SOV day rate", "WF_WindTurbine_Sov", ref iRow, ref c);
                 iRow = iRow + 1;
 
                 OpexSheet.Cells[iRow, 2].Text = "Preventive trips / turbine / year";
@@ -156,10 +123,10 @@ namespace RalnoTo.Questor.Domain.Opex {
                 InsertYears(ref iRow);
 
                 // Preventive maintenance costs
-                SetRow_TotalDays(OpexSheet, nodeWfTurbine, "WF_WindTurbine_PrevTripsPer", "WF_WindTurbine_PrevDurPerTrip", "PreventiveDays", "Preventive days", "PreventiveCost", "Preventive cost", ref iRow);
+                AddWTCommonOPEX(OpexSheet, nodeWfTurbine, "WF_WindTurbine_PrevTripsPer", "WF_WindTurbine_PrevDurPerTrip", "PreventiveDays", "Preventive days", "PreventiveCost", "Preventive cost", ref iRow, ref c);
 
                 // Corrective maintenance cost 
-                SetRow_TotalDays(OpexSheet, nodeWfTurbine, "WF_WindTurbine_CorrTripsPer", "WF_WindTurbine_CorrDurPerTrip", "CorrectiveDays", "Corrective days", "CorrectiveCost", "Corrective cost", ref iRow);
+                AddWTCommonOPEX(OpexSheet, nodeWfTurbine, "WF_WindTurbine_CorrTripsPer", "WF_WindTurbine_CorrDurPerTrip", "CorrectiveDays", "Corrective days", "CorrectiveCost", "Corrective cost", ref iRow, ref c);
                 // Formula references are A1 style, where the row number is one more than the
                 // 0-based iRow. So "$iRow" here points at the row just above the current index,
                 // and "$iRow-2" points three rows up. These two terms collect this block's days
@@ -173,7 +140,7 @@ namespace RalnoTo.Questor.Domain.Opex {
                 SetSpreadFormula(OpexSheet.Cells[iRow, 4], "Curr");
                 OpexSheet.Cells[iRow, 4].StyleName = "unit";
                 // After the increment, "$iRow" is the 0-based row just above and "$iRow-2" is
-                // three rows above, which are the two cost rows written by SetRow_TotalDays. Round
+                // three rows above, which are the two cost rows written by AddWTCommonOPEX. Round
                 // with -3 rounds to the nearest thousand, so 123,456 becomes 123,000.
                 SetSpreadFormula(OpexSheet.Cells[iRow, 6], SpreadHelper.Round(string.Format("{0}${1}+{2}${3}", _dataCol1s, iRow, _dataCol1s, iRow - 2), -3));
                 OpexSheet.Cells[iRow, 6].StyleName = "LcCur";
@@ -198,15 +165,15 @@ namespace RalnoTo.Questor.Domain.Opex {
                 // Each part block lists per-turbine costs first and then the yearly cost rows that
                 // read them by name. The custom names must therefore be created before the rate
                 // rows use them.
-                SetRow_TotalCost(OpexSheet, nodeWfNacelle, "_WF_Nacelle_PrevInspPer", "WF_Nacelle_PrevInspPer", "PreventiveInspectionPerTurbine", "Preventive inspection / turbine", ref iRow);
-                SetRow_TotalCost(OpexSheet, nodeWfNacelle, "_WF_Nacelle_PrevMaintPer", "WF_Nacelle_PrevMaintPer", "PreventiveMaintenancePerTurbine", "Preventive maintenance / turbine", ref iRow);
-                SetRow_TotalCost(OpexSheet, nodeWfNacelle, "_WF_Nacelle_CorrRepPer", "WF_Nacelle_CorrRepPer", "CorrectiveRepairPerTurbine", "Corrective repair / turbine", ref iRow);
-                SetRow_GeneralRateSaved(OpexSheet, nodeWfNacelle, "WF_Nacelle_PrevInspPer", "NacellePrevInspCost", "Preventive inspection cost", -2, ref iRow);
-                SetRow_GeneralRateSaved(OpexSheet, nodeWfNacelle, "WF_Nacelle_PrevMaintPer", "NacellePrevMaintCost", "Preventive maintenance cost", -3, ref iRow);
-                SetRow_GeneralRateSaved(OpexSheet, nodeWfNacelle, "WF_Nacelle_CorrRepPer", "NacelleCorRepCost", "Corrective repair cost", -3, ref iRow);
-                // Total_BlocksXRow appends this block's total reference to TotalWfTurbineCost,
+                AddWTCommonItems(OpexSheet, nodeWfNacelle, "_WF_Nacelle_PrevInspPer", "WF_Nacelle_PrevInspPer", "PreventiveInspectionPerTurbine", "Preventive inspection / turbine", ref iRow, ref c);
+                AddWTCommonItems(OpexSheet, nodeWfNacelle, "_WF_Nacelle_PrevMaintPer", "WF_Nacelle_PrevMaintPer", "PreventiveMaintenancePerTurbine", "Preventive maintenance / turbine", ref iRow, ref c);
+                AddWTCommonItems(OpexSheet, nodeWfNacelle, "_WF_Nacelle_CorrRepPer", "WF_Nacelle_CorrRepPer", "CorrectiveRepairPerTurbine", "Corrective repair / turbine", ref iRow, ref c);
+                AddWTByDurationCommonItems(OpexSheet, nodeWfNacelle, "WF_Nacelle_PrevInspPer", "NacellePrevInspCost", "Preventive inspection cost", -2, ref iRow, ref c);
+                AddWTByDurationCommonItems(OpexSheet, nodeWfNacelle, "WF_Nacelle_PrevMaintPer", "NacellePrevMaintCost", "Preventive maintenance cost", -3, ref iRow, ref c);
+                AddWTByDurationCommonItems(OpexSheet, nodeWfNacelle, "WF_Nacelle_CorrRepPer", "NacelleCorRepCost", "Corrective repair cost", -3, ref iRow, ref c);
+                // AddWTCommonSum appends this block's total reference to TotalWfTurbineCost,
                 // which is why it is passed by ref.
-                Total_BlocksXRow(OpexSheet, "nacelle", ref iRow, ref TotalWfTurbineCost);
+                AddWTCommonSum(OpexSheet, "nacelle", ref iRow, ref TotalWfTurbineCost, ref c);
 
                 // ROTORS
                 iRow = iRow + 2;
@@ -217,13 +184,13 @@ namespace RalnoTo.Questor.Domain.Opex {
                 // Child node
                 OpexNode nodeWfRotor = OpexNode.Create(nodeWf, "Rotors", "Rotor parts and materials");
 
-                SetRow_TotalCost(OpexSheet, nodeWfRotor, "_WF_Rotor_PrevInspPer", "WF_Rotor_PrevInspPer", "PreventiveInspectionPerTurbine", "Preventive inspection / turbine", ref iRow);
-                SetRow_TotalCost(OpexSheet, nodeWfRotor, "_WF_Rotor_PrevMaintPer", "WF_Rotor_PrevMaintPer", "PreventiveMaintenancePerTurbine", "Preventive maintenance / turbine", ref iRow);
-                SetRow_TotalCost(OpexSheet, nodeWfRotor, "_WF_Rotor_CorrRepPer", "WF_Rotor_CorrRepPer", "CorrectiveRepairPerTurbine", "Corrective repair / turbine", ref iRow);
-                SetRow_GeneralRateSaved(OpexSheet, nodeWfRotor, "WF_Rotor_PrevInspPer", "RotorPrevInspCost", "Preventive inspection cost", -2, ref iRow);
-                SetRow_GeneralRateSaved(OpexSheet, nodeWfRotor, "WF_Rotor_PrevMaintPer", "RotorPrevMaintCost", "Preventive maintenance cost", -3, ref iRow);
-                SetRow_GeneralRateSaved(OpexSheet, nodeWfRotor, "WF_Rotor_CorrRepPer", "RotorCorRepCost", "Corrective repair cost", -3, ref iRow);
-                Total_BlocksXRow(OpexSheet, "rotor", ref iRow, ref TotalWfTurbineCost);
+                AddWTCommonItems(OpexSheet, nodeWfRotor, "_WF_Rotor_PrevInspPer", "WF_Rotor_PrevInspPer", "PreventiveInspectionPerTurbine", "Preventive inspection / turbine", ref iRow, ref c);
+                AddWTCommonItems(OpexSheet, nodeWfRotor, "_WF_Rotor_PrevMaintPer", "WF_Rotor_PrevMaintPer", "PreventiveMaintenancePerTurbine", "Preventive maintenance / turbine", ref iRow, ref c);
+                AddWTCommonItems(OpexSheet, nodeWfRotor, "_WF_Rotor_CorrRepPer", "WF_Rotor_CorrRepPer", "CorrectiveRepairPerTurbine", "Corrective repair / turbine", ref iRow, ref c);
+                AddWTByDurationCommonItems(OpexSheet, nodeWfRotor, "WF_Rotor_PrevInspPer", "RotorPrevInspCost", "Preventive inspection cost", -2, ref iRow, ref c);
+                AddWTByDurationCommonItems(OpexSheet, nodeWfRotor, "WF_Rotor_PrevMaintPer", "RotorPrevMaintCost", "Preventive maintenance cost", -3, ref iRow, ref c);
+                AddWTByDurationCommonItems(OpexSheet, nodeWfRotor, "WF_Rotor_CorrRepPer", "RotorCorRepCost", "Corrective repair cost", -3, ref iRow, ref c);
+                AddWTCommonSum(OpexSheet, "rotor", ref iRow, ref TotalWfTurbineCost, ref c);
 
                 // TOWERS
                 iRow = iRow + 2;
@@ -234,13 +201,13 @@ namespace RalnoTo.Questor.Domain.Opex {
                 // Child node
                 OpexNode nodeWfTower = OpexNode.Create(nodeWf, "Towers", "Tower parts and materials");
 
-                SetRow_TotalCost(OpexSheet, nodeWfTower, "_WF_Tower_PrevInspPer", "WF_Tower_PrevInspPer", "PreventiveInspectionPerTurbine", "Preventive inspection / turbine", ref iRow);
-                SetRow_TotalCost(OpexSheet, nodeWfTower, "_WF_Tower_PrevMaintPer", "WF_Tower_PrevMaintPer", "PreventiveMaintenancePerTurbine", "Preventive maintenance / turbine", ref iRow);
-                SetRow_TotalCost(OpexSheet, nodeWfTower, "_WF_Tower_CorrRepPer", "WF_Tower_CorrRepPer", "CorrectiveRepairPerTurbine", "Corrective repair / turbine", ref iRow);
-                SetRow_GeneralRateSaved(OpexSheet, nodeWfTower, "WF_Tower_PrevInspPer", "TowerPrevInspCost", "Preventive inspection cost", -2, ref iRow);
-                SetRow_GeneralRateSaved(OpexSheet, nodeWfTower, "WF_Tower_PrevMaintPer", "TowerPrevMaintCost", "Preventive maintenance cost", -3, ref iRow);
-                SetRow_GeneralRateSaved(OpexSheet, nodeWfTower, "WF_Tower_CorrRepPer", "TowerCorRepCost", "Corrective repair cost", -3, ref iRow);
-                Total_BlocksXRow(OpexSheet, "tower", ref iRow, ref TotalWfTurbineCost);
+                AddWTCommonItems(OpexSheet, nodeWfTower, "_WF_Tower_PrevInspPer", "WF_Tower_PrevInspPer", "PreventiveInspectionPerTurbine", "Preventive inspection / turbine", ref iRow, ref c);
+                AddWTCommonItems(OpexSheet, nodeWfTower, "_WF_Tower_PrevMaintPer", "WF_Tower_PrevMaintPer", "PreventiveMaintenancePerTurbine", "Preventive maintenance / turbine", ref iRow, ref c);
+                AddWTCommonItems(OpexSheet, nodeWfTower, "_WF_Tower_CorrRepPer", "WF_Tower_CorrRepPer", "CorrectiveRepairPerTurbine", "Corrective repair / turbine", ref iRow, ref c);
+                AddWTByDurationCommonItems(OpexSheet, nodeWfTower, "WF_Tower_PrevInspPer", "TowerPrevInspCost", "Preventive inspection cost", -2, ref iRow, ref c);
+                AddWTByDurationCommonItems(OpexSheet, nodeWfTower, "WF_Tower_PrevMaintPer", "TowerPrevMaintCost", "Preventive maintenance cost", -3, ref iRow, ref c);
+                AddWTByDurationCommonItems(OpexSheet, nodeWfTower, "WF_Tower_CorrRepPer", "TowerCorRepCost", "Corrective repair cost", -3, ref iRow, ref c);
+                AddWTCommonSum(OpexSheet, "tower", ref iRow, ref TotalWfTurbineCost, ref c);
 
                 iRow += 1;
                 OpexSheet.Rows[iRow].Height = 7f;
@@ -251,7 +218,7 @@ namespace RalnoTo.Questor.Domain.Opex {
                 OpexSheet.Cells[iRow, 4].StyleName = "unit";
                 // TotalWfTurbineCost begins with "+", and the formula engine reads that as a unary
                 // plus. It holds the SOV total plus one term per part block appended by
-                // Total_BlocksXRow.
+                // AddWTCommonSum.
                 SetSpreadFormula(OpexSheet.Cells[iRow, 6], TotalWfTurbineCost);
                 OpexSheet.Cells[iRow, 6].StyleName = "LcCur";
                 OpexSheet.FillRange(iRow, 6, 1, 1, _fieldLife - 1, FillDirection.Right);
@@ -276,7 +243,7 @@ namespace RalnoTo.Questor.Domain.Opex {
                 OpexNode nodeWfFloat = OpexNode.Create(nodeWf, "FloatSubStruct", "Floating substructure");
 
                 // Service operational vessel (SOV)
-                SetHireRow_SOV(OpexSheet, nodeWfFloat, "SOV day rate", "WF_WindTurbineFloatSubStruct_Sov", ref iRow);
+                AddSovDayRateRow(OpexSheet, nodeWfFloat, "SOV day rate", "WF_WindTurbineFloatSubStruct_Sov", ref iRow, ref c);
                 iRow = iRow + 1;
 
                 // Insert inputs
@@ -323,10 +290,10 @@ namespace RalnoTo.Questor.Domain.Opex {
                 InsertYears(ref iRow);
 
                 // Preventive maintenance costs
-                SetRow_TotalDaysByInterval(OpexSheet, nodeWfFloat, "WF_WindTurbineFloatSubStruct_PrevInt", "WF_WindTurbineFloatSubStruct_PrevDur", "PreventiveDays", "Preventive days", "PreventiveCost", "Preventive cost", ref iRow);
+                AddWTFloatingCommonOPEX(OpexSheet, nodeWfFloat, "WF_WindTurbineFloatSubStruct_PrevInt", "WF_WindTurbineFloatSubStruct_PrevDur", "PreventiveDays", "Preventive days", "PreventiveCost", "Preventive cost", ref iRow, ref c);
 
                 // Corrective maintenance cost 
-                SetRow_TotalDaysByInterval(OpexSheet, nodeWfFloat, "WF_WindTurbineFloatSubStruct_CorrInt", "WF_WindTurbineFloatSubStruct_CorrDur", "CorrectiveDays", "Corrective days", "CorrectiveCost", "Corrective cost", ref iRow);
+                AddWTFloatingCommonOPEX(OpexSheet, nodeWfFloat, "WF_WindTurbineFloatSubStruct_CorrInt", "WF_WindTurbineFloatSubStruct_CorrDur", "CorrectiveDays", "Corrective days", "CorrectiveCost", "Corrective cost", ref iRow, ref c);
                 // Same A1 offsets as the wind turbine block. These terms add the floating
                 // substructure days and cost rows to the SOV totals.
                 SOVDaysSum += string.Format("+{0}${1}", _dataCol1s, iRow - 2);
@@ -339,7 +306,7 @@ namespace RalnoTo.Questor.Domain.Opex {
                 SetSpreadFormula(OpexSheet.Cells[iRow, 4], "Curr");
                 OpexSheet.Cells[iRow, 4].StyleName = "unit";
                 // The two rows just above and three rows above are the preventive and corrective
-                // cost rows from SetRow_TotalDaysByInterval. The sum is rounded to thousands.
+                // cost rows from AddWTFloatingCommonOPEX. The sum is rounded to thousands.
                 SetSpreadFormula(OpexSheet.Cells[iRow, 6], SpreadHelper.Round(string.Format("{0}${1}+{2}${3}", _dataCol1s, iRow, _dataCol1s, iRow - 2), -3));
                 OpexSheet.Cells[iRow, 6].StyleName = "LcCur";
                 OpexSheet.FillRange(iRow, 6, 1, 1, _fieldLife - 1, FillDirection.Right);
@@ -361,7 +328,7 @@ namespace RalnoTo.Questor.Domain.Opex {
                 OpexNode nodeWfArray = OpexNode.Create(nodeWf, "ArrayCable", "Array cable");
 
                 // Service operational vessel (SOV)
-                SetHireRow_SOV(OpexSheet, nodeWfArray, "SOV day rate", "WF_WindTurbine_ArrayCable_Sov", ref iRow);
+                AddSovDayRateRow(OpexSheet, nodeWfArray, "SOV day rate", "WF_WindTurbine_ArrayCable_Sov", ref iRow, ref c);
                 iRow = iRow + 1;
 
                 // Insert inputs
@@ -465,7 +432,7 @@ namespace RalnoTo.Questor.Domain.Opex {
                 OpexNode nodeWfMob = OpexNode.Create(nodeWf, "SOVMobDemob", "SOV mob / demob");
                 // Its day rate name, WF_SovMob_Sov, is separate from the three other SOV day rate
                 // names in this section.
-                SetHireRow_SOV(OpexSheet, nodeWfMob, "Day rate", "WF_SovMob_Sov", ref iRow);
+                AddSovDayRateRow(OpexSheet, nodeWfMob, "Day rate", "WF_SovMob_Sov", ref iRow, ref c);
 
                 iRow = iRow + 1;
                 OpexSheet.Cells[iRow, 2].Text = "Mob / demob duration";

@@ -1,8 +1,6 @@
 using System.IO;
 
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Domain.Core;
-using RalnoTo.Questor.Domain.DataAccess;
 using RalnoTo.Questor.QuestorShared;
 
 using FarPoint.Win.Spread;

@@ -5,15 +5,10 @@ using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 using FarPoint.Win.Spread.Model;
 using FarPoint.Win.Spread.Drawing;
-using RalnoTo.Questor.FarpointUtil;
-using RalnoTo.Questor.FarpointUtil.Report;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.DataAccess;
-using RalnoTo.Questor.CalcEngine;
 using RalnoTo.Questor.QuestorShared;
 using Microsoft.VisualBasic;
-using RalnoTo.Questor.OnshoreShared;
-using RalnoTo.Questor.Infrastructure;
 
 namespace RalnoTo.Questor.Domain.Opex
 {

@@ -6,7 +6,6 @@ using System;
 using System.Drawing;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Infrastructure;
 using RalnoTo.Questor.Domain.Component.Leasing;
 using RalnoTo.Questor.QuestorShared;
 using RalnoTo.Questor.SharedResources;
@@ -500,7 +499,7 @@ namespace RalnoTo.Questor.Domain.Opex
         #region OldCode
         private void AddWTCommonOPEX(SheetView opexSheet, OpexNode nodePCParent,
             string rangePrevTripsPer, string rangePrevTripsDur, string nodeDurationName, string uiDurationTitle,
-            string nodeCostName, string uiCostTitle, ref int iRow, ref m c)
+            string nodeCostName, string uiCostTitle, ref int iRow, ref OpexSheetContext c)
         {
             iRow = iRow + 1;
             opexSheet.Cells[iRow, 2].Text = uiDurationTitle;
@@ -532,7 +531,7 @@ namespace RalnoTo.Questor.Domain.Opex
 
         private void AddWTCommonItems(SheetView opexSheet, OpexNode nodePmParent,
             string costDataSourceName, string customName,
-            string nodeCostName, string uiCostTitle, ref int iRow, ref m c)
+            string nodeCostName, string uiCostTitle, ref int iRow, ref OpexSheetContext c)
         {
             iRow = iRow + 1;
             opexSheet.Cells[iRow, 2].Text = uiCostTitle;
@@ -548,7 +547,7 @@ namespace RalnoTo.Questor.Domain.Opex
 
         private void AddWTByDurationCommonItems(SheetView opexSheet, OpexNode nodePmParent,
             string costDataSourceName,
-            string nodeCostName, string uiCostTitle, int rounding, ref int iRow, ref m c)
+            string nodeCostName, string uiCostTitle, int rounding, ref int iRow, ref OpexSheetContext c)
         {
             iRow = iRow + 1;
             opexSheet.Cells[iRow, 2].Text = uiCostTitle;
@@ -563,7 +562,7 @@ namespace RalnoTo.Questor.Domain.Opex
         }
 
         private void AddWTCommonSum(SheetView opexSheet, string section, ref int iRow,
-            ref string totalWindTurbinesSum, ref m c)
+            ref string totalWindTurbinesSum, ref OpexSheetContext c)
         {
             iRow = iRow + 1;
             opexSheet.Cells[iRow, 1].Text = $"Total {section} parts and materials cost";
@@ -584,7 +583,7 @@ namespace RalnoTo.Questor.Domain.Opex
 
         private void AddWTFloatingCommonOPEX(SheetView opexSheet, OpexNode nodePCParent,
             string nodeintervalName, string nodeDurationName,
-            string nodeDaysName, string uiDaysTitle, string nodeCostName, string uiCostTitle, ref int iRow, ref m c)
+            string nodeDaysName, string uiDaysTitle, string nodeCostName, string uiCostTitle, ref int iRow, ref OpexSheetContext c)
         {
             iRow = iRow + 1;
 

@@ -6,19 +6,9 @@ using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Component.Leasing;
-using RalnoTo.Questor.Domain.Component.Pipeline;
-using RalnoTo.Questor.Domain.Component.WellPad;
-using RalnoTo.Questor.Domain.Facilities;
-using RalnoTo.Questor.Domain.Facilities.Onshore;
-using RalnoTo.Questor.Domain.Facilities.Pipeline;
 using RalnoTo.Questor.Domain.Project;
-using RalnoTo.Questor.Domain.RestClients;
-using RalnoTo.Questor.Domain.Scheduling.Offshore;
-using RalnoTo.Questor.Domain.Scheduling.Onshore;
 using RalnoTo.Questor.SharedResources;
-using Concept = RalnoTo.Questor.Domain.Component.Concept;
 using Drilling = RalnoTo.Questor.Domain.Component.Drilling;
-using PipelineScheduling = RalnoTo.Questor.Domain.Scheduling.Onshore.Pipeline;
 
 namespace RalnoTo.Questor.Domain.Opex
 {

@@ -1,9 +1,6 @@
 using FarPoint.Win.Spread;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.Concept;
-using RalnoTo.Questor.Domain.Impex;
-using RalnoTo.Questor.Domain.Profile;
 using RalnoTo.Questor.Domain.Project;
 
 namespace RalnoTo.Questor.Domain.Opex;

@@ -7,7 +7,6 @@ namespace RalnoTo.Questor.Domain.Opex
     using RalnoTo.Questor.Domain.Component;
     using RalnoTo.Questor.Domain.Project;
 
-    using global::QuestorShared.OpEx;
 
     public sealed partial class OpexOffshore : OpexBase
     {

@@ -210,7 +210,7 @@ namespace RalnoTo.Questor.Domain.Opex
         OpexSheet.FillRange(iRow, 6, 1, 1, _fieldLife - 1, FillDirection.Right);
 		// Both personnel rows are hidden with zero height. They stay as inputs for the trip rows
 		// directly below them.
-		OpexSheet.Rows[iRow-1, iRow].Height =new Single(0);
+		OpexSheet.Rows[iRow-1, iRow].Height =0f;
 
 			iRow = iRow + 1;
 
@@ -593,7 +593,7 @@ namespace RalnoTo.Questor.Domain.Opex
         OpexSheet.Cells[iRow, 6].StyleName = "LcNo";
         OpexSheet.FillRange(iRow, 6, 1, 1, _fieldLife - 1, FillDirection.Right);
 		// This personnel row is hidden. Only the trips row reads it.
-		OpexSheet.Rows[iRow, iRow].Height =new Single(0);
+		OpexSheet.Rows[iRow, iRow].Height =0f;
 
 			iRow = iRow + 1;
 

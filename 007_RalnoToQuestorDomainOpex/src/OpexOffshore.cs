@@ -1,10 +1,9 @@
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.CoreUnitDatabase;
+using static RalnoTo.Questor.Core.CoreUnitDatabase;
 using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.Pipeline;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.QuestorShared;
 using RalnoTo.Questor.QuestorShared.ChemicalInjection;

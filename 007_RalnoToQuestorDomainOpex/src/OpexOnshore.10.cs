@@ -1,35 +1,11 @@
 using System.Resources ;
 using System.IO ;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.Dependency;
-using RalnoTo.Questor.Core.UnitConversion;
 using RalnoTo.Questor.DataAccess;
-using RalnoTo.Questor.DrillingOnshore.Domain;
 
-using RalnoTo.Questor.PipelineOnshore.Domain;
-using RalnoTo.Questor.Facility.Drilling.Domain;
-using RalnoTo.Questor.Facility.Drilling.Calculations;
-using RalnoTo.Questor.Facility.UserDefined.Domain;
-using RalnoTo.Questor.Facility.Drilling;
-using RalnoTo.Questor.Facility.Services.Domain;
-using RalnoTo.Questor.Facility.Services.Services.Onshore;
-using RalnoTo.Questor.Facility.Services.Services.Offshore;
-using RalnoTo.Questor.Opex.Services;
-using RalnoTo.Questor.Profile.Domain;
-using RalnoTo.Questor.ProductionFacility.Domain;
-using RalnoTo.Questor.Questor;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.QuestorShared.CostCalculation;
-using RalnoTo.Questor.QuestorShared.Service;
-using RalnoTo.Questor.QuestorShared.Dependency;
-using RalnoTo.Questor.QuestorShared.WellPad;
 using FarPoint.Win.Spread;
 using Microsoft.VisualBasic ;
-using RalnoTo.Questor.Opex.Domain;
-using RalnoTo.Questor.UserDefinedOnshore.Domain ;
-using RalnoTo.Questor.Facility.Drilling.Domain.Onshore;
-using RalnoTo.Questor.ProductionFacility.Domain.Onshore;
-using RalnoTo.Questor.FacilitySharedWpg.Domain;
 
 
 namespace RalnoTo.Questor.Domain.Opex

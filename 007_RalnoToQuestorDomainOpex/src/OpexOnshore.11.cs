@@ -1,13 +1,10 @@
 using System;
 using System.Windows.Forms;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.Components;
-using RalnoTo.Questor.Domain.Commercial;
 using RalnoTo.Questor.Domain.Component.PipeSize;
 using RalnoTo.Questor.QuestorShared;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
-using RalnoTo.Questor.Domain.Fluid;
 
 namespace RalnoTo.Questor.Domain.Opex
 {
@@ -901,6 +898,20 @@ namespace RalnoTo.Questor.Domain.Opex
 					{
 
 						case Material.Carbon:
+						// The pipelines' own grades of carbon steel, by their line pipe specification.
+						case Material.APISpec5L_X42:
+						case Material.APISpec5L_X52:
+						case Material.APISpec5L_X60:
+						case Material.APISpec5L_X65:
+						case Material.APISpec5L_X70:
+						case Material.APISpec5L_X80:
+						case Material.APIGrade5L_NACE_X52:
+						case Material.APIGrade5L_NACE_X60:
+						case Material.DNV_450:
+						case Material.DNV_360:
+						case Material.DNV_415:
+						case Material.SMLS_415:
+						case Material.SMLS_360:
 						case Material.ma106:
 						case Material.ma312:
 						case Material.ma333:
@@ -913,6 +924,7 @@ namespace RalnoTo.Questor.Domain.Opex
 						case Material.Exotic:
 						case Material.FlexPlastic:
 						case Material.Duplex:
+						case Material.Titanium:
 							landLineRepairVariable = "_Exotic";
 							// These materials have their own repair interval but keep the default
 							// pigging interval.

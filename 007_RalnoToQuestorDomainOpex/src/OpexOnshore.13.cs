@@ -7,7 +7,6 @@ using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.QuestorShared;
 using RalnoTo.Questor.QuestorShared.ChemicalInjection;
-using FillDirection = FarPoint.Win.Spread.FillDirection;
 
 namespace RalnoTo.Questor.Domain.Opex
 {
@@ -353,7 +352,7 @@ namespace RalnoTo.Questor.Domain.Opex
                     int pl = 0;
                     foreach (QFieldDevComponent comp in ((QProject)_project).Components)
                     {
-                        if ((comp.ComponentType == QComponentType.PipelineOnshore) && (comp.GhostedOpex == false))
+                        if ((comp.ComponentType == ComponentType.PipelineOnshore) && (comp.GhostedOpex == false))
                         {
                             pl++;
                             PipelineOnshore pipeline = (PipelineOnshore)comp;

@@ -4,34 +4,7 @@ using System.Runtime.InteropServices;
 using FarPoint.Win.Spread;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Domain;
-using RalnoTo.Questor.Domain.Contract;
-using RalnoTo.Questor.Domain.Crm;
-using RalnoTo.Questor.Domain.Datalogging;
-using RalnoTo.Questor.Domain.Downstream;
-using RalnoTo.Questor.Drilling;
-using RalnoTo.Questor.Drilling.Onshore;
-using RalnoTo.Questor.Jacket;
-using RalnoTo.Questor.Offshoreloading;
-using RalnoTo.Questor.OnshoreCompression;
-using RalnoTo.Questor.OnshoreShared;
-using RalnoTo.Questor.OnshoreShared.Contract;
-using RalnoTo.Questor.Pipeline;
-using RalnoTo.Questor.Pipelineonshore;
-using RalnoTo.Questor.PipelineOnshore;
-using RalnoTo.Questor.Productionfacility;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.Subsea;
-using RalnoTo.Questor.Terminal;
-using RalnoTo.Questor.Topside;
-using RalnoTo.Questor.UserdefinedCategories;
-using RalnoTo.Questor.UserDefinedOnshore;
-using RalnoTo.Questor.UserDefinedOnshore.Core;
-using RalnoTo.Questor.Windfarmoffshore;
-using RalnoTo.Questor.Wellpadgroup;
-using QuestorSpread.Description;
-using QuestorSpread.Output;
-using WindFarmOffshore;
-using Point = System.Drawing.Point;
 
 namespace RalnoTo.Questor.Domain.Opex
 {
@@ -290,9 +263,9 @@ namespace RalnoTo.Questor.Domain.Opex
         {
             // NOTE: Assumption of Unit = MW
             string compareToDriverType = "<>" + ((int)RotatingEquipmentDriverType.MICRO_TURB).ToString();
-            // None is grouped with OwnGas as a fuel-consuming source, so it is also split by
-            // driver type.
-            if (powerGenSource == StationPowerSource.None ||
+            // ExternalGas is grouped with OwnGas as a fuel-consuming source, so it is also split
+            // by driver type.
+            if (powerGenSource == StationPowerSource.ExternalGas ||
                 powerGenSource == StationPowerSource.OwnGas)
             {
                 // This is a fuel-consuming case

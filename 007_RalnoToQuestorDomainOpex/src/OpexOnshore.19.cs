@@ -4,9 +4,7 @@ using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.Common;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.Core.DataModel;
 
 namespace RalnoTo.Questor.Domain.Opex
 {
@@ -246,7 +244,7 @@ namespace RalnoTo.Questor.Domain.Opex
             iRow = iRow + 1;
             ShowHeaderText(iRow);
             OpexSheet.Cells[iRow, 2].Text = "Pipeline";
-            ProfileStreamProp exportMethodT = _profile.Properties["OilExportMethodID"];
+            QValue exportMethodT = _profile.Properties["OilExportMethodID"];
             // The pipeline flag starts from the profile's oil export method compared against type
             // 5000. The rows for storage, road, rail and marine start unticked, so their costs
             // show 0 until the box is checked.
@@ -483,7 +481,7 @@ namespace RalnoTo.Questor.Domain.Opex
             ShowHeaderText(iRow);
             OpexSheet.Cells[iRow, 2].Text = "Pipeline";
             
-            ProfileStreamProp exportMethodT3 = _profile.Properties["NGLExportMethodID"];
+            QValue exportMethodT3 = _profile.Properties["NGLExportMethodID"];
             // The NGL pipeline flag uses the NGL export method, with the same type check as oil.
             OpexSheet.Cells[iRow, 3].Value = IsExportMethodThisType(exportMethodT3.ToInt(), 5000);
             OpexSheet.Cells[iRow, 3].StyleName = "EYesNoCheck";
@@ -617,7 +615,7 @@ namespace RalnoTo.Questor.Domain.Opex
             iRow = iRow + 1;
             ShowHeaderText(iRow);
             OpexSheet.Cells[iRow, 2].Text = "Pipeline";
-            ProfileStreamProp exportMethodT4 = _profile.Properties["LPGExportMethodID"];
+            QValue exportMethodT4 = _profile.Properties["LPGExportMethodID"];
             OpexSheet.Cells[iRow, 3].Value = IsExportMethodThisType(exportMethodT4.ToInt(), 5000);
             OpexSheet.Cells[iRow, 3].StyleName = "EYesNoCheck";
             OpexNode.CreateValue(OpexSheet, nodeLpg, "Pipeline", "Pipeline", QValueType.Bool, iRow, 3);
@@ -749,7 +747,7 @@ namespace RalnoTo.Questor.Domain.Opex
             iRow = iRow + 1;
             ShowHeaderText(iRow);
             OpexSheet.Cells[iRow, 2].Text = "Pipeline";
-            ProfileStreamProp exportMethodT2 = _profile.Properties["GasolineExportMethodID"];
+            QValue exportMethodT2 = _profile.Properties["GasolineExportMethodID"];
             OpexSheet.Cells[iRow, 3].Value = IsExportMethodThisType(exportMethodT2.ToInt(), 5000);
             OpexSheet.Cells[iRow, 3].StyleName = "EYesNoCheck";
             OpexNode.CreateValue(OpexSheet, nodeGasoline, "Pipeline", "Pipeline", QValueType.Bool, iRow, 3);

@@ -4,7 +4,6 @@ using FarPoint.Win.Spread;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.Onshore;
-using RalnoTo.Questor.Terminal;
 
 namespace RalnoTo.Questor.Domain.Opex
 {

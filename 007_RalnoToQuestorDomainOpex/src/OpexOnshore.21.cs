@@ -4,37 +4,11 @@ using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 using Microsoft.VisualBasic;
 
-using QIntegration;
-using RalnoTo.Questor.QCommon.QServices;
-using RalnoTo.Questor.Business;
-using RalnoTo.Questor.Contract;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.CoreUtil;
-using RalnoTo.Questor.Core.Structure;
-using RalnoTo.Questor.Core.CoreLib;
-using RalnoTo.Questor.Core.CoreFieldData;
 
-using RalnoTo.Questor.LngShared;
-using RalnoTo.Questor.LngOnshore;
-using RalnoTo.Questor.LngRegasOnshore;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.Question;
-using RalnoTo.Questor.Core.CoreElementDatabase;
-using RalnoTo.Questor.Core.CoreQModule;
-using RalnoTo.Questor.Subsea;
-using RalnoTo.Questor.PipelineShared;
-using RalnoTo.Questor.ProductionFacility;
-using RalnoTo.Questor.Jacket;
-using RalnoTo.Questor.WellpadGroup;
-using RalnoTo.Questor.Pipeline;
-using RalnoTo.Questor.Topside;
-using RalnoTo.Questor.Document;
-using RalnoTo.Questor.Physical;
-using RalnoTo.Questor.Physical.Survey.Onshore;
 
 
-using RalnoTo.Questor.Infrastructure.Data;
-using RalnoTo.Questor.Infrastructure.Properties;
 
 namespace RalnoTo.Questor.Domain.Opex
 {

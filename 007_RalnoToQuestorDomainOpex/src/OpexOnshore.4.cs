@@ -6,21 +6,13 @@ using FarPoint.CalcEngine;
 using FarPoint.Win.Spread;
 
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.Global;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.Component.CostEngine.LegacyCost;
 using RalnoTo.Questor.Domain.Opex;
 using RalnoTo.Questor.Domain.Project;
-using RalnoTo.Questor.OffshoreLoading;
 using RalnoTo.Questor.Onshore;
-using RalnoTo.Questor.Pipeline;
-using RalnoTo.Questor.PipelineOnshore;
-using RalnoTo.Questor.UserDefinedOnshore;
-using RalnoTo.Questor.WellpadGroup;
 
 namespace RalnoTo.Questor.Domain.Opex
 {
-    using QValues;
     using PipelineOnshore = RalnoTo.Questor.Domain.Component.PipelineOnshore;
     using Terminal = RalnoTo.Questor.Domain.Component.Terminal;
 
@@ -84,7 +76,7 @@ namespace RalnoTo.Questor.Domain.Opex
             double dblTotalArea = 0;
             foreach (QFieldDevComponent comp in _project.Components)
             {
-                if (comp.ComponentType == EComponentTypeFieldDevelopment.TerminalFacility && !comp.GhostedOpex)
+                if (comp.ComponentType == ComponentType.Terminal && !comp.GhostedOpex)
                 {
                     // _noTF is incremented before the row is written, so numbering starts at 1 and
                     // the total loops below run from 1 to _noTF inclusive; ghosted facilities are

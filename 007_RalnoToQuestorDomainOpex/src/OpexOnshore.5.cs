@@ -5,7 +5,6 @@ namespace RalnoTo.Questor.Domain.Opex
 
     using Component;
     using Core;
-    using LngRegasOnshore.Component.Terminal;
     using Project;
 
     using FarPoint.Win.Spread;
@@ -307,7 +306,7 @@ namespace RalnoTo.Questor.Domain.Opex
             // numbers them across calls, and it also numbers their defined names.
             foreach (QFieldDevComponent comp in _project.Components)
             {
-                if (comp.ComponentType == (int)ComponentClass.Infrastructure && comp.GhostedOpex == false)
+                if (comp.ComponentType == ComponentType.Infrastructure && comp.GhostedOpex == false)
                 {
                     _noInfrastructure++;
                     Infrastructure infrastructure = (Infrastructure)comp;

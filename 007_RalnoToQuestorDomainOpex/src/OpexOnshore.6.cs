@@ -1,12 +1,9 @@
 using RalnoTo.Questor.QuestorShared;
 using System.Linq;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.SharedResources;
-using RalnoTo.Questor.Domain.UnitOpRules;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.Settings;
 using FarPoint.Win.Spread;
 
 

@@ -1,15 +1,6 @@
 #region
 
 using FarPoint.Win.Spread;
-using RalnoTo.Questor.Domain.AssetDefinition.WellpadGroups;
-using RalnoTo.Questor.Domain.AssetDefinition.Onshore;
-using RalnoTo.Questor.Domain.AssetDefinition;
-using RalnoTo.Questor.Domain.AssetDefinition.Base;
-using RalnoTo.Questor.Domain.AssetDefinition.Subsea;
-using RalnoTo.Questor.Domain.AssetDefinition.Topside;
-using RalnoTo.Questor.Domain.AssetDefinition.UserDefined;
-using RalnoTo.Questor.Domain.Cost;
-using RalnoTo.Questor.Domain.Cost.OpEx;
 
 #endregion
 

@@ -1,9 +1,5 @@
 using FarPoint.Win.Spread;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Domain.Core;
-using RalnoTo.Questor.Domain.Equipment;
-using RalnoTo.Questor.Domain.Installation;
-using RalnoTo.Questor.Domain.ProjectEvaluation;
 using RalnoTo.Questor.QuestorShared;
 
 namespace RalnoTo.Questor.Domain.Opex 

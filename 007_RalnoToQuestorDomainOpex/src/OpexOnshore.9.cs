@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using RalnoTo.Questor.Core;
 
-using DataAccessLayer;
 using FarPoint.Win.Spread;
 using QuestorShared = RalnoTo.Questor.QuestorShared;
 

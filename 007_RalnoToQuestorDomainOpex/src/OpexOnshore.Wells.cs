@@ -611,7 +611,7 @@ namespace RalnoTo.Questor.Domain.Opex
 					OpexNode.CreateYearlyValue(OpexSheet, nodeUDC, "Total cost", "Total", QValueType.Double, iRow, 6, _fieldLife, GetCurrency());
 					// This row is filled here, separately, and the final FillRange covers it again
 					// from rowProdHeaderRow.
-					OpexSheet.FillRange(iRow, 6, 1, 1, _fieldLife-1, FarPoint.Win.Spread.FillDirection.East);
+					OpexSheet.FillRange(iRow, 6, 1, 1, _fieldLife-1, FarPoint.Win.Spread.FillDirection.Right);
 
 					lnStrTotUserDef += "+" + this._dataCol1s +(iRow+1).ToString(CultureInfo.InvariantCulture);
 				}
@@ -636,7 +636,7 @@ namespace RalnoTo.Questor.Domain.Opex
 
 			// This copies across the row iRow is on now: the user-defined total when there are
 			// components, and otherwise the total maintenance duration row.
-			OpexSheet.FillRange(iRow, 6, 1, 1, _fieldLife-1, FarPoint.Win.Spread.FillDirection.East);
+			OpexSheet.FillRange(iRow, 6, 1, 1, _fieldLife-1, FarPoint.Win.Spread.FillDirection.Right);
 
 			//empty line
 			iRow +=1;
@@ -660,7 +660,7 @@ namespace RalnoTo.Questor.Domain.Opex
 
 			// One fill copies every column-6 formula from the first yearly row through the total
 			// row across the remaining _fieldLife-1 years.
-			OpexSheet.FillRange(rowProdHeaderRow, 6, iRow-rowProdHeaderRow+1, 1, _fieldLife-1, FarPoint.Win.Spread.FillDirection.East);
+			OpexSheet.FillRange(rowProdHeaderRow, 6, iRow-rowProdHeaderRow+1, 1, _fieldLife-1, FarPoint.Win.Spread.FillDirection.Right);
 
 			iRow +=1;
 			// The header row's tag holds the next free row for later readers of the sheet.

@@ -1213,7 +1213,7 @@ public sealed partial class OpexOnshore : OpexBase
 
 		foreach (QFieldDevComponent qComponent in _project.Components)
 		{
-			if ((qComponent.ComponentType == ComponentType.Drilling) && (qComponent.GhostedOpex == false))
+			if ((qComponent.ComponentType == ComponentType.DrillingOnshore) && (qComponent.GhostedOpex == false))
 			{
 				QProperties engineProperties = ((DrillingOnshore)qComponent).Properties;
 				// Only drilling components with GhostedOpex false contribute to the well counts.

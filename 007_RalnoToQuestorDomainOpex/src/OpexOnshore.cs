@@ -4,10 +4,7 @@ using System.Text;
 using FarPoint.CalcEngine;
 using FarPoint.Win.Spread;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Domain.Business;
-using RalnoTo.Questor.Domain.Facility.Terminal;
 using RalnoTo.Questor.Domain.Opex;
-using RalnoTo.Questor.Domain.Production;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.QuestorShared;
 

@@ -1,5 +1,3 @@
-using RalnoTo.Questor.Scheduling;
-using Questor.Utilities.Extensions;
 
 namespace RalnoTo.Questor.Domain.Opex
 {

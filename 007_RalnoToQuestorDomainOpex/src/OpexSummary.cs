@@ -3,13 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Globalization;
 using RalnoTo.Questor.DataAccess;
-using RalnoTo.Questor.Domain.Calculation;
-using RalnoTo.Questor.Domain.Chart;
-using RalnoTo.Questor.Domain.FiscalModel;
-using RalnoTo.Questor.Domain.Scenario;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.Cost;
-using RalnoTo.Questor.Domain.Facility;
 using RalnoTo.Questor.Domain.Project;
 using FarPoint.Win.Spread;
 
@@ -497,6 +491,88 @@ namespace RalnoTo.Questor.Domain.Opex
         public override int PaginationYearsPerPage
         {
             get { return 10; }
+        }
+        #endregion
+
+        #region Rows
+
+        public override int RowOP()
+        {
+            return _RowOP;
+        }
+
+        public override int RowIM()
+        {
+            return _RowIM;
+        }
+
+        public override int RowLC()
+        {
+            return _RowLC;
+        }
+
+        public override int RowWC()
+        {
+            return _RowWC;
+        }
+
+        public override int RowIN()
+        {
+            return _RowIN;
+        }
+
+        public override int RowFP()
+        {
+            return _RowFP;
+        }
+
+        public override int RowTR()
+        {
+            return _RowTR;
+        }
+
+        public override int RowCO2()
+        {
+            return _RowCO2;
+        }
+
+        public override int RowLS()
+        {
+            return _RowLS;
+        }
+
+        public override int RowGT()
+        {
+            return _RowGT;
+        }
+
+        /// <summary>
+        /// The summary has no rows of its own for CO2 emissions, tariffs paid and received, or the
+        /// lease total, so these report -1.
+        /// </summary>
+        public override int RowCO2Emissions()
+        {
+            return -1;
+        }
+
+        public override int RowTariffPaid()
+        {
+            return -1;
+        }
+
+        public override int RowTariffReceived()
+        {
+            return -1;
+        }
+
+        public override int RowLeases()
+        {
+            return -1;
+        }
+
+        public override int OpexDurationYears()
+        {
+            return FieldLife;
         }
         #endregion
     }

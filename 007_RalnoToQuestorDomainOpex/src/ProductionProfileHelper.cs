@@ -1,4 +1,5 @@
 using RalnoTo.Questor.Domain.Component;
+using RalnoTo.Questor.Domain.Project;
 
 namespace RalnoTo.Questor.Domain.Opex
 {

@@ -329,7 +329,7 @@ namespace RalnoTo.Questor.Presentation
 						type = ComponentType.Cylindrical;
 						break;
 					case "SS":
-						type = ComponentType.Semisub;
+						type = ComponentType.Subsea;
 						break;
 					case "GB":
 						type = ComponentType.GBS;

@@ -2,12 +2,7 @@ using System.Drawing;
 using RalnoTo.Questor.CoreUI;
 using RalnoTo.Questor.Domain.Component;
 using System.Windows.Forms;
-using RalnoTo.Questor.Domain.Component.Basic;
-using RalnoTo.Questor.Domain.Equipment;
-using RalnoTo.Questor.Domain.UnitManagement;
 using RalnoTo.Questor.Presentation.QValueControls;
-using RalnoTo.Questor.Domain.ResultsCommon;
-using RalnoTo.Questor.Infrastructure;
 using RalnoTo.Questor.Core;
 
 namespace RalnoTo.Questor.Presentation

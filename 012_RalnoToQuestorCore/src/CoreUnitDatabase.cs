@@ -52,7 +52,7 @@ namespace RalnoTo.Questor.Core
 			Add(QUnitID.Mass_kilotonne, QUnitCategoryID.Mass, "kilotonne", "kte", 1000.0);
 			Add(QUnitID.Volumetric_Mbbl_day, QUnitCategoryID.OilFlowRate, "thousand barrels per day", "Mbbl/d", 1.0);
 			Add(QUnitID.Rate_MMSCF_d, QUnitCategoryID.OilFlowRate, "million standard cubic feet per day", "MMscf/d", 178.107607);
-			Add(QUnitID.MegaBarrelsPerYear, QUnitCategoryID.OilFlowRate, "million barrels per year", "MMbbl/yr", 1000.0 / 365.25);
+			Add(QUnitID.Volumetric_MMbbl_day_Per_time_year, QUnitCategoryID.OilFlowRate, "million barrels per year", "MMbbl/yr", 1000.0 / 365.25);
 			Add(QUnitID.VolumeRate_bblPerYear, QUnitCategoryID.OilFlowRate, "barrels per year", "bbl/yr", 0.001 / 365.25);
 			Add(QUnitID.ManDay, QUnitCategoryID.Manhours, "man-day", "manday", 8.0);
 			Add(QUnitID.Time_day, QUnitCategoryID.Time, "day", "day", 1.0);
@@ -67,6 +67,9 @@ namespace RalnoTo.Questor.Core
 			Add(QUnitID.StdGasFlow_scf_day, QUnitCategoryID.GasFlow, "standard cubic feet per day", "scf/d", 1e-6);
 			Add(QUnitID.MMSCMD, QUnitCategoryID.GasFlow, "million standard cubic metres per day", "MMsm3/d", 35.3146667);
 			Add(QUnitID.MetresCubedPerDay, QUnitCategoryID.GasFlow, "standard cubic metres per day", "sm3/d", 35.3146667e-6);
+			// Yearly production is a rate too: a volume a year.
+			Add(QUnitID.StdGasVolume_Bscf_Per_time_year, QUnitCategoryID.GasFlow, "billion standard cubic feet per year", "Bscf/yr", 1000.0 / 365.25);
+			Add(QUnitID.StandardCubicFeet, QUnitCategoryID.GasFlow, "standard cubic feet per year", "scf/yr", 1e-6 / 365.25);
 			Add(QUnitID.MW, QUnitCategoryID.Power, "megawatt", "MW", 1000.0);
 			Add(QUnitID.W, QUnitCategoryID.Power, "watt", "W", 0.001);
 			Add(QUnitID.HeatDuty_kW, QUnitCategoryID.Power, "kilowatt", "kW", 1.0);
@@ -81,19 +84,19 @@ namespace RalnoTo.Questor.Core
 			Add(QUnitID.Barrel, QUnitCategoryID.Volume, "barrel", "bbl", 1.0);
 			Add(QUnitID.CubicMeters, QUnitCategoryID.Volume, "cubic metre", "m3", 6.28981077);
 			Add(QUnitID.IGalUKL, QUnitCategoryID.Volume, "imperial gallon", "gal", 0.0285940);
-			Add(QUnitID.Volumetric_MMbbl_day_Per_time_year, QUnitCategoryID.Volume, "million barrels", "MMbbl", 1e6);
-			Add(QUnitID.StandardCubicFeet, QUnitCategoryID.Volume, "standard cubic feet", "scf", 0.178107607);
-			Add(QUnitID.SCC, QUnitCategoryID.Volume, "standard cubic feet", "scf", 0.178107607);
-			Add(QUnitID.Btu, QUnitCategoryID.Volume, "Btu of gas", "Btu", 0.000178107607);
+			Add(QUnitID.SCC, QUnitCategoryID.Volume, "million standard cubic feet of consumable gas", "MMscf", 178107.607);
+			Add(QUnitID.Btu, QUnitCategoryID.Volume, "million standard cubic feet of fuel gas", "MMscf", 178107.607);
 			Add(QUnitID.Mscf, QUnitCategoryID.Volume, "thousand standard cubic feet", "Mscf", 178.107607);
 			Add(QUnitID.StdGasVolume_MMscf, QUnitCategoryID.Volume, "million standard cubic feet", "MMscf", 178107.607);
-			Add(QUnitID.StdGasVolume_Bscf_Per_time_year, QUnitCategoryID.Volume, "billion standard cubic feet", "Bscf", 178107607.0);
 			Add(QUnitID.StandardCubicMeters, QUnitCategoryID.Volume, "standard cubic metre", "sm3", 6.28981077);
 			AddShown(QUnitCategoryID.GasVolume, QUnitID.Mscf);
 			AddShown(QUnitCategoryID.FuelMedia, QUnitID.StandardCubicMeters);
 			AddShown(QUnitCategoryID.ConsumableGasByMass, QUnitID.SCC);
 			AddShown(QUnitCategoryID.LiquidVolumePerYear, QUnitID.Volumetric_MMbbl_day_Per_time_year);
-			AddShown(QUnitCategoryID.GasVolumePerYear, QUnitID.StdGasVolume_MMscf);
+			AddShown(QUnitCategoryID.GasVolumePerYear, QUnitID.StdGasVolume_Bscf_Per_time_year);
+			AddShown(QUnitCategoryID.ChemicalSolution, QUnitID.KgPerDay);
+			AddShown(QUnitCategoryID.TariffGasVolume, QUnitID.Mscf);
+			AddShown(QUnitCategoryID.TariffLiquidVolume, QUnitID.Barrel);
 			Add(QUnitID.MegaWattHour, QUnitCategoryID.Energy, "megawatt-hour", "MWh", 1.0);
 			Add(QUnitID.Megawatts_GWhr, QUnitCategoryID.Energy, "gigawatt-hour", "GWh", 1000.0);
 			Add(QUnitID.MJpkg, QUnitCategoryID.EnergyPerMass, "megajoules per kilogram", "MJ/kg", 1.0);

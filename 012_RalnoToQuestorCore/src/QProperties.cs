@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 
 namespace RalnoTo.Questor.Core
@@ -5,13 +6,21 @@ namespace RalnoTo.Questor.Core
 	/// <summary>
 	/// The named values of a component or project.
 	/// </summary>
-	public class QProperties
+	public class QProperties : IEnumerable<QValue>
 	{
 		private readonly Dictionary<string, QValue> _items = new Dictionary<string, QValue>();
 
 		public QValue this[string name]
 		{
 			get { return Items(name); }
+		}
+
+		/// <summary>
+		/// The value named as the enum member is.
+		/// </summary>
+		public QValue this[System.Enum name]
+		{
+			get { return Items(name.ToString()); }
 		}
 
 		/// <summary>
@@ -67,6 +76,19 @@ namespace RalnoTo.Questor.Core
 		public void AddQValueByRef(QValue value)
 		{
 			_items[value.Name] = value;
+		}
+
+		/// <summary>
+		/// Every value held.
+		/// </summary>
+		public IEnumerator<QValue> GetEnumerator()
+		{
+			return _items.Values.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 	}
 }

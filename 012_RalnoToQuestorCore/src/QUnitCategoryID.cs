@@ -81,7 +81,6 @@ namespace RalnoTo.Questor.Core
 		MassPerTime = MassFlow,
 		MassFlowRate = MassFlow,
 		MassTonnesPerDay = MassFlow,
-		ChemicalSolution = MassFlow,
 		VolumePerVolume = Concentration,
 		/// <summary>
 		/// Volumes of liquid and of gas, held in barrels.
@@ -120,13 +119,25 @@ namespace RalnoTo.Questor.Core
 		VolumeTherms = 32,
 		Dimensionless = 33,
 		/// <summary>
-		/// Yearly liquid volumes of a production profile, shown in millions of barrels.
+		/// Chemical dosages by mass, shown in kilograms a day.
+		/// </summary>
+		ChemicalSolution = 34,
+		/// <summary>
+		/// Yearly liquid production of a profile, shown in millions of barrels a year.
 		/// </summary>
 		LiquidVolumePerYear = 75000,
 		/// <summary>
-		/// Yearly gas volumes of a production profile, shown in millions of standard cubic feet.
+		/// Yearly gas production of a profile, shown in billions of standard cubic feet a year.
 		/// </summary>
 		GasVolumePerYear = 76000,
+		/// <summary>
+		/// Gas volumes a tariff is charged on, shown in thousands of standard cubic feet.
+		/// </summary>
+		TariffGasVolume = 79000,
+		/// <summary>
+		/// Liquid volumes a tariff is charged on, shown in barrels.
+		/// </summary>
+		TariffLiquidVolume = 83000,
 		Energy = 89000,
 		ElectricalEnergy = Energy,
 		CostPerSteamCongenerationPower = Energy

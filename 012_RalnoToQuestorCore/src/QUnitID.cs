@@ -120,14 +120,13 @@ namespace RalnoTo.Questor.Core
 		bopd = bbl_per_day,
 		StbPerDay = bbl_per_day,
 		Rate1_b_d = bbl_per_day,
-		LiquidRate_b_d = bbl_per_day,
 		OIL_RATE = bbl_per_day,
 		StbLq = bbl_per_day,
 		/// <summary>
 		/// A gas rate counted by its volume among the liquid rates.
 		/// </summary>
 		Rate_MMSCF_d = 4050,
-		MegaBarrelsPerYear = 4060,
+		MegaBarrelsPerYear = Volumetric_MMbbl_day_Per_time_year,
 		VolumeRate_bblPerYear = 4070,
 		ManDay = 5010,
 		Manpower_manday = ManDay,
@@ -160,8 +159,8 @@ namespace RalnoTo.Questor.Core
 		Mmsc_d = MMscfd,
 		MillionStandardCubicFeetPerDay = MMscfd,
 		millionStandardCubicFootPerDay = MMscfd,
-		GasRate_MMSCF_d = MMscfd,
 		MegaCubicFeetPerDay = MMscfd,
+		VOLUME_RATE = MMscfd,
 		HoursPerTonne = 13020,
 		TimePerMass_hr_tonne = HoursPerTonne,
 		hoursPerTonne = HoursPerTonne,
@@ -207,13 +206,12 @@ namespace RalnoTo.Questor.Core
 		StdGasVolume_Mscf = Mscf,
 		MinScf = Mscf,
 		StdGasVolume_MMscf = 19040,
-		StdGasVolume_MMscf_Per_time_year = StdGasVolume_MMscf,
-		millionStandardCubicFootPerYear = StdGasVolume_MMscf,
 		StandardCubicMeters = 19050,
 		scf_sM3 = StandardCubicMeters,
 		IGalUKL = 19060,
 		/// <summary>
-		/// Gas counted by its heat: one Btu stands for a thousandth of a standard cubic foot.
+		/// The units the OPEX sheets keep fuel gas (Btu) and consumable gas (SCC) in: both are
+		/// priced per million standard cubic feet, so both are that size.
 		/// </summary>
 		Btu = 19070,
 		SCC = 19080,
@@ -257,7 +255,17 @@ namespace RalnoTo.Questor.Core
 		XCtvSpeed = 26100,
 		Volumetric_Mbbl_day = 37040,
 		Volumetric_MMbbl_day_Per_time_year = 37060,
+		/// <summary>
+		/// The yearly liquid rate the offshore tariffs are charged on.
+		/// </summary>
+		LiquidRate_b_d = Volumetric_MMbbl_day_Per_time_year,
 		StdGasVolume_Bscf_Per_time_year = 41100,
+		/// <summary>
+		/// The yearly gas rate the offshore tariffs are charged on.
+		/// </summary>
+		GasRate_MMSCF_d = StdGasVolume_Bscf_Per_time_year,
+		StdGasVolume_MMscf_Per_time_year = StdGasVolume_Bscf_Per_time_year,
+		millionStandardCubicFootPerYear = StdGasVolume_Bscf_Per_time_year,
 		dollarPerThousandStandardCubicFoot = 45050,
 		PerThousandStandardCubicFeet = dollarPerThousandStandardCubicFoot,
 		dollarPerMillionStandardCubicFoot = 45060,

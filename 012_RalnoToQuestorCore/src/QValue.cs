@@ -224,6 +224,16 @@ namespace RalnoTo.Questor.Core
 			}
 			return _number.ToString(CultureInfo.InvariantCulture);
 		}
+
+		/// <summary>
+		/// The value as text, followed by the abbreviation of its unit when withUnit is true and
+		/// the value has one.
+		/// </summary>
+		public string ToString(bool withUnit)
+		{
+			string text = ToString();
+			return withUnit && DefaultUnit != QUnitID.eDisplay ? text + " " + CoreUnitDatabase.GetQUnit(DefaultUnit).Abbr : text;
+		}
 		#endregion
 
 		private QUnitID DefaultUnit

@@ -12,6 +12,14 @@ namespace RalnoTo.Questor.Core
 
 		public string Text { get; }
 
+		/// <summary>
+		/// A copy that can be given to another value.
+		/// </summary>
+		public object Clone()
+		{
+			return new UserComment(Text);
+		}
+
 		public override string ToString()
 		{
 			return Text;

@@ -1,11 +1,12 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using RalnoTo.Questor.Core.Application;
 
 namespace RalnoTo.Questor.CoreUI
 {
 	/// <summary>
-	/// The About box: the program's name and an OK button.
+	/// The About box: the program's name and version, and an OK button.
 	/// </summary>
 	public class frmAbout : QuestorForm
 	{
@@ -26,7 +27,7 @@ namespace RalnoTo.Questor.CoreUI
 			lblProduct.Name = "lblProduct";
 			lblProduct.Location = new Point(12, 12);
 			lblProduct.Size = new Size(296, 60);
-			lblProduct.Text = Application.ProductName;
+			lblProduct.Text = Application.ProductName + Environment.NewLine + "Version " + ApplicationInfo.VersionText;
 
 			cmdOK.Name = "cmdOK";
 			cmdOK.Text = "OK";

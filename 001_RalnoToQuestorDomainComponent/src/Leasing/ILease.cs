@@ -12,5 +12,11 @@ namespace RalnoTo.Questor.Domain.Component.Leasing
 		double TotalDecomCost { get; }
 
 		double ScrapCost { get; }
+
+		/// <summary>
+		/// True when the lease company pays the component's operation and maintenance, which it
+		/// then charges back.
+		/// </summary>
+		bool LeaseCompanyIncursOpex { get; }
 	}
 }

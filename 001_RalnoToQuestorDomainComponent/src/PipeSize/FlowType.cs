@@ -31,6 +31,14 @@ namespace RalnoTo.Questor.Domain.Component.PipeSize
 		UserDefined,
 		DryGas,
 		SalesGas,
-		GasInjection
+		GasInjection,
+		/// <summary>
+		/// An offshore line bringing the flow of another field in.
+		/// </summary>
+		Import,
+		/// <summary>
+		/// An offshore line taking the product out.
+		/// </summary>
+		Export
 	}
 }

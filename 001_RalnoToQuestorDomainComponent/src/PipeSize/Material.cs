@@ -27,6 +27,27 @@ namespace RalnoTo.Questor.Domain.Component.PipeSize
 		API5L_X52 = APISpec5L_X52,
 		API5L_X60 = APISpec5L_X60,
 		API5L_X65 = APISpec5L_X65,
-		API5L_X70 = APISpec5L_X70
+		API5L_X70 = APISpec5L_X70,
+
+		// The material classes the OPEX sheets tell pipelines by: carbon steels, which keep the
+		// plain repair and pigging defaults, and the exotic, plastic and composite lines.
+		Carbon = 15,
+		CS = Carbon,
+		ma106 = 16,
+		ma312 = 17,
+		ma333 = 18,
+		ma524 = 19,
+		Corroded = 20,
+		Multi_Phase = 21,
+		Unknown = 22,
+		CS_LX = 23,
+		Duplex_13CR = 24,
+		Duplex_22CR = 25,
+		Duplex_25CR = 26,
+		SS = 27,
+		Exotic = 28,
+		FlexPlastic = 29,
+		FiberGlass = 30,
+		HighDensityPolyEthylene = 31
 	}
 }

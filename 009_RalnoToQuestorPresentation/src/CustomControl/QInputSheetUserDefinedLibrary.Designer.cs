@@ -8,7 +8,7 @@ namespace RalnoTo.Questor.Presentation.CustomControl
        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ErrorProvider erpWarning;
 
-        string[] _userdefinedComponents;
+        string[] _userdefinedComponents = new string[0];
         private SubComponentButton subcmdOpex;
         private SubComponentButton subcmdGhgEmission;
 

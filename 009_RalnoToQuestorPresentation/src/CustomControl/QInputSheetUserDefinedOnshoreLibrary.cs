@@ -37,7 +37,7 @@ namespace RalnoTo.Questor.Presentation.CustomControl
         /// Full paths in the same order as the combo items, so a combo index doubles as an index
         /// into this array; any refresh of one must refresh the other.
         /// </summary>
-        private string[] _userdefinedComponents;
+        private string[] _userdefinedComponents = new string[0];
         private GroupBox grpLibrary;
         private Button btnAdd;
         private ComboBox cboUDLibrary;
@@ -86,7 +86,7 @@ namespace RalnoTo.Questor.Presentation.CustomControl
 
         /// <summary>
         /// Rebuilds the combo and the path array together; if the folder is missing the combo is
-        /// left empty and the array keeps its previous contents, or stays null before the first
+        /// left empty and the array keeps its previous contents, or stays empty before the first
         /// successful listing.
         /// </summary>
         private void PopulateList()
@@ -387,7 +387,7 @@ namespace RalnoTo.Questor.Presentation.CustomControl
                 erpWarning.SetError(btnAdd, "");
                 erpWarning.SetError(btnDelete, "");
                 // Unlocks all cost values and technical inputs so the file can overwrite them.
-                ThisComponent.RootCostValue.UnlockAll();
+                ((IQCostEngine)ThisComponent).RootCostValue.UnlockAll();
                 _udc.UnlockComponentTechnical();
                 try
                 {

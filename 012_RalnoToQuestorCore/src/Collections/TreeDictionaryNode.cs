@@ -92,6 +92,16 @@ namespace RalnoTo.Questor.Core
 		}
 
 		/// <summary>
+		/// Adds the node as a child under its own key; a key already taken is refused.
+		/// </summary>
+		public TNode Add(TNode child)
+		{
+			child._parent = (TNode)this;
+			_children.Add(child.Key, child);
+			return child;
+		}
+
+		/// <summary>
 		/// Adds a child node holding the item under the key; a key already taken is refused.
 		/// </summary>
 		public TNode Add(TKey key, TItem item)

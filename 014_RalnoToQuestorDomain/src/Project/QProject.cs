@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using RalnoTo.Questor.Domain.Component;
 
 namespace RalnoTo.Questor.Domain.Project
@@ -20,9 +21,33 @@ namespace RalnoTo.Questor.Domain.Project
 			_components.Add(component);
 		}
 
+		/// <summary>
+		/// Removes the component with its links: the components it was linked to no longer have
+		/// it among their links.
+		/// </summary>
 		public void RemoveComponent(QFieldDevComponent component)
 		{
+			foreach (QFieldDevComponent neighbour in component.InboundLinks.Concat(component.OutboundLinks).ToArray())
+			{
+				Unlink(component, neighbour);
+			}
 			_components.Remove(component);
+		}
+
+		/// <summary>
+		/// Removes every link between the two components. A sub-component is unlinked from the
+		/// other end, as it unlinks sub-components only.
+		/// </summary>
+		protected static void Unlink(QFieldDevComponent one, QFieldDevComponent other)
+		{
+			if (one is QFieldDevSubComponent)
+			{
+				other.DetachNeighbourComponent(one);
+			}
+			else
+			{
+				one.DetachNeighbourComponent(other);
+			}
 		}
 
 		public void Clear()

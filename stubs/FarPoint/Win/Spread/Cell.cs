@@ -49,12 +49,12 @@ namespace FarPoint.Win.Spread
 		}
 
 		/// <summary>
-		/// The value as text; setting it stores the text as the value.
+		/// The value as text; setting it stores the text as the value, and empty text clears it.
 		/// </summary>
 		public string Text
 		{
 			get => Evaluator.FormatValue(Value);
-			set => Value = value;
+			set => Value = string.IsNullOrEmpty(value) ? null : value;
 		}
 
 		/// <summary>

@@ -1,5 +1,7 @@
 // Replaces FarPoint Spread; written from the calls that 007 and 009 make to it.
+using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using FarPoint.Excel;
 using FarPoint.Win.Spread.Drawing;
@@ -7,11 +9,14 @@ using FarPoint.Win.Spread.Drawing;
 namespace FarPoint.Win.Spread
 {
 	/// <summary>
-	/// A workbook of sheets and the control that shows the active one.
+	/// A workbook of sheets and the control that shows the active one. A click makes a cell the
+	/// active one; a double click, F2 or Enter edits it in a text box, unless the sheet is
+	/// protected and the cell locked. Enter or leaving the box keeps the edit, Escape drops it.
 	/// </summary>
 	public class FpSpread : ScrollableControl
 	{
 		private int _activeSheetIndex;
+		private TextBox _editor;
 
 		public FpSpread()
 		{
@@ -46,6 +51,127 @@ namespace FarPoint.Win.Spread
 		/// </summary>
 		/// <exception cref="ExcelException">The file is open in another program.</exception>
 		public void SaveExcel(string fileName) => ExcelWriter.Save(this, fileName);
+
+		#region Editing
+
+		/// <summary>
+		/// Raised after the user changed a cell's value by editing it.
+		/// </summary>
+		public event EventHandler<ChangeEventArgs> Change;
+
+		/// <summary>
+		/// True while the active cell is edited; setting it starts editing, clearing it keeps the
+		/// edit.
+		/// </summary>
+		public bool EditMode
+		{
+			get => _editor != null;
+			set
+			{
+				if (value)
+				{
+					StartEdit();
+				}
+				else
+				{
+					EndEdit(true);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The text box the active cell is edited in; null while no cell is edited.
+		/// </summary>
+		public Control EditingControl => _editor;
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			EndEdit(true);
+			Focus();
+			SheetView sheet = ActiveSheet;
+			Point point = new Point(e.X - AutoScrollPosition.X, e.Y - AutoScrollPosition.Y);
+			if (sheet != null && SheetPainter.HitTest(sheet, point, out int row, out int column))
+			{
+				sheet.SetActiveCell(row, column);
+				Invalidate();
+			}
+			base.OnMouseDown(e);
+		}
+
+		protected override void OnMouseDoubleClick(MouseEventArgs e)
+		{
+			base.OnMouseDoubleClick(e);
+			StartEdit();
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if (e.KeyCode == Keys.F2 || e.KeyCode == Keys.Enter)
+			{
+				StartEdit();
+			}
+		}
+
+		private void StartEdit()
+		{
+			SheetView sheet = ActiveSheet;
+			if (_editor != null || sheet == null)
+			{
+				return;
+			}
+			Cell cell = sheet.Cells[sheet.ActiveRow, sheet.ActiveColumn];
+			if (sheet.Protect && cell.Locked)
+			{
+				return;
+			}
+			Rectangle bounds = SheetPainter.GetCellBounds(sheet, sheet.ActiveRow, sheet.ActiveColumn);
+			bounds.Offset(AutoScrollPosition);
+			_editor = new TextBox { Bounds = bounds, Text = cell.Text };
+			_editor.KeyDown += Editor_KeyDown;
+			_editor.Leave += (sender, e) => EndEdit(true);
+			Controls.Add(_editor);
+			_editor.Focus();
+			_editor.SelectAll();
+		}
+
+		private void Editor_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
+			{
+				e.Handled = true;
+				EndEdit(e.KeyCode == Keys.Enter);
+			}
+		}
+
+		/// <summary>
+		/// Closes the text box; a kept edit that changed the text sets the cell to the number
+		/// typed, or else to the text, and raises Change.
+		/// </summary>
+		private void EndEdit(bool keep)
+		{
+			TextBox editor = _editor;
+			if (editor == null)
+			{
+				return;
+			}
+			// Cleared first: taking the box away makes it raise Leave again.
+			_editor = null;
+			Controls.Remove(editor);
+			editor.Dispose();
+			SheetView sheet = ActiveSheet;
+			Cell cell = sheet.Cells[sheet.ActiveRow, sheet.ActiveColumn];
+			if (keep && editor.Text != cell.Text)
+			{
+				cell.Value = double.TryParse(editor.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out double number)
+					? number
+					: editor.Text.Length == 0 ? null : (object)editor.Text;
+				Change?.Invoke(this, new ChangeEventArgs(sheet, sheet.ActiveRow, sheet.ActiveColumn));
+			}
+			Invalidate();
+		}
+
+		#endregion
 
 		protected override void OnPaint(PaintEventArgs e)
 		{

@@ -74,6 +74,10 @@ namespace FarPoint.Win.Spread
 			ActiveColumn = column;
 		}
 
+		public int ActiveRowIndex => ActiveRow;
+
+		public int ActiveColumnIndex => ActiveColumn;
+
 		/// <summary>
 		/// A size that fits the cell's text: about 7 pixels a character and the row's height.
 		/// </summary>

@@ -27,5 +27,12 @@ namespace FarPoint.Win.Spread
 			_owner.Invalidate();
 			return _sheets.Count - 1;
 		}
+
+		public void Clear()
+		{
+			_owner.EditMode = false;
+			_sheets.Clear();
+			_owner.Invalidate();
+		}
 	}
 }

@@ -28,6 +28,50 @@ namespace FarPoint.Win.Spread.Drawing
 		}
 
 		/// <summary>
+		/// The cell at the point, measured from the sheet's top-left corner; false when the point
+		/// is beside every cell.
+		/// </summary>
+		public static bool HitTest(SheetView sheet, Point point, out int row, out int column)
+		{
+			row = Find(point.Y, sheet.RowCount, index => sheet.Rows[index].Visible ? sheet.Rows[index].Height : 0);
+			column = Find(point.X, sheet.ColumnCount, index => sheet.Columns[index].Visible ? sheet.Columns[index].Width : 0);
+			return row >= 0 && column >= 0;
+		}
+
+		/// <summary>
+		/// Where the cell is drawn, measured from the sheet's top-left corner.
+		/// </summary>
+		public static Rectangle GetCellBounds(SheetView sheet, int row, int column)
+		{
+			float top = 0;
+			float left = 0;
+			for (int index = 0; index < row; index++)
+			{
+				top += sheet.Rows[index].Visible ? sheet.Rows[index].Height : 0;
+			}
+			for (int index = 0; index < column; index++)
+			{
+				left += sheet.Columns[index].Visible ? sheet.Columns[index].Width : 0;
+			}
+			return Rectangle.Round(new RectangleF(left, top, sheet.Columns[column].Width, sheet.Rows[row].Height));
+		}
+
+		private static int Find(int position, int count, Func<int, float> size)
+		{
+			float start = 0;
+			for (int index = 0; index < count && start <= position; index++)
+			{
+				float end = start + size(index);
+				if (position >= start && position < end)
+				{
+					return index;
+				}
+				start = end;
+			}
+			return -1;
+		}
+
+		/// <summary>
 		/// Paints the cells that meet the clip rectangle: backgrounds first, then texts, so that a
 		/// text spanning several columns stays on top.
 		/// </summary>

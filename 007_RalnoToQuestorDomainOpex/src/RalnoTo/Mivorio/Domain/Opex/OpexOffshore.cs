@@ -1,13 +1,13 @@
 using FarPoint.Win.Spread;
 using FarPoint.CalcEngine;
-using RalnoTo.Mivorio.Core;
-using RalnoTo.Mivorio.DataAccess;
-using RalnoTo.Mivorio.Domain.Project;
+using RalnoTo.Questor.Core;
+using RalnoTo.Questor.DataAccess;
+using RalnoTo.Questor.Domain.Project;
 using System;
 using System.Collections.Generic;
 using System.Text;
 
-namespace RalnoTo.Mivorio.Domain.Opex
+namespace RalnoTo.Questor.Domain.Opex
 {
     public sealed partial class OpexOffshore : OpexBase
     {

@@ -2,7 +2,7 @@ using RalnoTo.Questor.Core;
 using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Project;
 
-namespace RalnoTo.Questor.QuestorShared
+namespace RalnoTo.Questor.Domain.Component
 {
 	/// <summary>
 	/// The share of the produced gas that is sold.

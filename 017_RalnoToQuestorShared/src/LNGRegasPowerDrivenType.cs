@@ -1,4 +1,4 @@
-namespace RalnoTo.Questor.Domain.Component
+namespace RalnoTo.Questor.QuestorShared
 {
 	/// <summary>
 	/// How the generators of an LNG facility are fuelled.

@@ -1,4 +1,4 @@
-namespace RalnoTo.Questor.Domain.Component
+namespace RalnoTo.Questor.QuestorShared
 {
 	/// <summary>
 	/// What drives a generator or other rotating machine.

@@ -1,0 +1,146 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using RalnoTo.Common.Persistence;
+using RalnoTo.Questor.Core;
+using RalnoTo.Questor.Domain.Component;
+using RalnoTo.Questor.Domain.Project;
+
+namespace RalnoTo.Questor.Domain.Persistence
+{
+	/// <summary>
+	/// Writes projects and user-defined components to their files. A component is written from
+	/// what every component has, its type, ghost flags, properties, links and sub-components, so
+	/// that each kind of component is kept without code of its own.
+	/// </summary>
+	public static class QProjectWriter
+	{
+		/// <summary>
+		/// Writes the project with the layout of its schematic. The file is replaced whole, or left
+		/// as it was when the project cannot be written.
+		/// </summary>
+		internal static void WriteProject(QFieldDevProject project, SchematicPersisterElementList elements,
+			SchematicPersisterLinkList links, SchematicPersisterInfoBoxList infoBoxes, string viewPort, string fileName)
+		{
+			ProjectFile file = new ProjectFile
+			{
+				ViewPort = viewPort,
+				Notes = project.Notes,
+				Profile = ToRecords(project.FieldDevProfile.Properties),
+				Components = project.Components.Select(ToRecord).ToArray()
+			};
+			if (elements != null)
+			{
+				file.HideLabels = elements.HideLabels;
+				file.Elements = elements.SchematicElements.Values.ToArray();
+			}
+			if (links != null)
+			{
+				file.Links = links.SchematicLinks.Values.ToArray();
+			}
+			if (infoBoxes != null)
+			{
+				file.InfoBoxes = infoBoxes.SchematicInfoBoxes.ToArray();
+			}
+			Write(file, fileName);
+		}
+
+		/// <summary>
+		/// Writes the component to a library file of its own, under the name given. The folder is
+		/// made when missing.
+		/// </summary>
+		public static void WriteUserDefinedComponent(QFieldDevComponent component, string fileName, string name)
+		{
+			ComponentRecord record = ToRecord(component);
+			record.Alias = name;
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
+			Write(new ProjectFile { Components = new[] { record } }, fileName);
+		}
+
+		/// <summary>
+		/// The values as the file keeps them.
+		/// </summary>
+		internal static PropertyRecord[] ToRecords(QProperties properties)
+		{
+			return properties.Select(value => new PropertyRecord
+			{
+				Name = value.Name,
+				IsNull = value.IsNull,
+				IsLocked = value.IsLocked,
+				Number = value.ToDouble(),
+				Text = value.Type == QValueType.Text ? value.ToString() : null,
+				Yearly = value.ToArray(QUnitID.eDisplay).Length > 0 ? value.ToArray(QUnitID.eDisplay) : null
+			}).ToArray();
+		}
+
+		/// <summary>
+		/// The component with its sub-components: those of its sub-project, in order, then those
+		/// it holds in properties of its own.
+		/// </summary>
+		internal static ComponentRecord ToRecord(QFieldDevComponent component)
+		{
+			List<ComponentRecord> parts = component.SubProject.Components.Select(ToRecord).ToList();
+			foreach (PropertyInfo property in component.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (typeof(QFieldDevSubComponent).IsAssignableFrom(property.PropertyType) && property.GetIndexParameters().Length == 0)
+				{
+					QFieldDevComponent part = (QFieldDevComponent)property.GetValue(component);
+					if (part != null && !component.SubProject.Components.Contains(part))
+					{
+						ComponentRecord record = ToRecord(part);
+						record.Part = property.Name;
+						parts.Add(record);
+					}
+				}
+			}
+			return new ComponentRecord
+			{
+				Type = component.ComponentType.Name(),
+				ClassName = component.GetType().FullName,
+				ID = component.ID,
+				Name = component.Name,
+				Alias = component.Alias,
+				GhostedCapex = component.GhostedCapex,
+				GhostedOpex = component.GhostedOpex,
+				GhostedDecomm = component.GhostedDecomm,
+				Outbound = component.OutboundLinks.Select(c => c.ID).ToArray(),
+				Properties = ToRecords(component.TechnicalProperties),
+				Costs = component is IQCostEngine ? ToRecords(((IQCostEngine)component).RootCostValue, string.Empty).ToArray() : null,
+				SubComponents = parts.ToArray()
+			};
+		}
+
+		/// <summary>
+		/// The cost and the costs under it, with their values, locks and comments.
+		/// </summary>
+		private static IEnumerable<CostRecord> ToRecords(QCostValue cost, string path)
+		{
+			string name = path + cost.Name;
+			yield return new CostRecord
+			{
+				Name = name,
+				Cost = cost.CostValue,
+				IsLocked = cost.IsLocked,
+				Comment = cost.UserComment == null ? null : cost.UserComment.Text
+			};
+			foreach (System.Collections.DictionaryEntry lineItem in cost.LineItems)
+			{
+				foreach (CostRecord record in ToRecords((QCostValue)lineItem.Value, name + "/"))
+				{
+					yield return record;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The file is made in memory first, so that a failure to make it leaves the old file.
+		/// </summary>
+		private static void Write(ProjectFile file, string fileName)
+		{
+			MemoryStream stream = new MemoryStream();
+			PersisterFactory.GetPersister(EPersistenceMechanism.XML).Write(file, LocationFactory.GetStreamLocation(stream));
+			File.WriteAllBytes(fileName, stream.ToArray());
+		}
+	}
+}

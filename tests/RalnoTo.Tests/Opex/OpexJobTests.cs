@@ -1,0 +1,253 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using RalnoTo.Questor.Core;
+using RalnoTo.Questor.Domain.Component;
+using RalnoTo.Questor.Domain.Opex;
+using RalnoTo.Questor.Domain.Project;
+using RalnoTo.Questor.Presentation;
+using Xunit;
+using OpexModel = RalnoTo.Questor.Domain.Opex.Opex;
+
+namespace RalnoTo.Tests.Opex
+{
+	/// <summary>
+	/// The OPEX jobs: the segment sheets a project needs, their yearly results, the summary over
+	/// segments, stored user edits, report sections and leases.
+	/// </summary>
+	public class OpexJobTests
+	{
+		private static QFieldDevProject OffshoreProject(bool leasedTopside = false)
+		{
+			QFieldDevProject project = OpexProjects.NewProject(true);
+			Topside topside = OpexProjects.Add<Topside>(project, ComponentType.Topside);
+			topside.FunctionProduction = true;
+			topside.FunctionQuarters = true;
+			topside.DryWeight = 8000;
+			topside.NumberOfPersonnel = 60;
+			topside.ElectricalPowerAllLoads_MW = 30;
+			topside.ElectricalPowerGasTurbineLoads_MW = 25;
+			topside.CompressorPowerNonElectric_MW = 10;
+			topside.CO2Emission_MMscfy = 40;
+			topside.RootCostValue.ReturnQCostValue("Equipment").CostValue = 300000000m;
+			topside.RootCostValue.ReturnQCostValue("Materials").CostValue = 150000000m;
+			topside.IsLeased = leasedTopside;
+			topside.TotalCapexCost = 450000000;
+			topside.TotalDecomCost = 40000000;
+			topside.ScrapCost = 10000000;
+			Jacket jacket = OpexProjects.Add<Jacket>(project, ComponentType.Jacket);
+			jacket.Properties[Jacket.QWaterDepth].Parse(110.0, QUnitID.m);
+			jacket.RootCostValue.ReturnQCostValue("Materials").CostValue = 120000000m;
+			Subsea subsea = OpexProjects.Add<Subsea>(project, ComponentType.Subsea);
+			subsea.Properties["ProductionWells"].Parse(4);
+			subsea.Properties["WellTemplates4"].Parse(1);
+			subsea.RootCostValue.ReturnQCostValue("Equipment").CostValue = 80000000m;
+			Drilling drilling = OpexProjects.Add<Drilling>(project, ComponentType.Drilling);
+			drilling.Properties["ProductionWells"].Parse(4);
+			drilling.Rig = DrillingRigSpecificType.OffshoreFixed;
+			Pipeline export = OpexProjects.Add<Pipeline>(project, ComponentType.Pipeline);
+			export.Properties["Length"].Parse(60.0, QUnitID.km);
+			project.CreateLink(jacket, topside);
+			project.CreateLink(drilling, topside);
+			project.CreateLink(subsea, topside);
+			project.CreateLink(topside, export);
+			return project;
+		}
+
+		private static QFieldDevProject OnshoreProject()
+		{
+			QFieldDevProject project = OpexProjects.NewProject(false);
+			AddOnshoreComponents(project);
+			return project;
+		}
+
+		private static void AddOnshoreComponents(QFieldDevProject project)
+		{
+			WellpadGroup wells = OpexProjects.Add<WellpadGroup>(project, ComponentType.WellpadGroup);
+			wells.Properties["WellCount_ProductionNatural"].Parse(10);
+			wells.Properties["WellCount_WaterInjection"].Parse(4);
+			wells.TotalEquipmentWeightForOpex_te = 400;
+			wells.RootCostValue.ReturnQCostValue("Equipment").CostValue = 20000000m;
+			ProductionFacility plant = OpexProjects.Add<ProductionFacility>(project, ComponentType.ProductionFacility);
+			plant.Manning = 40;
+			plant.TotalEquipmentWeight_te = 3000;
+			plant.CO2Emission_MMscfy = 30;
+			ProductionFacilityPowerGeneration power = (ProductionFacilityPowerGeneration)plant.GetSubComponent(ProductionFacility.ProductionFacilitySubComponent.PowerGeneration);
+			power.PowerGenerationAndDistribution.Properties["CapacityDesignPower"].Parse(20.0, QUnitID.MW);
+			plant.Properties["CapacityExportGas"].Parse(15.0, QUnitID.MMscfd);
+			plant.RootCostValue.ReturnQCostValue("Equipment").CostValue = 150000000m;
+			plant.RootCostValue.ReturnQCostValue("Materials").CostValue = 60000000m;
+			Terminal terminal = OpexProjects.Add<Terminal>(project, ComponentType.Terminal);
+			terminal.ManningLevelBySystemTotal = 20;
+			terminal.TotalEquipmentWeightForConstruction_te = 1000;
+			terminal.RootCostValue.ReturnQCostValue("Equipment").CostValue = 50000000m;
+			PipelineOnshore pipeline = OpexProjects.Add<PipelineOnshore>(project, ComponentType.PipelineOnshore);
+			project.CreateLink(wells, plant);
+			project.CreateLink(plant, pipeline);
+			project.CreateLink(pipeline, terminal);
+		}
+
+		private static QFieldDevProject LngProject()
+		{
+			QFieldDevProject project = OpexProjects.NewProject(false);
+			LngRegasOnshore regas = OpexProjects.Add<LngRegasOnshore>(project, ComponentType.LngRegasOnshore);
+			regas.Properties["SendOutRate"].Parse(500.0, QUnitID.MMscfd);
+			regas.OperatingCrew = 30;
+			regas.MaintenanceCrew = 20;
+			regas.TotalEquipmentWeight_te = 5000;
+			regas.CO2Emission_MMscfy = 20;
+			regas.Utilities.FuelGasRequirements_MMscfd = 1.5;
+			regas.Power.PowerGenerationAndDistribution.Properties["CapacityDesignPower"].Parse(20.0, QUnitID.MW);
+			regas.RootCostValue.ReturnQCostValue("Equipment").CostValue = 200000000m;
+			LngLiquefactionOnshore liquefaction = OpexProjects.Add<LngLiquefactionOnshore>(project, ComponentType.LngLiquefactionOnshore);
+			liquefaction.Properties["SendOutRate"].Parse(400.0, QUnitID.MMscfd);
+			liquefaction.OperatingCrew = 40;
+			liquefaction.MaintenanceCrew = 30;
+			liquefaction.TotalEquipmentWeight_te = 9000;
+			liquefaction.CO2Emission_MMscfy = 60;
+			liquefaction.Utilities.FuelGasRequirements_MMscfd = 5;
+			liquefaction.Power.PowerGenerationAndDistribution.Properties["CapacityDesignPower"].Parse(80.0, QUnitID.MW);
+			liquefaction.RootCostValue.ReturnQCostValue("Equipment").CostValue = 900000000m;
+			return project;
+		}
+
+		/// <summary>
+		/// The grand total of the segment's sheet over the field life, shown at its top.
+		/// </summary>
+		private static double GrandTotal(IOpexSummary segment)
+		{
+			return (double)segment.OpexSheet.Cells[0, 5].Value;
+		}
+
+		/// <summary>
+		/// The segment's yearly results: fixed OPEX, variable OPEX and CO2 tax in every year, and a
+		/// grand total that is their sum with the tariffs and leases.
+		/// </summary>
+		private static void AssertYearlyResults(IOpexSummary segment)
+		{
+			double[] fixedOpex = segment.OpexFixed();
+			double[] variable = segment.OpexVariable();
+			double[] co2 = segment.OpexCO2Emissions();
+			Assert.Equal(OpexProjects.FieldLife + 1, fixedOpex.Length);
+			for (int year = 1; year <= OpexProjects.FieldLife; year++)
+			{
+				Assert.True(fixedOpex[year] > 0 && variable[year] > 0 && co2[year] > 0, "year " + year);
+			}
+			Assert.Equal(fixedOpex[0] + variable[0] + segment.OpexTariff()[0] + segment.OpexLeases()[0] + co2[0], GrandTotal(segment), 0);
+		}
+
+		[Fact]
+		public void OffshoreSheetGivesYearlyOpexThatFollowsTheProfile()
+		{
+			OpexModel opex = new OpexModel(OffshoreProject());
+			opex.Create();
+
+			Assert.Null(opex.Onshore);
+			AssertYearlyResults(opex.Offshore);
+			// Year 1 produces nothing, year 3 is the peak.
+			Assert.True(opex.Offshore.OpexVariable()[3] > opex.Offshore.OpexVariable()[1]);
+			Assert.True(opex.Offshore.OpexCO2Emissions()[3] > opex.Offshore.OpexCO2Emissions()[1]);
+		}
+
+		[Fact]
+		public void OnshoreSheetGivesYearlyOpexThatFollowsTheProfile()
+		{
+			OpexModel opex = new OpexModel(OnshoreProject());
+			opex.Create();
+
+			Assert.Null(opex.Offshore);
+			AssertYearlyResults(opex.Onshore);
+			Assert.True(opex.Onshore.OpexVariable()[3] > opex.Onshore.OpexVariable()[1]);
+			Assert.True(opex.Onshore.OpexCO2Emissions()[3] > opex.Onshore.OpexCO2Emissions()[1]);
+		}
+
+		[Fact]
+		public void LngPlantsGetTheirOwnSheetsAndYearlyResults()
+		{
+			OpexModel opex = new OpexModel(LngProject());
+			opex.Create();
+
+			AssertYearlyResults(opex.LngRegasificationOnshore);
+			AssertYearlyResults(opex.LngLiquefactionOnshore);
+			Assert.NotNull(opex.CombinedSummary);
+		}
+
+		[Fact]
+		public void SummaryOfTwoSegmentsAddsUpTheirTotals()
+		{
+			QFieldDevProject project = OffshoreProject();
+			AddOnshoreComponents(project);
+			OpexModel opex = new OpexModel(project);
+			opex.Create();
+
+			OpexSummary summary = opex.CombinedSummary;
+			Assert.Equal(GrandTotal(opex.Offshore) + GrandTotal(opex.Onshore), (double)summary.OpexSheet.Cells[summary.RowGT(), 5].Value, 0);
+			for (int year = 1; year <= OpexProjects.FieldLife; year++)
+			{
+				double segments = opex.Offshore.OpexFixed(year) + opex.Offshore.OpexVariable(year) + opex.Offshore.OpexTariff(year) + opex.Offshore.OpexCO2Emissions(year)
+					+ opex.Onshore.OpexFixed(year) + opex.Onshore.OpexVariable(year) + opex.Onshore.OpexTariff(year) + opex.Onshore.OpexCO2Emissions(year);
+				Assert.Equal(segments, (double)summary.OpexSheet.Cells[summary.RowGT(), 5 + year].Value, 0);
+			}
+		}
+
+		[Fact]
+		public void StoredEditIsAppliedLockedAndCountedAndUnlockingRestoresTheTotals()
+		{
+			OpexModel unedited = new OpexModel(OffshoreProject());
+			unedited.Create();
+			double before = unedited.Offshore.OpexFixed(3);
+			QFieldDevProject project = OffshoreProject();
+			OpexValue edit = new OpexValue("Offshore/DirectCosts/Insurance/Topsides/InsRate", "5");
+			edit.Properties.CreateProperty("Year", QValueType.Integer).Parse(3);
+			project.Opex.Add(edit);
+			OpexModel opex = new OpexModel(project);
+			opex.Create();
+
+			OpexNode node = opex.Offshore.Structure.Root[new OpexKey("Offshore/DirectCosts/Insurance/Topsides/InsRate")];
+			OpexItemValue item = (OpexItemValue)node.Value;
+			FarPoint.Win.Spread.Cell cell = opex.Offshore.OpexSheet.Cells[item.Location.Row, item.Location.Column + 2];
+			Assert.True(OpexModel.IsCellLocked(cell));
+			Assert.Equal(5.0, (double)cell.Value);
+			// 4 points more of the topside's 450 million, and the 15% support on direct costs.
+			Assert.Equal(before + 18000000 * 1.15, opex.Offshore.OpexFixed(3), 0);
+			Assert.Equal(unedited.Offshore.OpexFixed(4), opex.Offshore.OpexFixed(4), 0);
+
+			OpexModel.UnlockCell(cell);
+			Assert.False(OpexModel.IsCellLocked(cell));
+			Assert.Equal(before, opex.Offshore.OpexFixed(3), 0);
+		}
+
+		[Fact]
+		public void ReportSectionsPrintAndLeasedTopsideCostsALeaseFeeEachYear()
+		{
+			OpexModel opex = new OpexModel(OffshoreProject(true));
+			opex.Create();
+
+			double[] leases = opex.Offshore.OpexLeases();
+			double fee = 4 * LeaseCashFlow.CalculateIncomePerPeriod(Math.Pow(1.15, 0.25) - 1, 0, 0.25, 450000000, 10000000, 40000000,
+				25 * 4, OpexProjects.FieldLife * 4, 0, LeaseDepreciationMethod.StraightLine);
+			for (int year = 1; year <= OpexProjects.FieldLife; year++)
+			{
+				Assert.Equal(fee, leases[year], 1000.0);
+			}
+			Assert.Equal(leases[0], leases.Skip(1).Sum(), 0);
+
+			foreach (OpexReportTuple section in opex.GetSegment(OpexSegmentType.Offshore).ReportSections)
+			{
+				OpexReportDocumentSection report = new OpexReportDocumentSection(opex, OpexSegmentType.Offshore, section.Item2);
+				report.BeginSection();
+				int pages = 1;
+				using (Bitmap page = new Bitmap(1100, 850))
+				using (Graphics gfx = Graphics.FromImage(page))
+				{
+					gfx.SetClip(new Rectangle(0, 0, 1100, 850));
+					while (!report.PrintPage(gfx) && pages < 100)
+					{
+						pages++;
+					}
+				}
+				Assert.True(pages < 100, section.Item1);
+			}
+		}
+	}
+}

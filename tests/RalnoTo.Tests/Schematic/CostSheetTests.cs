@@ -1,0 +1,145 @@
+using System.Linq;
+using System.Windows.Forms;
+using FarPoint.Win.Spread;
+using RalnoTo.Questor.Core;
+using RalnoTo.Questor.Domain;
+using RalnoTo.Questor.Domain.Component;
+using RalnoTo.Questor.Domain.Project;
+using RalnoTo.Questor.Presentation.CustomControl;
+using Xunit;
+
+namespace RalnoTo.Tests.Schematic
+{
+	/// <summary>
+	/// A component's cost sheet as the window drives it: the domain manager clones the
+	/// component, the sheet shows its costs, and when the sheet closes the window keeps the edits
+	/// or undoes them through the domain manager.
+	/// </summary>
+	public class CostSheetTests
+	{
+		private readonly DomainManager _domainManager = DomainManager.Instance();
+		private readonly QFieldDevProject _project = new QFieldDevProject();
+		private readonly QCostSheet _sheet = new QCostSheet { Dock = DockStyle.Fill };
+		private readonly FpSpread _spread;
+		private bool? _closedCancelled;
+
+		public CostSheetTests()
+		{
+			Form host = new Form();
+			host.Controls.Add(_sheet);
+			host.Show();
+			_spread = (FpSpread)_sheet.Controls.Find("fpsCosts", true).Single();
+			_sheet.Closed += CostSheetClosed;
+		}
+
+		/// <summary>
+		/// What the window does when its cost sheet closes.
+		/// </summary>
+		private void CostSheetClosed(QFieldDevComponent component, bool cancel)
+		{
+			_closedCancelled = cancel;
+			if (cancel)
+			{
+				QFieldDevComponent parent = _domainManager.UndoChanges(component, _project);
+				parent.CalculateMeOnly();
+				parent.ApplyChanges();
+			}
+			else
+			{
+				_domainManager.ResetLastClone();
+			}
+		}
+
+		private void ShowCostSheet(QFieldDevComponent component)
+		{
+			_domainManager.CloneComponent(component);
+			_sheet.Reset(component, "", true);
+		}
+
+		/// <summary>
+		/// Makes the row of the named cost the active one.
+		/// </summary>
+		private void SelectCost(string name)
+		{
+			SheetView sheet = _spread.ActiveSheet;
+			int row = Enumerable.Range(1, sheet.RowCount - 1).Single(r => sheet.Cells[r, 0].Text.Trim() == name);
+			sheet.SetActiveCell(row, 1);
+		}
+
+		/// <summary>
+		/// Types the text into the cost's cell, as the user does.
+		/// </summary>
+		private void TypeCost(string name, string text)
+		{
+			SelectCost(name);
+			_spread.EditMode = true;
+			_spread.EditingControl.Text = text;
+			_spread.EditMode = false;
+		}
+
+		private ToolStripMenuItem MenuItem(string name)
+		{
+			return (ToolStripMenuItem)_spread.ContextMenuStrip.Items[name];
+		}
+
+		[Fact]
+		public void ACostEditedAndLockedChangesTheComponentAndTheProjectAndCancelRestoresIt()
+		{
+			UserDefined component = (UserDefined)_domainManager.CreateComponent(ComponentType.UserDefined, "UD1", _project, "");
+			_project.AddComponent(component);
+			QCostValue equipment = component.RootCostValue.ReturnQCostValue("Equipment");
+			QCostValue materials = component.RootCostValue.ReturnQCostValue("Materials");
+			materials.CostValue = 500000;
+
+			ShowCostSheet(component);
+			TypeCost("Equipment", "2,000,000");
+			SelectCost("Materials");
+			MenuItem("ctxmnuLock").PerformClick();
+			Assert.True(_sheet.Accept());
+
+			Assert.False(_closedCancelled);
+			Assert.True(equipment.IsLocked);
+			Assert.True(materials.IsLocked);
+			Assert.Equal(2500000m, component.RootCostValue.CostValue);
+			Assert.Equal(2.5, _project.GetTotalCapexCosts(), 9);
+			// A locked cost keeps its value when the calculation sets it.
+			equipment.CostValue = 1;
+			Assert.Equal(2000000m, equipment.CostValue);
+
+			// Edits, an unlock and a comment are undone by Cancel.
+			ShowCostSheet(component);
+			TypeCost("Equipment", "3000000");
+			SelectCost("Materials");
+			MenuItem("ctxmnuUnlock").PerformClick();
+			materials.CostValue = 0;
+			_sheet.Cancel();
+
+			Assert.True(_closedCancelled);
+			Assert.Equal(2000000m, equipment.CostValue);
+			Assert.True(materials.IsLocked);
+			Assert.Equal(500000m, materials.CostValue);
+			Assert.Equal(2.5, _project.GetTotalCapexCosts(), 9);
+		}
+
+		[Fact]
+		public void WhatIsNotANumberIsNotTakenAndAStoppedAcceptKeepsTheSheetOpen()
+		{
+			UserDefined component = (UserDefined)_domainManager.CreateComponent(ComponentType.UserDefined, "UD1", _project, "");
+			_project.AddComponent(component);
+			ShowCostSheet(component);
+
+			TypeCost("Equipment", "a lot");
+			Assert.Equal(0m, component.RootCostValue.CostValue);
+			Assert.False(component.RootCostValue.AnyLocked);
+			Assert.Equal("0", _spread.ActiveSheet.Cells[_spread.ActiveSheet.ActiveRowIndex, 1].Text);
+
+			// Typing into the total locks it at that value, whatever its items cost.
+			TypeCost("Total", "750");
+			Assert.Equal(750m, component.RootCostValue.CostValue);
+
+			_sheet.PreApply += (sender, e) => e.Cancel = true;
+			Assert.False(_sheet.Accept());
+			Assert.Null(_closedCancelled);
+		}
+	}
+}
