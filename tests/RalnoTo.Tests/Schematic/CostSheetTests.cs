@@ -15,21 +15,26 @@ namespace RalnoTo.Tests.Schematic
 	/// component, the sheet shows its costs, and when the sheet closes the window keeps the edits
 	/// or undoes them through the domain manager.
 	/// </summary>
-	public class CostSheetTests
+	public class CostSheetTests : System.IDisposable
 	{
 		private readonly DomainManager _domainManager = DomainManager.Instance();
 		private readonly QFieldDevProject _project = new QFieldDevProject();
 		private readonly QCostSheet _sheet = new QCostSheet { Dock = DockStyle.Fill };
+		private readonly Form _host = new Form();
 		private readonly FpSpread _spread;
 		private bool? _closedCancelled;
 
 		public CostSheetTests()
 		{
-			Form host = new Form();
-			host.Controls.Add(_sheet);
-			host.Show();
+			_host.Controls.Add(_sheet);
+			_host.Show();
 			_spread = (FpSpread)_sheet.Controls.Find("fpsCosts", true).Single();
 			_sheet.Closed += CostSheetClosed;
+		}
+
+		public void Dispose()
+		{
+			_host.Dispose();
 		}
 
 		/// <summary>
@@ -82,6 +87,33 @@ namespace RalnoTo.Tests.Schematic
 			return (ToolStripMenuItem)_spread.ContextMenuStrip.Items[name];
 		}
 
+		/// <summary>
+		/// Comments on the active cost through the comment dialog.
+		/// </summary>
+		private void Comment(string text)
+		{
+			Timer timer = new Timer { Interval = 20 };
+			timer.Tick += (sender, e) =>
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+				if (dialog != null)
+				{
+					timer.Stop();
+					dialog.Controls.Find("txtAnnotation", true).Single().Text = text;
+					dialog.DialogResult = DialogResult.OK;
+				}
+			};
+			timer.Start();
+			try
+			{
+				MenuItem("ctxmnuComment").PerformClick();
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+		}
+
 		[Fact]
 		public void ACostEditedAndLockedChangesTheComponentAndTheProjectAndCancelRestoresIt()
 		{
@@ -93,6 +125,7 @@ namespace RalnoTo.Tests.Schematic
 
 			ShowCostSheet(component);
 			TypeCost("Equipment", "2,000,000");
+			Comment("From the vendor's quote");
 			SelectCost("Materials");
 			MenuItem("ctxmnuLock").PerformClick();
 			Assert.True(_sheet.Accept());
@@ -100,6 +133,7 @@ namespace RalnoTo.Tests.Schematic
 			Assert.False(_closedCancelled);
 			Assert.True(equipment.IsLocked);
 			Assert.True(materials.IsLocked);
+			Assert.Equal("From the vendor's quote", equipment.UserComment.Text);
 			Assert.Equal(2500000m, component.RootCostValue.CostValue);
 			Assert.Equal(2.5, _project.GetTotalCapexCosts(), 9);
 			// A locked cost keeps its value when the calculation sets it.
@@ -109,6 +143,8 @@ namespace RalnoTo.Tests.Schematic
 			// Edits, an unlock and a comment are undone by Cancel.
 			ShowCostSheet(component);
 			TypeCost("Equipment", "3000000");
+			MenuItem("ctxmnuRemoveComment").PerformClick();
+			Assert.Null(equipment.UserComment);
 			SelectCost("Materials");
 			MenuItem("ctxmnuUnlock").PerformClick();
 			materials.CostValue = 0;
@@ -116,6 +152,7 @@ namespace RalnoTo.Tests.Schematic
 
 			Assert.True(_closedCancelled);
 			Assert.Equal(2000000m, equipment.CostValue);
+			Assert.Equal("From the vendor's quote", equipment.UserComment.Text);
 			Assert.True(materials.IsLocked);
 			Assert.Equal(500000m, materials.CostValue);
 			Assert.Equal(2.5, _project.GetTotalCapexCosts(), 9);
