@@ -26,5 +26,15 @@ namespace RalnoTo.Questor.Domain.Component
 		bool HasHelideck { get; }
 
 		double HelideckWeight_te { get; }
+
+		bool functionProduction();
+
+		bool functionQuarters();
+
+		bool functionCompression();
+
+		bool functionDrilling();
+
+		bool functionWellhead();
 	}
 }

@@ -8,5 +8,10 @@ namespace RalnoTo.Questor.Domain.Component
 	public interface IQCostEngine
 	{
 		QCostValue RootCostValue { get; }
+
+		/// <summary>
+		/// The cost tree that the component's capital cost summary is made from.
+		/// </summary>
+		QCostValue CapexCostSummary { get; }
 	}
 }

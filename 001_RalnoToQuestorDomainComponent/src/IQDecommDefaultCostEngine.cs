@@ -1,3 +1,5 @@
+using RalnoTo.Questor.Core;
+
 namespace RalnoTo.Questor.Domain.Component
 {
 	/// <summary>
@@ -5,5 +7,9 @@ namespace RalnoTo.Questor.Domain.Component
 	/// </summary>
 	public interface IQDecommDefaultCostEngine
 	{
+		/// <summary>
+		/// The capex whose default shares are spent on decommissioning.
+		/// </summary>
+		QCostValue RootCostValue { get; }
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using RalnoTo.Questor.Core;
@@ -96,6 +97,34 @@ namespace RalnoTo.Questor.Domain.Component
 		public bool GhostedDecomm { get; set; }
 
 		/// <summary>
+		/// True for a component whose decommissioning is costed in detail by its own cost engine,
+		/// not from the default shares of its capex.
+		/// </summary>
+		public bool UseDetailedDecommissioning
+		{
+			get { return this is IQDecommCostEngine; }
+		}
+
+		/// <summary>
+		/// The components of the component's decommissioning; set only by a component that holds
+		/// them (IQDecommContainerComponent), null otherwise.
+		/// </summary>
+		public QFieldDevSubProject DecommSubProject { get; protected set; }
+
+		/// <summary>
+		/// The capital cost tree that the component's cost summary is made from; null for a
+		/// component without costs.
+		/// </summary>
+		public QCostValue CapexCostSummary
+		{
+			get
+			{
+				IQCostEngine costs = this as IQCostEngine;
+				return costs == null ? null : costs.RootCostValue;
+			}
+		}
+
+		/// <summary>
 		/// The neighbours linked at that end.
 		/// </summary>
 		public ComponentLinkList ComponentList(LinkDirection direction)
@@ -121,9 +150,9 @@ namespace RalnoTo.Questor.Domain.Component
 
 		/// <summary>
 		/// The technical properties, whatever name the component's own class gives them; the
-		/// project file keeps them.
+		/// project file keeps them, and a component's input report lists them.
 		/// </summary>
-		internal QProperties TechnicalProperties
+		public QProperties TechnicalProperties
 		{
 			get { return _qPropTE; }
 		}
@@ -301,6 +330,8 @@ namespace RalnoTo.Questor.Domain.Component
 		/// </summary>
 		private QCostValue _deferredCosts;
 
+		private readonly List<QMessageEventArgs> _messages = new List<QMessageEventArgs>();
+
 		/// <summary>
 		/// Lets the component calculate; until then its calculations are put off, so that values
 		/// set while it is made are not calculated over.
@@ -326,6 +357,7 @@ namespace RalnoTo.Questor.Domain.Component
 		{
 			if (_calculationOn)
 			{
+				_messages.Clear();
 				IQTechnicalEngine technical = this as IQTechnicalEngine;
 				if (technical != null)
 				{
@@ -385,8 +417,17 @@ namespace RalnoTo.Questor.Domain.Component
 		/// </summary>
 		public event EventHandler<QMessageEventArgs> MessageRaised;
 
+		/// <summary>
+		/// The messages the component raised since it last began to calculate.
+		/// </summary>
+		public IList<QMessageEventArgs> Messages
+		{
+			get { return _messages.AsReadOnly(); }
+		}
+
 		public void RaiseMessage(QMessageEventArgs message)
 		{
+			_messages.Add(message);
 			MessageRaised?.Invoke(this, message);
 		}
 		#endregion

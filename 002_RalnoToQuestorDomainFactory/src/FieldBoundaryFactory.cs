@@ -23,7 +23,15 @@ namespace RalnoTo.Questor.Domain.Factory
 
 		public override QFieldDevComponent Create(string DisplayName, string ID, QFieldDevProject Project, object componentSpecific)
 		{
-			return new FieldBoundary(DisplayName, ID, _type);
+			switch (_type)
+			{
+				case ComponentType.SinkOnshore:
+					return new SinkOnshore(DisplayName, ID);
+				case ComponentType.SourceOnshore:
+					return new SourceOnshore(DisplayName, ID);
+				default:
+					return new FieldBoundary(DisplayName, ID, _type);
+			}
 		}
 	}
 }

@@ -18,6 +18,9 @@ namespace RalnoTo.Questor.Domain.Opex
         FieldProject,
         Tariffs,
         CO2Emissions,
-        Leases
+        Leases,
+        // The whole OPEX, as the menu and the ribbon name it.
+        Opex = OverallSummary,
+        Overview = OverallSummary
     }
 }

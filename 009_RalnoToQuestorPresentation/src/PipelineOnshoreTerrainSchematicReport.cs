@@ -1,7 +1,6 @@
 using SoftwareFX.ChartFX;
 using System.Drawing;
 using RalnoTo.Questor.Core.Reporting;
-using RalnoTo.Questor.Presentation.Schematic;
 
 namespace RalnoTo.Questor.Presentation
 {

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
+using RalnoTo.Questor.Core.Reporting;
 using RalnoTo.Questor.CoreUI;
 using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Project;
@@ -43,6 +44,28 @@ namespace RalnoTo.Questor.Presentation
                 cmdCancel.Text = "< Back";
             }
             ShowYearlyProfile();
+        }
+
+        /// <summary>
+        /// The report section of the project's production profile: the profile's inputs and its
+        /// yearly rates, a line a year.
+        /// </summary>
+        /// <param name="graphToShow">The profile graph the report is made for; the section lists
+        /// every yearly profile of the field whichever it is.</param>
+        public static ReportDocumentSection CreateProfileReportSection(DomainManager domainManager, QFieldDevProject project, int graphToShow = 0)
+        {
+            TableReportSection section = new TableReportSection("Production profile");
+            Core.QProperties profile = project.FieldDevProfile.Properties;
+            section.AddColumnHeadings("Input", "Value");
+            foreach (string name in new[] { "FieldLife", "OilPlateauRate", "GasPlateauRate", "ActualYearsToPlateau", "PlateauYears", "DeclineRate", "FlowFactor" })
+            {
+                if (!profile[name].IsNull)
+                {
+                    section.AddRow(profile[name].DisplayName ?? name, TableReportSection.Format(profile[name]));
+                }
+            }
+            ProjectSummaryReportSection.AddProfiles(section, project.FieldDevProfile);
+            return section;
         }
 
         private void qvalcntMain_ValueChanged(object sender, EventArgs e)

@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using RalnoTo.Questor.Core.Application;
 using RalnoTo.Questor.CoreUI;
+using RalnoTo.Questor.DataAccess;
+using RalnoTo.Questor.DataAccess.DataObjects;
 using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Project;
 
@@ -10,7 +13,8 @@ namespace RalnoTo.Questor.Presentation
     /// <summary>
     /// The properties of a new project: its name and main product, for an offshore or an onshore
     /// field, and whether to skip the detailed configuration and start from the default concept.
-    /// The static Add…ToProject methods add a section to the open project.
+    /// For the open project it shows these and lets the user pick other reference databases for
+    /// it. The static Add…ToProject methods add a section to the open project.
     /// </summary>
     internal class frmProjectProperties : frmQuestorDialog
     {
@@ -22,6 +26,8 @@ namespace RalnoTo.Questor.Presentation
         private RadioButton optGas;
         private CheckBox chkSkipDetailedConfiguration;
         private ErrorProvider erpName;
+        private readonly bool _newProject;
+        private readonly Dictionary<DatabaseType, string> _changedDatabases = new Dictionary<DatabaseType, string>();
 
         /// <summary>
         /// The dialog for a new project of an offshore or an onshore field.
@@ -34,6 +40,33 @@ namespace RalnoTo.Questor.Presentation
             _profile.Properties[offshore ? "OffshoreSection" : "OnshoreSection"].Parse(true);
             Text = offshore ? "New offshore project" : "New onshore project";
             txtName.Text = "New project";
+            _newProject = true;
+        }
+
+        /// <summary>
+        /// The dialog for the open project, whose field profile it shows. Its name and main
+        /// product stay as they are; the databases picked are given in ChangedDatabases.
+        /// </summary>
+        public frmProjectProperties(DomainManager domainManager, ProductionProfile profile)
+        {
+            InitializeComponent();
+            _profile = profile;
+            Text = "Project properties";
+            txtName.Text = profile.Properties["ProjectName"].ToString();
+            optGas.Checked = !profile.Properties["MainProduct"].ToBoolean();
+            txtName.ReadOnly = true;
+            grpMainProduct.Enabled = false;
+            chkSkipDetailedConfiguration.Visible = false;
+            AddDatabaseRows();
+        }
+
+        /// <summary>
+        /// The reference databases the user picked for the project, each with the data file that
+        /// holds it; read once the dialog closed with OK.
+        /// </summary>
+        public IReadOnlyDictionary<DatabaseType, string> ChangedDatabases
+        {
+            get { return _changedDatabases; }
         }
 
         /// <summary>
@@ -61,7 +94,7 @@ namespace RalnoTo.Questor.Presentation
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             base.OnFormClosing(e);
-            if (DialogResult != DialogResult.OK)
+            if (DialogResult != DialogResult.OK || !_newProject)
             {
                 return;
             }
@@ -76,6 +109,63 @@ namespace RalnoTo.Questor.Presentation
             _profile.Properties["QuestorVersionNumber"].Parse(ApplicationInfo.VersionText);
             _profile.RefreshFieldLevelDefaults();
         }
+
+        #region databases
+        /// <summary>
+        /// A row for each reference database: the one the project uses and a button to pick
+        /// another from a data file.
+        /// </summary>
+        private void AddDatabaseRows()
+        {
+            GroupBox grpDatabases = new GroupBox();
+            grpDatabases.Text = "Reference databases";
+            grpDatabases.Location = new Point(12, 128);
+            grpDatabases.Size = new Size(366, 134);
+            int top = 20;
+            foreach (DatabaseType type in new[] { DatabaseType.OffshoreProcurement, DatabaseType.OnshoreProcurement, DatabaseType.OffshoreTechnical, DatabaseType.OnshoreTechnical })
+            {
+                DatabaseType database = type;
+                Label lblDatabase = new Label { Text = type.ToString(), Location = new Point(8, top + 4), Size = new Size(130, 20) };
+                TextBox txtDatabase = new TextBox { Name = "txt" + type, ReadOnly = true, Location = new Point(140, top), Size = new Size(150, 20),
+                                                    Text = DatabaseText(type) };
+                Button cmdBrowse = new Button { Name = "cmd" + type, Text = "Browse...", Location = new Point(296, top - 1), Size = new Size(62, 23) };
+                cmdBrowse.Click += delegate
+                {
+                    using (OpenFileDialog dialog = new OpenFileDialog())
+                    {
+                        dialog.Filter = "Reference data (*.xml)|*.xml";
+                        if (dialog.ShowDialog(this) == DialogResult.OK)
+                        {
+                            _changedDatabases[database] = dialog.FileName;
+                            txtDatabase.Text = dialog.FileName;
+                        }
+                    }
+                };
+                grpDatabases.Controls.AddRange(new Control[] { lblDatabase, txtDatabase, cmdBrowse });
+                top += 27;
+            }
+            Controls.Add(grpDatabases);
+            ClientSize = new Size(ClientSize.Width, grpDatabases.Bottom + pnlButtons.Height + 8);
+        }
+
+        /// <summary>
+        /// The region of the database the project uses.
+        /// </summary>
+        private static string DatabaseText(DatabaseType type)
+        {
+            switch (type)
+            {
+                case DatabaseType.OffshoreProcurement:
+                    return JetDBReader.Cost.Region;
+                case DatabaseType.OnshoreProcurement:
+                    return JetDBReader.CostOnshore.Region;
+                case DatabaseType.OffshoreTechnical:
+                    return JetDBReader.Technical.Region;
+                default:
+                    return JetDBReader.TechnicalOnshore.Region;
+            }
+        }
+        #endregion
 
         #region sections
         public static bool AddOffshoreToProject(Form owner, DomainManager domainManager)

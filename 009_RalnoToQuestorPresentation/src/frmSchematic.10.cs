@@ -10,9 +10,9 @@ using RalnoTo.Questor.CoreUI;
 using RalnoTo.Questor.Core.Reporting;
 using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.Component.ProductionFacility;
 using RalnoTo.Questor.Domain.Component.ProjectCosts;
 using RalnoTo.Questor.Domain.Concept;
+using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.Presentation.CostSheet;
 using RalnoTo.Questor.Presentation.CostSheet.SummaryReport;
 using RalnoTo.Questor.QuestorShared;
@@ -1029,7 +1029,7 @@ namespace RalnoTo.Questor.Presentation
                         _qproject.ProjectCost.ChangeProject(
                             new Func<double>(_qproject.GetTotalCapexCosts), 
                             new Func<double>(_qproject.GetTotalDecommCosts));
-                        _qproject.Name = name;
+                        _qproject.ProjectName = name;
                         _qproject.Contingency = contingency;
 
 

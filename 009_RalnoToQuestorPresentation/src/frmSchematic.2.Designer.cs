@@ -1,4 +1,3 @@
-using Schematic;
 using DevExpress.XtraBars;
 using DevExpress.XtraTreeList;
 using RalnoTo.Questor.Presentation.CustomControl;
@@ -17,7 +16,7 @@ namespace RalnoTo.Questor.Presentation
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmSchematic));
-            Schematic.NodeList nodelist1 = new Schematic.NodeList();
+            NodeList nodelist1 = new NodeList();
             DevExpress.Utils.SuperToolTip superToolTip1 = new DevExpress.Utils.SuperToolTip();
             DevExpress.Utils.ToolTipTitleItem toolTipTitleItem1 = new DevExpress.Utils.ToolTipTitleItem();
             DevExpress.Utils.ToolTipItem toolTipItem1 = new DevExpress.Utils.ToolTipItem();

@@ -12,42 +12,24 @@ using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.DataAccess.DataObjects;
 using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.Component.GraphNetwork;
 using RalnoTo.Questor.Domain.Component.EquipmentList;
 using RalnoTo.Questor.Domain.Component.Licensing;
 using RalnoTo.Questor.Domain.Component.ProjectCosts;
 using RalnoTo.Questor.Domain.Concept;
 using RalnoTo.Questor.Domain.Economics;
 using RalnoTo.Questor.Domain.Emissions;
-using RalnoTo.Questor.Domain.JobControl;
 using RalnoTo.Questor.Domain.Opex;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.Domain.Scheduling;
-using RalnoTo.Questor.Presentation.Reporting;
 using RalnoTo.Questor.Presentation.CostSheet;
 using RalnoTo.Questor.Presentation.CostSheet.SummaryReport;
-using RalnoTo.Questor.Presentation.Decomm;
-using RalnoTo.Questor.Presentation.LockedValues;
-using RalnoTo.Questor.Presentation.Schematic;
-using RalnoTo.Questor.Presentation.Schematic.Forms;
-using RalnoTo.Questor.Presentation.Waterfall;
-using RalnoTo.Questor.Scheduling;
 using RalnoTo.Questor.UserTools.QProjectEditor;
-using RalnoTo.Questor.UserTools.ComponentLibrary;
-using RalnoTo.Questor.Utilities.Log4Net;
-using RalnoTo.Questor.UserTools;
-using RalnoTo.Questor.Utilities.Licensing;
 
 using Timer = System.Timers.Timer;
 using CoreUi = RalnoTo.Questor.CoreUI;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
-using RalnoTo.Questor.Domain.Sulfur;
-using RalnoTo.Questor.Domain.Component.GHG;
-using RalnoTo.Questor.Presentation.UserInterface.Ribbon;
 using RalnoTo.Questor.QuestorShared;
-using Role = RalnoTo.Questor.Utilities.Licensing.Role;
-using MsgBox = RalnoTo.Questor.CoreUI.MsgBox;
 
 namespace RalnoTo.Questor.Presentation
 {
@@ -408,7 +390,7 @@ namespace RalnoTo.Questor.Presentation
                     // decommissioning totals. Without this they would be linked to the old
                     // project.
                     _qproject.ProjectCost.ChangeProject(_qproject.GetTotalCapexCosts, _qproject.GetTotalDecommCosts);
-                    _qproject.Name = projectName;
+                    _qproject.ProjectName = projectName;
                     _qproject.Contingency = contingency;
 
                     SetDefaultDecommissioningValues(_qproject.FieldDevProfile.Properties.Items("OffOn").ToBoolean());
@@ -667,11 +649,11 @@ namespace RalnoTo.Questor.Presentation
                         // Opex sections are added segment by segment in this order, which is the
                         // order they appear in the wizard. A segment that GetSegment returns null
                         // for adds nothing.
-                        AddOpexSections(availableItemList, opex, OpexSegmentType.PreStart);
-                        AddOpexSections(availableItemList, opex, OpexSegmentType.Completion);
-                        AddOpexSections(availableItemList, opex, OpexSegmentType.ProductionAndEquipment);
-                        AddOpexSections(availableItemList, opex, OpexSegmentType.ShipIntensive);
-                        AddOpexSections(availableItemList, opex, OpexSegmentType.PostProduction);
+                        AddOpexSections(availableItemList, opex, OpexSegmentType.Offshore);
+                        AddOpexSections(availableItemList, opex, OpexSegmentType.Onshore);
+                        AddOpexSections(availableItemList, opex, OpexSegmentType.LngRegasOnshore);
+                        AddOpexSections(availableItemList, opex, OpexSegmentType.LngLiqOnshore);
+                        AddOpexSections(availableItemList, opex, OpexSegmentType.Summary);
                     }
 
                     //

@@ -12,16 +12,12 @@ using FarPoint.Win.Spread;
 using log4net;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Core.Application;
-using RalnoTo.Questor.Core.UserInterface;
 using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Licensing;
 using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.Component.Interface;
 using RalnoTo.Questor.Domain.Component.ProjectCosts;
 using RalnoTo.Questor.Domain.Project;
-using RalnoTo.Questor.Domain.Schematic;
-using RalnoTo.Questor.Infrastructure.DomainEvent;
 using RalnoTo.Questor.Presentation.CustomControl;
 
 namespace RalnoTo.Questor.Presentation

@@ -11,53 +11,20 @@ namespace RalnoTo.Questor.Presentation
 	using RalnoTo.Questor.CoreUI;
 	using RalnoTo.Questor.Domain.Project;
 	using RalnoTo.Questor.Domain.Component;
-	using RalnoTo.Questor.Domain.Component.Material;
 	using RalnoTo.Questor.Domain.Component.ProjectCosts;
-	using RalnoTo.Questor.Domain.Component.ContingencyCosts;
-	using RalnoTo.Questor.Domain.Component.Legacy;
-	using RalnoTo.Questor.Domain.Cost;
 
 	using FarPoint.Win.Spread;
-	using RalnoTo.Questor.Domain.QProperty;
-
-	using RalnoTo.QI.Presentation.Controls;
-	using DevExpress.XtraExport;
-	using RalnoTo.Questor.Presentation.Schematic;
-
-	using RalnoTo.Questor.Domain.Component.GasProcessing;
-	using RalnoTo.Questor.Domain.Utilisation.UserDefined;
-	using RalnoTo.Questor.Domain.Utilisation.Offshore.Jacket;
-	using RalnoTo.Questor.Domain.Utilisation.Offshore.Topside;
-	using RalnoTo.Questor.Domain.Utilisation.Offshore.GBS;
-	using RalnoTo.Questor.Domain.Utilisation.Offshore.TLP;
-	using RalnoTo.Questor.Domain.Component.WindFarmOffshore;
-	using RalnoTo.Questor.Domain.Component.ProductionFacility;
-	using RalnoTo.Questor.Domain.Utilisation.Offshore.Semisub;
-	using RalnoTo.Questor.Domain.Utilisation.UserDefinedOnshore;
-	using RalnoTo.Questor.Domain.Aggregator;
 
 
-	using RalnoTo.Questor.Presentation.ProjectChecker;
-	using RalnoTo.Questor.Presentation.ProjectScope;
-
-	using RalnoTo.Questor.UIComponent.PipelineSizing;
 
 
-	using RalnoTo.Questor.Domain.Component.GhgEmissions;
-	using ChartFX.WinForms;
+
+
+
 	using System.Collections.Generic;
 	using System.Linq;
-	using DevExpress.XtraPrinting;
 	using QValueControls;
-	using RalnoTo.Questor.Presentation.Subsea;
-	using SP = RalnoTo.Questor.Presentation.SensitivityPlots;
-	using RalnoTo.Questor.CoreUI.ProjectExplorer;
-	using RalnoTo.Questor.CoreUI.Model.Projects;
-	using RalnoTo.QI.Presentation.Common.Legacy;
 
-	using Schematic = RalnoTo.Questor.Presentation.Schematic.Schematic;
-	using RalnoTo.IO;
-	using RalnoTo.Questor.CoreUI.Compatibility;
 
 	internal partial class frmSchematic : RalnoTo.Questor.CoreUI.QuestorForm
 		{

@@ -7,6 +7,7 @@ using Core = RalnoTo.Questor.Core;
 using Application = RalnoTo.Questor.Core.Application;
 using Component = RalnoTo.Questor.Domain.Component;
 using Domain = RalnoTo.Questor.Domain;
+using PipeSize = RalnoTo.Questor.Domain.Component.PipeSize;
 using System.Linq;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Project;

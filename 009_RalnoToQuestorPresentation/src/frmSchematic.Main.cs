@@ -686,7 +686,7 @@ internal partial class frmSchematic : QuestorForm {
                     position = new Point(reg.Left, reg.Bottom);
                 }
 
-                foreach (var drill in block.LinkedDrilling) {
+                foreach (QFieldDevComponent drill in block.LinkedDrilling) {
                     imageInfo = GetImageInfo(drill);
                     var node2 = CreateNode(imageInfo);
                     node2.Tag = drill;
@@ -718,7 +718,7 @@ internal partial class frmSchematic : QuestorForm {
                 reg = Rectangle.Union(reg, node.Region);
                 position = new Point(reg.Left, reg.Bottom);
 
-                foreach (var drill in block.LinkedDrilling) {
+                foreach (QFieldDevComponent drill in block.LinkedDrilling) {
                     imageInfo = GetImageInfo(drill);
                     var node2 = CreateNode(imageInfo);
                     node2.Tag = drill;

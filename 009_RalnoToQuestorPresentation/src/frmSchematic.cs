@@ -7,27 +7,11 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using RalnoTo.Questor.CoreUI;
-using RalnoTo.Questor.CoreUI.EditorControl;
-using RalnoTo.Questor.CoreUI.Image;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.Component.Concept;
 using RalnoTo.Questor.Presentation.CustomControl;
-using RalnoTo.Questor.Domain.ExceptionManagement;
 using RalnoTo.Questor.Domain.Project;
-using RalnoTo.Questor.Domain.Infrastructure.Subsea;
-using RalnoTo.Questor.Domain.Infrastructure.OffshoreLoading;
-using RalnoTo.Questor.Domain.Infrastructure.Terminal;
-using RalnoTo.Questor.Domain.Infrastructure.LngRegasOnshore;
-using RalnoTo.Questor.Domain.Infrastructure.LngLiquefactionOnshore;
-using RalnoTo.Questor.Domain.Project.Boundary;
-using RalnoTo.Questor.Domain.Project.Emissions.Report;
-using RalnoTo.Questor.Presentation.InputForm;
-using RalnoTo.Questor.Presentation.InputForm.Reporting;
-using RalnoTo.Questor.Presentation.UiUtility;
-using RalnoTo.Questor.Presentation.Schematic;
 using RalnoTo.Questor.Domain.Component.Licensing;
 using RalnoTo.Questor.Licensing;
-using RalnoTo.Questor.Domain.Project.Restore;
 
 namespace RalnoTo.Questor.Presentation
 {

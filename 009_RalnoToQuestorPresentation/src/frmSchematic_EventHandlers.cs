@@ -4,30 +4,13 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using RalnoTo.Questor.BridgeLink;
-using RalnoTo.Questor.Controls;
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Core.CoreUnitDatabase;
 using RalnoTo.Questor.Core.Exceptions;
 using RalnoTo.Questor.CoreUI;
 using RalnoTo.Questor.Domain.Component;
-using RalnoTo.Questor.Domain.Component.GasProcessing;
-using RalnoTo.Questor.Domain.Component.Offshore;
-using RalnoTo.Questor.Domain.Component.OffshoreLoading;
-using RalnoTo.Questor.Domain.Component.Onshore;
-using RalnoTo.Questor.Domain.Component.SparBuoy;
-using RalnoTo.Questor.Domain.Component.TerminalOnshore;
-using RalnoTo.Questor.Domain.Component.Topside;
-using RalnoTo.Questor.Domain.Cost;
 using RalnoTo.Questor.Domain.Project;
-using RalnoTo.Questor.Domain.Quote;
-using RalnoTo.Questor.PresentationShared;
 using RalnoTo.Questor.QuestorShared;
-using RalnoTo.Questor.ReportPresentation;
-using RalnoTo.Questor.Resources;
-using RalnoTo.Questor.Presentation.Spreadsheet;
 using FarPoint.Win.Spread;
-using RalnoTo.Questor.CoreUI.CopyPaste;
 
 namespace RalnoTo.Questor.Presentation
 {

@@ -32,7 +32,7 @@ namespace RalnoTo.Questor.Core
 		/// <summary>
 		/// Key, Value and, where set, Year.
 		/// </summary>
-		public QProperties Properties { get; }
+		public QProperties Properties { get; private set; }
 
 		public string Key
 		{
@@ -40,5 +40,16 @@ namespace RalnoTo.Questor.Core
 		}
 
 		public UserComment UserComment { get; set; }
+
+		/// <summary>
+		/// A copy that can be changed without changing this value.
+		/// </summary>
+		public OpexValue Clone()
+		{
+			OpexValue clone = (OpexValue)MemberwiseClone();
+			clone.Properties = (QProperties)Properties.Clone();
+			clone.UserComment = (UserComment)UserComment?.Clone();
+			return clone;
+		}
 	}
 }

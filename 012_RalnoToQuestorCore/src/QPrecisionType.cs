@@ -5,6 +5,8 @@ namespace RalnoTo.Questor.Core
 	/// </summary>
 	public enum QPrecisionType
 	{
-		MinimumDecimalPlaces
+		MinimumDecimalPlaces,
+		Decimals = MinimumDecimalPlaces,
+		SignificantFigures
 	}
 }

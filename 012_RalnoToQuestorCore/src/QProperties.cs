@@ -79,6 +79,19 @@ namespace RalnoTo.Questor.Core
 		}
 
 		/// <summary>
+		/// A copy holding copies of the values, which change without changing these.
+		/// </summary>
+		public object Clone()
+		{
+			QProperties clone = new QProperties();
+			foreach (KeyValuePair<string, QValue> item in _items)
+			{
+				clone._items[item.Key] = item.Value.Clone();
+			}
+			return clone;
+		}
+
+		/// <summary>
 		/// Every value held.
 		/// </summary>
 		public IEnumerator<QValue> GetEnumerator()

@@ -26,6 +26,7 @@ namespace RalnoTo.Questor.Core
 		/// Nominal pipe diameters: lengths, held in inches.
 		/// </summary>
 		QVT_NominalMetricPipeDiameter = 9,
+		DimensionlessLength = QVT_NominalMetricPipeDiameter,
 		VesselSpeed = 10,
 		/// <summary>
 		/// Pipeline lengths: lengths, held in kilometres.
@@ -58,6 +59,7 @@ namespace RalnoTo.Questor.Core
 		Rate = OilFlowRate,
 		Rate1 = OilFlowRate,
 		LiquidRate = OilFlowRate,
+		Flowrate = OilFlowRate,
 		VolumeFlow = OilFlowRate,
 		VolumeFlowLiquid = OilFlowRate,
 		ProfileGasRateFrac = OilFlowRate,
@@ -67,6 +69,7 @@ namespace RalnoTo.Questor.Core
 		VELOCITY = VesselSpeed,
 		Derived_RateOfSpeed = VesselSpeed,
 		GasFlowRate = GasFlow,
+		VolumeFlowrateMass = GasFlow,
 		GasSurfaceFlow = GasFlow,
 		GasRate = GasFlow,
 		FlowScalar = GasFlow,

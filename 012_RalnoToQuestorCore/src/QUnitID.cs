@@ -85,6 +85,7 @@ namespace RalnoTo.Questor.Core
 		Kilometre = km,
 		Km = km,
 		kilometer = km,
+		kilometre = km,
 		Length_km = km,
 		QU_KM = km,
 		km_1010 = km,

@@ -40,6 +40,22 @@ namespace RalnoTo.Questor.Core
 
 		public QUnitCategoryID Category { get; }
 
+		/// <summary>
+		/// The unit category of the value, with its units.
+		/// </summary>
+		public QUnitCategory QUnitCategory
+		{
+			get { return CoreUnitDatabase.GetQUnitCategory(Category); }
+		}
+
+		/// <summary>
+		/// True for a value that holds text.
+		/// </summary>
+		public bool IsText
+		{
+			get { return Type == QValueType.Text; }
+		}
+
 		public bool IsNull
 		{
 			get { return _isNull; }
@@ -94,6 +110,25 @@ namespace RalnoTo.Questor.Core
 			{
 				return;
 			}
+			_text = value;
+			_isNull = false;
+		}
+
+		/// <summary>
+		/// A copy of the value, with its lock, that changes without changing this one.
+		/// </summary>
+		public QValue Clone()
+		{
+			QValue clone = (QValue)MemberwiseClone();
+			clone._yearly = _yearly == null ? null : (double[])_yearly.Clone();
+			return clone;
+		}
+
+		/// <summary>
+		/// Sets a text value even where it is locked; the lock stays.
+		/// </summary>
+		public void ForceParse(string value)
+		{
 			_text = value;
 			_isNull = false;
 		}
@@ -195,7 +230,7 @@ namespace RalnoTo.Questor.Core
 
 		public double ToDouble(QPrecision precision, QUnitID unit)
 		{
-			return Math.Round(ToDouble(unit), precision.Places);
+			return precision.Round(ToDouble(unit));
 		}
 
 		public int ToInt()

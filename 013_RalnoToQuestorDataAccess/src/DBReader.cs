@@ -20,6 +20,22 @@ namespace RalnoTo.Questor.DataAccess
 			_database = database;
 		}
 
+		/// <summary>
+		/// The database as the data file lays it out.
+		/// </summary>
+		internal XElement Database
+		{
+			get { return _database; }
+		}
+
+		/// <summary>
+		/// The format the database is laid out in: its format attribute, 1 where it has none.
+		/// </summary>
+		public int FormatVersion
+		{
+			get { return (int?)_database.Attribute("format") ?? 1; }
+		}
+
 		public string Region
 		{
 			get { return (string)_database.Attribute("region"); }

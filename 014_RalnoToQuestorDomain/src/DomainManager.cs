@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Core.Application;
+using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Component.PipeSize;
 using RalnoTo.Questor.Domain.Concept;
@@ -263,6 +264,14 @@ namespace RalnoTo.Questor.Domain
 			SetProjectNameFromFileName(project, fileName);
 			_project = project;
 			_projectFilename = fileName;
+		}
+
+		/// <summary>
+		/// Goes back to the shipped reference databases, from those a project carried.
+		/// </summary>
+		public void ResetDatabases()
+		{
+			JetDBReader.ProjectDatabases.Clear();
 		}
 
 		/// <summary>

@@ -39,6 +39,36 @@ namespace RalnoTo.Questor.Domain.Component.PipeSize
 		/// <summary>
 		/// An offshore line taking the product out.
 		/// </summary>
-		Export
+		Export,
+		// The flows the schematic's link labels name. Each has a number of its own, so that a
+		// pipeline's flow is still shown by its name above.
+		OilGas,
+		OilWater,
+		Gas,
+		/// <summary>
+		/// Gas injection.
+		/// </summary>
+		GI,
+		/// <summary>
+		/// Gas lift.
+		/// </summary>
+		GL,
+		Liquid,
+		/// <summary>
+		/// Methanol.
+		/// </summary>
+		MeOH,
+		NGL,
+		Oil,
+		TwoPhase,
+		Water,
+		/// <summary>
+		/// Water injection.
+		/// </summary>
+		WI,
+		Gas_Compressed,
+		Gas_Dehydrated,
+		TwoPhase_NonDefault,
+		Liquid_Undefined
 	}
 }

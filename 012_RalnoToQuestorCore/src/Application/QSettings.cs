@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 
 namespace RalnoTo.Questor.Core.Application
@@ -96,6 +98,59 @@ namespace RalnoTo.Questor.Core.Application
 			}
 			root.Add(new XElement(_section));
 			root.Save(_fileName);
+		}
+
+		/// <summary>
+		/// Sets one setting and writes it to the file at once.
+		/// </summary>
+		public static void WriteSingleSetting(QSettingType type, string fileName, string key, bool value)
+		{
+			QSettings settings = new QSettings(type, fileName);
+			settings.SetSetting(key, value.ToString());
+			settings.WriteSettings();
+		}
+		#endregion
+
+		#region window settings
+		/// <summary>
+		/// Keeps where the window is and its size, as it is when not maximised or minimised,
+		/// under the window's settings id.
+		/// </summary>
+		public void SetFormLocationAndSizeSettings(Form form, string formId)
+		{
+			Rectangle bounds = form.WindowState == FormWindowState.Normal ? form.Bounds : form.RestoreBounds;
+			SetSetting(formId + ".Left", bounds.Left);
+			SetSetting(formId + ".Top", bounds.Top);
+			SetSetting(formId + ".Width", bounds.Width);
+			SetSetting(formId + ".Height", bounds.Height);
+			SetSetting(formId + ".Maximized", (form.WindowState == FormWindowState.Maximized).ToString());
+		}
+
+		/// <summary>
+		/// Keeps the layout of the window's quick access toolbar, as the toolbar wrote it to the
+		/// stream.
+		/// </summary>
+		public void SetFormQatSetting(string formId, Stream qatStream)
+		{
+			SetSetting(formId + ".Qat", Convert.ToBase64String(((MemoryStream)qatStream).ToArray()));
+		}
+
+		public void SetFormQatPositionSetting(string formId, int qatPosition)
+		{
+			SetSetting(formId + ".QatPosition", qatPosition);
+		}
+
+		public void SetFormRibbonMinimizedSetting(string formId, bool minimized)
+		{
+			SetSetting(formId + ".RibbonMinimized", minimized.ToString());
+		}
+
+		/// <summary>
+		/// Keeps whether the ribbon shows its commands in the classic layout.
+		/// </summary>
+		public void SetFormRibbonLayoutSetting(string formId, bool classic)
+		{
+			SetSetting(formId + ".RibbonClassicLayout", classic.ToString());
 		}
 		#endregion
 

@@ -15,6 +15,7 @@ namespace RalnoTo.Questor.Core.Application
 		/// </summary>
 		public const string QuestorSettingsFilename = "QuestorSettings.xml";
 		private const string _cPROJECT_DATA_FOLDER_KEY = "ProjectDataFolder";
+		private const string _cOTHER_DATA_FOLDER_KEY = "OtherDataFolder";
 		private const string _cDEFAULT_PROJECT_FOLDER = "Questor Projects";
 		private const string _cUSER_DEFINED_COMPONENT_FOLDER = "UserDefinedComponents";
 		#endregion
@@ -41,6 +42,26 @@ namespace RalnoTo.Questor.Core.Application
 		{
 			QSettings settings = new QSettings(QSettingType.Custom, QuestorSettingsFilename);
 			settings.SetSetting(_cPROJECT_DATA_FOLDER_KEY, folder);
+			settings.WriteSettings();
+		}
+
+		/// <summary>
+		/// The folder the user last exported a file other than a project to, or else the project
+		/// folder.
+		/// </summary>
+		public static string GetOtherDataFolder()
+		{
+			string folder = new QSettings(QSettingType.Custom, QuestorSettingsFilename).GetSetting(_cOTHER_DATA_FOLDER_KEY, string.Empty);
+			return folder.Length == 0 || !Directory.Exists(folder) ? GetProjectFolder() : folder;
+		}
+
+		/// <summary>
+		/// Keeps the folder of the file just exported, for the next export.
+		/// </summary>
+		public static void SetOtherDataFolder(string folder)
+		{
+			QSettings settings = new QSettings(QSettingType.Custom, QuestorSettingsFilename);
+			settings.SetSetting(_cOTHER_DATA_FOLDER_KEY, folder);
 			settings.WriteSettings();
 		}
 

@@ -19,6 +19,14 @@ namespace RalnoTo.Questor.Core.Reporting
 
 		#region properties
 		/// <summary>
+		/// The sections in the order they print; empty slots are null.
+		/// </summary>
+		public ReportDocumentSection[] Sections
+		{
+			get { return (ReportDocumentSection[])_SectionList.Clone(); }
+		}
+
+		/// <summary>
 		/// True when at least one printer is installed.
 		/// </summary>
 		public static bool PrinterAvailable

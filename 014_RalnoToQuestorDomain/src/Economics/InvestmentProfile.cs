@@ -139,6 +139,20 @@ namespace RalnoTo.Questor.Domain.Economics
 		}
 
 		/// <summary>
+		/// The report section of the project's profile, created now.
+		/// </summary>
+		/// <param name="opex">The project's OPEX; the profile takes the OPEX of the project as it
+		/// is.</param>
+		public static InvestmentProfileReportSection CreateInvestmentProfileReportSection(QFieldDevProject project, Opex.Opex opex, bool monochrome)
+		{
+			InvestmentProfile profile = new InvestmentProfile(project);
+			profile.Create();
+			InvestmentProfileReportSection section = new InvestmentProfileReportSection(profile);
+			section.Monochrome = monochrome;
+			return section;
+		}
+
+		/// <summary>
 		/// The segment the component belongs to, as its OPEX sheet does.
 		/// </summary>
 		private static OpexSegmentType SegmentOf(QFieldDevComponent component)

@@ -39,5 +39,9 @@ namespace RalnoTo.Questor.Domain.Persistence
 		public SchematicPersisterElement[] Elements;
 		public SchematicPersisterLink[] Links;
 		public SchematicPersisterInfoBox[] InfoBoxes;
+		/// <summary>
+		/// The reference databases the project carries in place of the shipped ones.
+		/// </summary>
+		public DatabaseRecord[] Databases;
 	}
 }

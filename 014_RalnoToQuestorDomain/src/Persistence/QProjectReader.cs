@@ -4,8 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml;
+using System.Xml.Linq;
 using RalnoTo.Common.Persistence;
 using RalnoTo.Questor.Core;
+using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Project;
 
@@ -25,6 +27,12 @@ namespace RalnoTo.Questor.Domain.Persistence
 			out SchematicPersisterElementList elements, out SchematicPersisterLinkList links, out SchematicPersisterInfoBoxList infoBoxes)
 		{
 			ProjectFile file = ReadFile(fileName);
+			// The project's own databases are in use before anything of it is made.
+			JetDBReader.ProjectDatabases.Clear();
+			foreach (DatabaseRecord database in file.Databases ?? new DatabaseRecord[0])
+			{
+				JetDBReader.ProjectDatabases[database.Name] = new DBReader(XElement.Parse(database.Content));
+			}
 			QFieldDevProject project = new QFieldDevProject();
 			Apply(file.Profile, project.FieldDevProfile.Properties);
 			project.Notes = file.Notes;
@@ -211,7 +219,7 @@ namespace RalnoTo.Questor.Domain.Persistence
 		/// The file's content. A file of a later format is refused as unsupported; one that is not
 		/// a project file, or cannot be read, as invalid.
 		/// </summary>
-		private static ProjectFile ReadFile(string fileName)
+		internal static ProjectFile ReadFile(string fileName)
 		{
 			string format;
 			try

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using RalnoTo.Common.Persistence;
 using RalnoTo.Questor.Core;
+using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Project;
 
@@ -28,7 +29,8 @@ namespace RalnoTo.Questor.Domain.Persistence
 				ViewPort = viewPort,
 				Notes = project.Notes,
 				Profile = ToRecords(project.FieldDevProfile.Properties),
-				Components = project.Components.Select(ToRecord).ToArray()
+				Components = project.Components.Select(ToRecord).ToArray(),
+				Databases = JetDBReader.ProjectDatabases.Select(d => new DatabaseRecord { Name = d.Key, Content = d.Value.Database.ToString() }).ToArray()
 			};
 			if (elements != null)
 			{
@@ -136,7 +138,7 @@ namespace RalnoTo.Questor.Domain.Persistence
 		/// <summary>
 		/// The file is made in memory first, so that a failure to make it leaves the old file.
 		/// </summary>
-		private static void Write(ProjectFile file, string fileName)
+		internal static void Write(ProjectFile file, string fileName)
 		{
 			MemoryStream stream = new MemoryStream();
 			PersisterFactory.GetPersister(EPersistenceMechanism.XML).Write(file, LocationFactory.GetStreamLocation(stream));

@@ -17,6 +17,11 @@ namespace RalnoTo.Questor.Domain.Project
 			_components = components.ToList();
 		}
 
+		public int ComponentCount
+		{
+			get { return _components.Count; }
+		}
+
 		/// <summary>
 		/// The components, each after those linked at its inbound end, so that what flows into a
 		/// component is calculated before it.

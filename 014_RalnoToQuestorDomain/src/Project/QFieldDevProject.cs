@@ -4,6 +4,7 @@ using System.Linq;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Core.Application;
 using RalnoTo.Questor.Core.Exceptions;
+using RalnoTo.Questor.Core.Reporting;
 using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Component.Licensing;
@@ -38,6 +39,15 @@ namespace RalnoTo.Questor.Domain.Project
 		/// The folder of the project's file; null or empty until the project is first saved.
 		/// </summary>
 		public string FilePath { get; set; }
+
+		/// <summary>
+		/// The project's name, which its file takes; the field profile holds it.
+		/// </summary>
+		public string ProjectName
+		{
+			get { return FieldDevProfile.Properties["ProjectName"].ToString(); }
+			set { FieldDevProfile.Properties["ProjectName"].Parse(value); }
+		}
 
 		/// <summary>
 		/// The user's notes on the project.
@@ -109,6 +119,48 @@ namespace RalnoTo.Questor.Domain.Project
 		public bool HasLngLiquefactionComponents
 		{
 			get { return Components.Any(c => c.ComponentType == ComponentType.LngLiquefactionOnshore); }
+		}
+
+		/// <summary>
+		/// The messages of the project's components, as last gathered.
+		/// </summary>
+		public QMessageList MessageList { get; set; }
+
+		/// <summary>
+		/// True when the project has components in the section the cost summary covers.
+		/// </summary>
+		public bool CostSummaryReportContainsComponents(CostSummaryReportType type)
+		{
+			return Components.Any(c => IsInCostSummary(c, type));
+		}
+
+		/// <summary>
+		/// True when the component is in the section the cost summary covers: offshore, onshore
+		/// but for the LNG plants, or the LNG regasification or liquefaction plants.
+		/// </summary>
+		public static bool IsInCostSummary(QFieldDevComponent component, CostSummaryReportType type)
+		{
+			switch (type)
+			{
+				case CostSummaryReportType.Offshore:
+					return component.ComponentLocation == ComponentLocationType.Offshore;
+				case CostSummaryReportType.Onshore:
+					return component.ComponentLocation == ComponentLocationType.Onshore
+						&& component.ComponentType != ComponentType.LngRegasOnshore && component.ComponentType != ComponentType.LngLiquefactionOnshore;
+				case CostSummaryReportType.LngRegas:
+					return component.ComponentType == ComponentType.LngRegasOnshore;
+				default:
+					return component.ComponentType == ComponentType.LngLiquefactionOnshore;
+			}
+		}
+
+		/// <summary>
+		/// True when the project has components in more than one section, so that a summary of
+		/// them together says more than the summary of each.
+		/// </summary>
+		public bool CostSummaryCombinedRequired()
+		{
+			return ((CostSummaryReportType[])Enum.GetValues(typeof(CostSummaryReportType))).Distinct().Count(CostSummaryReportContainsComponents) > 1;
 		}
 
 		/// <summary>
@@ -398,27 +450,39 @@ namespace RalnoTo.Questor.Domain.Project
 		/// </summary>
 		public double GetTotalDecommCosts()
 		{
-			double total = 0d;
-			foreach (QFieldDevComponent component in Components.Where(c => c is IQCostEngine && !c.GhostedDecomm))
+			return Components.Sum(c => GetDecommCosts(c).Values.Sum()) / 1e6;
+		}
+
+		/// <summary>
+		/// The decommissioning cost of each capex item of the component, by the item's name: the
+		/// item times the share of it its type's decommissioning defaults give, in the section the
+		/// component is in. None for a component without costs, a type without defaults, or a
+		/// component whose decommissioning is ghosted.
+		/// </summary>
+		public Dictionary<string, double> GetDecommCosts(QFieldDevComponent component)
+		{
+			Dictionary<string, double> costs = new Dictionary<string, double>();
+			if (!(component is IQCostEngine) || component.GhostedDecomm)
 			{
-				DecommTypeValues defaults = component.ComponentLocation == ComponentLocationType.Offshore ? DecommissioningDefaultsOffshore
-					: component.ComponentType == ComponentType.LngRegasOnshore ? DecommissioningDefaultsLngRegas
-					: component.ComponentType == ComponentType.LngLiquefactionOnshore ? DecommissioningDefaultsLngLiquefaction
-					: DecommissioningDefaultsOnshore;
-				string type = component.ComponentType.Name();
-				if (!defaults.ComponentTypes.Contains(type))
+				return costs;
+			}
+			DecommTypeValues defaults = component.ComponentLocation == ComponentLocationType.Offshore ? DecommissioningDefaultsOffshore
+				: component.ComponentType == ComponentType.LngRegasOnshore ? DecommissioningDefaultsLngRegas
+				: component.ComponentType == ComponentType.LngLiquefactionOnshore ? DecommissioningDefaultsLngLiquefaction
+				: DecommissioningDefaultsOnshore;
+			string type = component.ComponentType.Name();
+			if (!defaults.ComponentTypes.Contains(type))
+			{
+				return costs;
+			}
+			foreach (QCostValue item in ((IQCostEngine)component).RootCostValue.LineItems.Values)
+			{
+				if (defaults.Keys(type).Contains(item.Name))
 				{
-					continue;
-				}
-				foreach (QCostValue item in ((IQCostEngine)component).RootCostValue.LineItems.Values)
-				{
-					if (defaults.Keys(type).Contains(item.Name))
-					{
-						total += (double)item.CostValue * defaults.GetValue(type, item.Name) / 100d;
-					}
+					costs[item.Name] = (double)item.CostValue * defaults.GetValue(type, item.Name) / 100d;
 				}
 			}
-			return total / 1e6;
+			return costs;
 		}
 
 		/// <summary>

@@ -40,7 +40,12 @@ namespace FarPoint.Excel
 					SheetView sheet = spread.Sheets[i];
 					WriteSheet(sheet, workbook.Worksheets.Add(SheetName(sheet.SheetName, i, names)));
 				}
-				workbook.SaveAs(fileName);
+				// Written through a stream: the file is an .xlsx workbook whatever its name's
+				// extension (the program names its exports .xls).
+				using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+				{
+					workbook.SaveAs(stream);
+				}
 			}
 		}
 
