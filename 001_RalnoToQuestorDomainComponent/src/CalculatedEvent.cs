@@ -1,9 +1,7 @@
-using System;
-
 namespace RalnoTo.Questor.Domain.Component
 {
 	/// <summary>
 	/// Handles a component's notice that it has been calculated.
 	/// </summary>
-	public delegate void CalculatedEvent(object sender, EventArgs e);
+	public delegate void CalculatedEvent(QFieldDevComponent component);
 }

@@ -5,7 +5,7 @@ namespace RalnoTo.Questor.Domain.Component
 {
 	/// <summary>
 	/// An offshore loading unit. Its adapter derives its inputs from the topside or pipeline that
-	/// feeds it; its steel weight is held as data.
+	/// feeds it; its steel weight, water depth and storage are held as data.
 	/// </summary>
 	public partial class OffshoreLoading : QFieldDevComponent, IQCostEngine
 	{
@@ -24,6 +24,9 @@ namespace RalnoTo.Questor.Domain.Component
 		private void CreateProperties()
 		{
 			_qPropTE.CreateProperty("SteelWeight", QValueType.Double, QUnitCategoryID.Mass);
+			// What the OPEX sheet reads of the unit: the water it stands in and its oil storage.
+			_qPropTE.CreateProperty("WaterDepth", QValueType.Double, QUnitCategoryID.Length);
+			_qPropTE.CreateProperty("StorageCapacity", QValueType.Double, QUnitCategoryID.Mass);
 			CreateSpecificTypeProperty(SpecificType.SoftYoke);
 		}
 

@@ -26,6 +26,7 @@ namespace RalnoTo.Questor.Domain.Component
 			_qPropTE.CreateProperty("Length", QValueType.Double, QUnitCategoryID.Length);
 			_qPropTE.CreateProperty("FlowType", QValueType.Integer);
 			_qPropTE.CreateProperty("HCLiquidFlow", QValueType.Double, QUnitCategoryID.OilFlowRate);
+			_qPropTE.CreateProperty("HCLiquidFlowName", QValueType.Text);
 			_qPropTE.CreateProperty("GasFlow", QValueType.Double, QUnitCategoryID.GasFlow);
 			_qPropTE.CreateProperty("WaterFlow", QValueType.Double, QUnitCategoryID.OilFlowRate);
 			_qPropTE.CreateProperty("Diameter", QValueType.Double, QUnitCategoryID.QVT_NominalMetricPipeDiameter);
@@ -79,11 +80,13 @@ namespace RalnoTo.Questor.Domain.Component
 		}
 
 		/// <summary>
-		/// Calculates the installation, whose cost is the installation cost of the line, and checks
-		/// a flexible riser at the receiving end against the largest flexible made.
+		/// Names the liquid the line carries, calculates the installation, whose cost is the
+		/// installation cost of the line, and checks a flexible riser at the receiving end against
+		/// the largest flexible made.
 		/// </summary>
 		void IQTechnicalEngine.Calculate()
 		{
+			_qPropTE["HCLiquidFlowName"].Parse(PipelineOnshore.HCLiquidFlowName((PipeSize.FlowType)_qPropTE["FlowType"].ToInt()));
 			Installation.Calculate();
 			_rootCostValue.ReturnQCostValue("Installation").CostValue = (decimal)Installation.InstallationCost;
 			RiserWarningHandler.CheckRiserDimensions(this, (TerminationTypeSpecific)_qPropTE["ReceivingEndTermination"].ToInt(),

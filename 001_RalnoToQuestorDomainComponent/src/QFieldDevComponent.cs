@@ -363,7 +363,19 @@ namespace RalnoTo.Questor.Domain.Component
 				{
 					technical.Calculate();
 				}
+				OnCalculated();
 			}
+		}
+
+		/// <summary>
+		/// Raised when the component has been calculated, so that what shows its costs shows them
+		/// afresh.
+		/// </summary>
+		public event CalculatedEvent Calculated;
+
+		internal void OnCalculated()
+		{
+			Calculated?.Invoke(this);
 		}
 
 		/// <summary>

@@ -222,8 +222,16 @@ namespace RalnoTo.Questor.Domain.Component
         /// </summary>
         private void SetHCLiquidFlowNameOnType()
         {
+            _qPropTE["HCLiquidFlowName"].Parse(HCLiquidFlowName(Flow));
+        }
+
+        /// <summary>
+        /// The name of the hydrocarbon liquid flow of a line of the flow type, offshore or onshore.
+        /// </summary>
+        internal static string HCLiquidFlowName(PipeSize.FlowType flow)
+        {
             string name;
-            switch (Flow)
+            switch (flow)
             {
                 case PipeSize.FlowType.OilOnly:
                     name = "Oil flowrate";
@@ -248,7 +256,7 @@ namespace RalnoTo.Questor.Domain.Component
                     name = "Liquid flowrate";
                     break;
             }
-            _qPropTE["HCLiquidFlowName"].Parse(name);
+            return name;
         }
 
         /// <summary>

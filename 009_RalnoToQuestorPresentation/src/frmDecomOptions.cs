@@ -90,7 +90,8 @@ namespace RalnoTo.Questor.Presentation
         }
 
         /// <summary>
-        /// Takes the tick of Detailed or a share; a share that is not a number is left as it was.
+        /// Takes the tick of Detailed or a share; a share that is not a number is put back as it
+        /// was. The grid is not built again while it ends the edit.
         /// </summary>
         private void grdValues_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
@@ -100,12 +101,13 @@ namespace RalnoTo.Questor.Presentation
             if (e.ColumnIndex == 1)
             {
                 _values.SetDetailedDecommissioning(type, Convert.ToBoolean(value, CultureInfo.CurrentCulture));
+                return;
             }
-            else if (double.TryParse(Convert.ToString(value, CultureInfo.CurrentCulture), NumberStyles.Float, CultureInfo.CurrentCulture, out share))
+            if (double.TryParse(Convert.ToString(value, CultureInfo.CurrentCulture), NumberStyles.Float, CultureInfo.CurrentCulture, out share))
             {
                 _values.SetValue(type, _keys[e.ColumnIndex - 2], share);
             }
-            ShowValues();
+            grdValues[e.ColumnIndex, e.RowIndex].Value = _values.GetValue(type, _keys[e.ColumnIndex - 2]).ToString(CultureInfo.CurrentCulture);
         }
 
         private void ShowValues()

@@ -157,17 +157,27 @@ namespace RalnoTo.Questor.Presentation
         }
 
         /// <summary>
-        /// A link cell shows the section of the sheet between the rows its row names.
+        /// A link cell shows the section of the sheet that starts at the row its row names, down to
+        /// the row the section's first row names, in the section's column widths, as the sheet's
+        /// first section is shown. A link's text runs on over the empty cells to its right, and a
+        /// click there follows it too.
         /// </summary>
         private void spread_MouseUp(object sender, MouseEventArgs e)
         {
             SheetView sheet = ((FpSpread)sender).ActiveSheet;
             int row = sheet.ActiveRowIndex;
-            Cell link = sheet.Cells[row, sheet.ActiveColumnIndex];
-            if (link.StyleName != null && link.StyleName.StartsWith("btn", StringComparison.Ordinal)
-                && sheet.Cells[row, 0].Tag is int && sheet.Cells[row, 1].Tag is int)
+            int column = sheet.ActiveColumnIndex;
+            while (column > 0 && sheet.Cells[row, column].Text.Length == 0)
             {
-                OpexStylist.DisplayRows(sheet, (int)sheet.Cells[row, 0].Tag, (int)sheet.Cells[row, 1].Tag);
+                column--;
+            }
+            Cell link = sheet.Cells[row, column];
+            if (link.StyleName != null && link.StyleName.StartsWith("btn", StringComparison.Ordinal)
+                && sheet.Cells[row, 0].Tag is int && (int)sheet.Cells[row, 0].Tag > 0 && sheet.Cells[(int)sheet.Cells[row, 0].Tag, 1].Tag is int)
+            {
+                int top = (int)sheet.Cells[row, 0].Tag;
+                OpexStylist.DisplayRows(sheet, top, (int)sheet.Cells[top, 1].Tag);
+                OpexStylist.SetColumnWidths(sheet, OpexStylist.ColumnWidthMode.Display);
                 ((FpSpread)sender).Invalidate();
             }
             ShowCell();
@@ -234,6 +244,7 @@ namespace RalnoTo.Questor.Presentation
             if (sheet != null && _overview.TryGetValue(sheet, out overview))
             {
                 OpexStylist.DisplayRows(sheet, overview.Item1, overview.Item2);
+                OpexStylist.SetColumnWidths(sheet, OpexStylist.ColumnWidthMode.Display);
             }
             RefreshSheet();
         }

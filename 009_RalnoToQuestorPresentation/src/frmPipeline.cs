@@ -15,8 +15,8 @@ namespace RalnoTo.Questor.Presentation
     /// The linking components a link of the schematic carries between its two components: the
     /// list of them, buttons that add one, and the inputs of the one selected, which take what
     /// is typed at once. An added component joins the project, linked from the start component
-    /// through itself to the end component. For an offshore pipeline, Installation opens the
-    /// dialog of its offshore installation.
+    /// through itself to the end component, and the owner's cost summary. For an offshore
+    /// pipeline, Installation opens the dialog of its offshore installation.
     /// </summary>
     internal class frmPipeline : QuestorForm
     {
@@ -31,6 +31,7 @@ namespace RalnoTo.Questor.Presentation
         }
 
         #region variables
+        private readonly frmSchematic _owner;
         private readonly QFieldDevComponent _start;
         private readonly QFieldDevComponent _end;
         private readonly ILinkContent _content;
@@ -47,9 +48,9 @@ namespace RalnoTo.Questor.Presentation
         /// <summary>
         /// The dialog for an offshore link: it adds pipelines and power cables.
         /// </summary>
-        public frmPipeline(Form owner, QFieldDevComponent start, QFieldDevComponent end, ILinkContent content,
+        public frmPipeline(frmSchematic owner, QFieldDevComponent start, QFieldDevComponent end, ILinkContent content,
             QFieldDevProject project, AdditionalOperation operation)
-            : this(start, end, content, project, "Pipelines and power cables",
+            : this(owner, start, end, content, project, "Pipelines and power cables",
                 ComponentType.Pipeline, ComponentType.PowerCableOffshore)
         {
             if (operation == AdditionalOperation.AddPipeline)
@@ -62,9 +63,10 @@ namespace RalnoTo.Questor.Presentation
             }
         }
 
-        protected frmPipeline(QFieldDevComponent start, QFieldDevComponent end, ILinkContent content,
+        protected frmPipeline(frmSchematic owner, QFieldDevComponent start, QFieldDevComponent end, ILinkContent content,
             QFieldDevProject project, string caption, params ComponentType[] addableTypes)
         {
+            _owner = owner;
             _start = start;
             _end = end;
             _content = content;
@@ -123,6 +125,7 @@ namespace RalnoTo.Questor.Presentation
             qvalcntInputs.Name = "qvalcntInputs";
             qvalcntInputs.Size = new Size(372, 384);
             qvalcntInputs.TabIndex = 2;
+            qvalcntInputs.ValueChanged += new EventHandler(qvalcntInputs_ValueChanged);
 
             cmdClose.DialogResult = DialogResult.OK;
             cmdClose.Location = new Point(497, 424);
@@ -149,11 +152,13 @@ namespace RalnoTo.Questor.Presentation
 
         /// <summary>
         /// Creates a linking component of the type through the domain manager, adds it to the
-        /// project and the link, links it between the link's components, and selects it.
+        /// project and the link, links it between the link's components, calculates it into the
+        /// owner's cost summary, and selects it.
         /// </summary>
         protected void AddComponent(ComponentType type)
         {
             QFieldDevComponent component = DomainManager.Instance().CreateComponent(type, _project.NextComponentID(type), _project, string.Empty);
+            component.CalculationOn();
             _project.AddComponent(component);
             if (!_project.CreateLink(_start, component) || !_project.CreateLink(component, _end))
             {
@@ -161,6 +166,8 @@ namespace RalnoTo.Questor.Presentation
             }
             _content.Add(component);
             OnComponentAdded(component);
+            _owner.AddToTreeList(component);
+            component.ApplyChanges();
             RefreshList();
             lstComponents.SelectedItem = component;
         }
@@ -218,6 +225,15 @@ namespace RalnoTo.Questor.Presentation
             qvalcntInputs.ResumeLayout();
         }
 
+        /// <summary>
+        /// A value typed is taken into the network: the component and its neighbours are
+        /// calculated again, and the owner's cost summary follows.
+        /// </summary>
+        private void qvalcntInputs_ValueChanged(object sender, EventArgs e)
+        {
+            ((QFieldDevComponent)lstComponents.SelectedItem).ApplyChanges();
+        }
+
         private void cmdInstallation_Click(object sender, EventArgs e)
         {
             Pipeline pipeline = (Pipeline)lstComponents.SelectedItem;
@@ -225,6 +241,7 @@ namespace RalnoTo.Questor.Presentation
             {
                 frm.ShowDialog(this);
             }
+            pipeline.ApplyChanges();
             qvalcntInputs.RefreshValues();
         }
     }

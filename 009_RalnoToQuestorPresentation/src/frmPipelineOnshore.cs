@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Project;
@@ -11,7 +10,7 @@ namespace RalnoTo.Questor.Presentation
     /// </summary>
     internal class frmPipelineOnshore : frmPipeline
     {
-        public frmPipelineOnshore(Form owner, QFieldDevComponent start, QFieldDevComponent end, ILinkContent content,
+        public frmPipelineOnshore(frmSchematic owner, QFieldDevComponent start, QFieldDevComponent end, ILinkContent content,
             QFieldDevProject project, bool addPipeline)
             : this(owner, start, end, content, project, addPipeline, false)
         {
@@ -21,9 +20,9 @@ namespace RalnoTo.Questor.Presentation
         /// The dialog for an onshore link; addPipeline adds a pipeline as it opens, and
         /// fromLandfall says that the link brings an offshore line ashore at a landfall.
         /// </summary>
-        public frmPipelineOnshore(Form owner, QFieldDevComponent start, QFieldDevComponent end, ILinkContent content,
+        public frmPipelineOnshore(frmSchematic owner, QFieldDevComponent start, QFieldDevComponent end, ILinkContent content,
             QFieldDevProject project, bool addPipeline, bool fromLandfall)
-            : base(start, end, content, project, fromLandfall ? "Onshore pipelines from the landfall" : "Onshore pipelines",
+            : base(owner, start, end, content, project, fromLandfall ? "Onshore pipelines from the landfall" : "Onshore pipelines",
                 ComponentType.PipelineOnshore)
         {
             if (addPipeline)

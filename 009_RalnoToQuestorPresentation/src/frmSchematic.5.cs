@@ -51,6 +51,9 @@ namespace RalnoTo.Questor.Presentation
 					component.Tag = node;
 					node.Tag = component;
 					treelstCostSummary.EndUnboundLoad();
+					// The row follows the component's costs each time it is calculated.
+					component.Calculated -= Component_Calculated;
+					component.Calculated += Component_Calculated;
 				}
 				
 				return node;

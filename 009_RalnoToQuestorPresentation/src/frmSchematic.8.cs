@@ -208,9 +208,10 @@ namespace RalnoTo.Questor.Presentation
             var startComponent = (QFieldDevComponent)originalStart.Tag;
             var endComponent = (QFieldDevComponent)originalEnd.Tag;
             // A loading link that also carries pipeline content needs the project-level link as
-            // well. DuplicateLink inside that call finds the canvas link just made instead of
-            // adding another.
-            if (QFieldDevProject.IsOffshoreLoadingLink(startComponent.ComponentType, endComponent.ComponentType))
+            // well, where the original has one (a moved loading link has none). DuplicateLink
+            // inside that call finds the canvas link just made instead of adding another.
+            if (QFieldDevProject.IsOffshoreLoadingLink(startComponent.ComponentType, endComponent.ComponentType)
+                && _qproject.LinkExists(startComponent, endComponent))
             {
                 DuplicateNonComponentContainingLink(originalLink, newStart, newEnd, duplicateComponents);
             }

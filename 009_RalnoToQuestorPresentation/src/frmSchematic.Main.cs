@@ -264,6 +264,21 @@ internal partial class frmSchematic : QuestorForm {
                     }
                 }
     }
+
+    /// <summary>
+    /// Create all links from topsides straight to offshore loading, as a drawn loading link
+    /// makes them (pipelines added to one are drawn on it by CreatePipelineLinks)
+    /// </summary>
+    private void CreateOffshoreLoadingLinks() {
+        foreach (QFieldDevComponent Comp in _qproject.Components)
+            foreach (QFieldDevComponent childComp in Comp.OutboundLinks)
+                if (QFieldDevProject.IsOffshoreLoadingLink(Comp.ComponentType, childComp.ComponentType)) {
+                    var Node1 = FindComponentNode(Comp);
+                    var Node2 = FindComponentNode(childComp);
+                    if (schMain.LinkExists(Node1, Node2) == null)
+                        schMain.AddLink(LinkType.DashDotLine, PickConnectionPointForStartNode(Node1, Node2), PickConnectionPointForEndNode(Node1, Node2)).Tag = new OffshoreLinkContent();
+                }
+    }
     #endregion
 
     /// <summary>

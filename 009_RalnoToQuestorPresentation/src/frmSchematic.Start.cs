@@ -152,6 +152,8 @@ namespace RalnoTo.Questor.Presentation
 			ResetEditMenuChecks();
 			SetDefaultDecommissioningValues(offshore);
 			SetupProject();
+			// No view is saved yet: the default one shows the labels above the top row of nodes.
+			SetVisibleAreaTopLeft(string.Empty);
 			SetupComponentToolbar(true);
 			panRibbon.Visible = true;
 			RefreshAllMessages();
@@ -194,12 +196,10 @@ namespace RalnoTo.Questor.Presentation
 			CreateSubseaLinks();
 			CreateOnshoreDrillingLinks();
 			CreateBridgeLinkLinks();
+			CreateOffshoreLoadingLinks();
 
+			// Each component's row shows its costs as it is calculated (Component_Calculated).
 			CalculateProject();
-			foreach (QFieldDevComponent component in _qproject.Components)
-			{
-				Component_Calculated(component);
-			}
 			_CostSummaryRootNode.Expanded = true;
 			UpdateTotal();
 

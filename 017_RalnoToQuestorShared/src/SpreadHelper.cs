@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using FarPoint.Win.Spread;
 
 namespace RalnoTo.Questor.QuestorShared
@@ -46,15 +47,18 @@ namespace RalnoTo.Questor.QuestorShared
 
 		/// <summary>
 		/// Draws the print range of the workbook's sheet into the rectangle, scaled down where it
-		/// would not fit: each visible cell's text, with the grid.
+		/// would not fit: each visible cell's text, with the grid. The sheet's frozen columns
+		/// print at the left of every page, as they stay in view on screen.
 		/// </summary>
 		public static void PrintOnSinglePage(Graphics graphics, FpSpread workbook, int sheetIndex, Rectangle bounds)
 		{
 			SheetView sheet = workbook.Sheets[sheetIndex];
 			PrintInfo print = sheet.PrintInfo;
+			int[] columns = Enumerable.Range(0, Math.Max(0, Math.Min(sheet.FrozenColumnCount, print.ColStart)))
+				.Concat(Enumerable.Range(print.ColStart, print.ColEnd - print.ColStart + 1)).ToArray();
 			float width = 0;
 			float height = 0;
-			for (int column = print.ColStart; column <= print.ColEnd; column++)
+			foreach (int column in columns)
 			{
 				width += sheet.Columns[column].Visible ? sheet.Columns[column].Width : 0;
 			}
@@ -68,21 +72,28 @@ namespace RalnoTo.Questor.QuestorShared
 				float y = bounds.Top;
 				for (int row = print.RowStart; row <= print.RowEnd; row++)
 				{
-					if (!sheet.Rows[row].Visible)
+					// A row kept out of view by a height of nothing prints nothing either.
+					if (!sheet.Rows[row].Visible || sheet.Rows[row].Height <= 0)
 					{
 						continue;
 					}
 					float rowHeight = sheet.Rows[row].Height * scale;
 					float x = bounds.Left;
-					for (int column = print.ColStart; column <= print.ColEnd; column++)
+					for (int index = 0; index < columns.Length; index++)
 					{
-						if (!sheet.Columns[column].Visible)
+						if (!sheet.Columns[columns[index]].Visible)
 						{
 							continue;
 						}
-						float columnWidth = sheet.Columns[column].Width * scale;
+						float columnWidth = sheet.Columns[columns[index]].Width * scale;
+						// A text runs on over the empty cells at its right, as on screen.
+						float textWidth = columnWidth;
+						for (int next = index + 1; next < columns.Length && string.IsNullOrEmpty(sheet.Cells[row, columns[next]].Text); next++)
+						{
+							textWidth += sheet.Columns[columns[next]].Visible ? sheet.Columns[columns[next]].Width * scale : 0;
+						}
 						graphics.DrawRectangle(Pens.LightGray, x, y, columnWidth, rowHeight);
-						graphics.DrawString(sheet.Cells[row, column].Text, font, Brushes.Black, new RectangleF(x, y, columnWidth, rowHeight));
+						graphics.DrawString(sheet.Cells[row, columns[index]].Text, font, Brushes.Black, new RectangleF(x, y, textWidth, rowHeight));
 						x += columnWidth;
 					}
 					y += rowHeight;

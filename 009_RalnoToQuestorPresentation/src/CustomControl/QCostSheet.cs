@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using FarPoint.Win.Spread;
 using RalnoTo.Questor.Core;
+using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
 
 namespace RalnoTo.Questor.Presentation.CustomControl
@@ -159,10 +161,24 @@ namespace RalnoTo.Questor.Presentation.CustomControl
 
         /// <summary>
         /// Shows the decommissioning cost tree of the component, as Reset does its capital costs.
+        /// A component decommissioned from the default shares of its capex shows the costs those
+        /// give, which are changed through the project's decommissioning options, not here.
         /// </summary>
         public void ResetDecomm(QFieldDevComponent component, string caption, bool editable)
         {
-            Show(component, ((IQDecommCostEngine)component).RootCostValue, "Decommissioning costs", caption, editable);
+            IQDecommCostEngine decomm = component as IQDecommCostEngine;
+            if (decomm != null)
+            {
+                Show(component, decomm.RootCostValue, "Decommissioning costs", caption, editable);
+                return;
+            }
+            Dictionary<string, double> costs = DomainManager.Instance().Project.GetDecommCosts(component);
+            QCostValue defaultCosts = new QCostValue("Total", costs.Keys.ToArray());
+            foreach (KeyValuePair<string, double> cost in costs)
+            {
+                defaultCosts.ReturnQCostValue(cost.Key).CostValue = (decimal)cost.Value;
+            }
+            Show(component, defaultCosts, "Decommissioning costs", caption, false);
         }
 
         private void Show(QFieldDevComponent component, QCostValue rootCostValue, string sheetName, string caption, bool editable)
@@ -328,7 +344,7 @@ namespace RalnoTo.Questor.Presentation.CustomControl
                 costValue.CostValue = (decimal)(double)e.View.Cells[e.Row, e.Column].Value;
                 costValue.IsLocked = true;
             }
-            RefreshCosts();
+            Recalculate();
         }
 
         private void ctxmnuCost_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -346,7 +362,7 @@ namespace RalnoTo.Questor.Presentation.CustomControl
         private void ctxmnuLock_Click(object sender, EventArgs e)
         {
             ActiveCost.IsLocked = true;
-            RefreshCosts();
+            Recalculate();
         }
 
         /// <summary>
@@ -355,6 +371,16 @@ namespace RalnoTo.Questor.Presentation.CustomControl
         private void ctxmnuUnlock_Click(object sender, EventArgs e)
         {
             ActiveCost.IsLocked = false;
+            Recalculate();
+        }
+
+        /// <summary>
+        /// The component is calculated again with the edit, so that the costs worked out from it,
+        /// and what shows them, follow at once.
+        /// </summary>
+        private void Recalculate()
+        {
+            _component.CalculateMeOnly();
             RefreshCosts();
         }
 

@@ -150,7 +150,14 @@ namespace RalnoTo.Questor.Core.Reporting
 			base.OnPrintPage(e);
 			if (_sectionIndex < _SectionList.Length)
 			{
-				e.Graphics.SetClip(e.MarginBounds);
+				// Mono's preview turns the margins of a landscape page but not its paper: the
+				// section then fills the paper as it comes, not past its edge.
+				Rectangle area = e.MarginBounds;
+				if (area.Width > area.Height != e.PageBounds.Width > e.PageBounds.Height)
+				{
+					area = new Rectangle(area.X, area.Y, area.Height, area.Width);
+				}
+				e.Graphics.SetClip(area);
 				if (_SectionList[_sectionIndex].PrintPage(e.Graphics))
 				{
 					NextSection();

@@ -120,6 +120,7 @@ namespace RalnoTo.Questor.Domain.Project
 				fieldLife.IsLocked = false;
 				fieldLife.Parse(profile.ToArray().Length);
 				fieldLife.IsLocked = locked;
+				SpanOtherProfiles();
 			}
 			else
 			{
@@ -128,8 +129,9 @@ namespace RalnoTo.Questor.Domain.Project
 		}
 
 		/// <summary>
-		/// Makes the main product's profile again unless the user locked it, then the oil design
-		/// rate of an oil field: its peak yearly rate times the design factor FlowFactor.
+		/// Makes the main product's profile again unless the user locked it, then the oil peak and
+		/// design rates of an oil field: its peak yearly rate, and that times the design factor
+		/// FlowFactor.
 		/// </summary>
 		/// <exception cref="ApplicationException">An input is missing or out of range.</exception>
 		public void Recalculate()
@@ -145,6 +147,7 @@ namespace RalnoTo.Questor.Domain.Project
 			if (Properties["MainProduct"].ToBoolean())
 			{
 				double peak = MainProductProfile.ToArray().DefaultIfEmpty().Max();
+				Properties["OilPeakRate"].Parse(peak, QUnitID.eDisplay);
 				Properties["OilProductionDesignRate"].Parse(peak * Properties["FlowFactor"].ToDouble(), QUnitID.eDisplay);
 			}
 		}
@@ -182,6 +185,24 @@ namespace RalnoTo.Questor.Domain.Project
 					: rate * Math.Pow(1.0 - decline, year - buildUp - plateau + 1);
 			}
 			MainProductProfile.Parse(yearly, QUnitID.eDisplay);
+			SpanOtherProfiles();
+		}
+
+		/// <summary>
+		/// The OPEX sheets read the oil, gas and produced water profiles over the field's life: a
+		/// profile that no one entered for that life is made one of no production.
+		/// </summary>
+		private void SpanOtherProfiles()
+		{
+			int life = Properties["FieldLife"].ToInt();
+			foreach (string name in new[] { "OilProfile", "GasProfile", "ProducedWaterProfile" })
+			{
+				QValue profile = Properties[name];
+				if (profile != MainProductProfile && profile.ToArray().Length != life)
+				{
+					profile.Parse(new double[life], QUnitID.eDisplay);
+				}
+			}
 		}
 	}
 }

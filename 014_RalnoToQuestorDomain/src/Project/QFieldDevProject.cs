@@ -429,6 +429,7 @@ namespace RalnoTo.Questor.Domain.Project
 			{
 				component.CalculateMeOnly();
 				Contingency.Apply(component);
+				component.OnCalculated();
 			}
 		}
 		#endregion

@@ -310,6 +310,8 @@ namespace RalnoTo.Tests.ProjectWindows
 		{
 			PipelineOnshore pipe;
 			QFieldDevProject project = OnshorePipelineProject(out pipe);
+			// Only the infrastructure's decommissioning is counted here.
+			pipe.GhostedDecomm = true;
 			Infrastructure infrastructure = OpexProjects.Add<Infrastructure>(project, ComponentType.Infrastructure);
 			infrastructure.RootCostValue.ReturnQCostValue("Equipment").CostValue = 10000000m;
 			project.ProjectCost.IsEnabled = true;

@@ -1,11 +1,14 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using FarPoint.Win.Spread;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
+using RalnoTo.Questor.Domain.Concept;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.Presentation.CustomControl;
+using RalnoTo.Tests.Projects;
 using Xunit;
 
 namespace RalnoTo.Tests.Schematic
@@ -177,6 +180,53 @@ namespace RalnoTo.Tests.Schematic
 			_sheet.PreApply += (sender, e) => e.Cancel = true;
 			Assert.False(_sheet.Accept());
 			Assert.Null(_closedCancelled);
+		}
+
+		[Fact]
+		public void TheCostTreeIsToldAComponentsCostsEachTimeItIsCalculated()
+		{
+			UserDefined component = (UserDefined)_domainManager.CreateComponent(ComponentType.UserDefined, "UD1", _project, "");
+			component.CalculationOn();
+			_project.AddComponent(component);
+			// What the window's cost tree row shows (Component_Calculated).
+			List<decimal> shown = new List<decimal>();
+			component.Calculated += c => shown.Add(((IQCostEngine)c).RootCostValue.CostValue);
+
+			ShowCostSheet(component);
+			TypeCost("Equipment", "1000000");
+			Assert.Equal(1000000m, shown.Last());
+			_sheet.Cancel();
+			Assert.Equal(0m, shown.Last());
+
+			ShowCostSheet(component);
+			TypeCost("Equipment", "1000000");
+			Assert.True(_sheet.Accept());
+			// The project's calculation tells it after the contingency is added.
+			_project.CalculateAll();
+			Assert.True(component.RootCostValue.ReturnQCostValue("ContingTot").CostValue > 0);
+			Assert.Equal(component.RootCostValue.CostValue, shown.Last());
+		}
+
+		[Fact]
+		public void TheDecommissioningSheetOfADefaultCostedComponentShowsTheDefaultSharesOfItsCapex()
+		{
+			ProductionProfile profile = ProjectFileTests.NewProfile(false, true);
+			QFieldDevProject project = _domainManager.CreateProjectFromConcept(ConceptDetails.GetDefaultConcept(profile, true), profile);
+			PipelineOnshore pipeline = (PipelineOnshore)_domainManager.CreateComponent(ComponentType.PipelineOnshore, "PLO1", project, "");
+			project.AddComponent(pipeline);
+			pipeline.RootCostValue.ReturnQCostValue("Equipment").CostValue = 1000000;
+			pipeline.RootCostValue.ReturnQCostValue("Construction").CostValue = 2000000;
+			Dictionary<string, double> expected = project.GetDecommCosts(pipeline);
+
+			_sheet.ResetDecomm(pipeline, "", true);
+
+			SheetView sheet = _spread.ActiveSheet;
+			Assert.Equal((expected["Equipment"] + expected["Construction"]).ToString("#,##0"), sheet.Cells[1, 1].Text);
+			Assert.Equal("100,000", sheet.Cells[Enumerable.Range(1, sheet.RowCount - 1).Single(r => sheet.Cells[r, 0].Text.Trim() == "Equipment"), 1].Text);
+			// Its shares are changed in the decommissioning options, not typed here.
+			SelectCost("Construction");
+			_spread.EditMode = true;
+			Assert.Null(_spread.EditingControl);
 		}
 	}
 }

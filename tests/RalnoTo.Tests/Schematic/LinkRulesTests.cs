@@ -88,6 +88,10 @@ namespace RalnoTo.Tests.Schematic
 			Assert.Same(terminal, pipeline.OutBoundComponent);
 			Assert.False(_project.LinkExists(topside, terminal));
 			Assert.Equal(new[] { topside, (QFieldDevComponent)pipeline, terminal }, _project.NetworkList.Single().ComponentsSorted);
+			// The link's tooltip names the liquid the line carries.
+			((IComponentPipeline)pipeline).SetFlowType((int)RalnoTo.Questor.Domain.Component.PipeSize.FlowType.CondensateOnly);
+			_project.CalculateAll();
+			Assert.Equal("Condensate flowrate", pipeline.Properties["HCLiquidFlowName"].ToString());
 		}
 
 		[Fact]

@@ -129,6 +129,8 @@ namespace FarPoint.Win.Spread
 			bounds.Offset(AutoScrollPosition);
 			_editor = new TextBox { Bounds = bounds, Text = cell.Text };
 			_editor.KeyDown += Editor_KeyDown;
+			// Enter and Escape end the edit; the form's OK and Cancel buttons do not take them.
+			_editor.PreviewKeyDown += (sender, e) => e.IsInputKey |= e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape;
 			_editor.Leave += (sender, e) => EndEdit(true);
 			Controls.Add(_editor);
 			_editor.Focus();

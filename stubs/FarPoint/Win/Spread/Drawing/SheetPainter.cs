@@ -98,7 +98,7 @@ namespace FarPoint.Win.Spread.Drawing
 					graphics.DrawRectangle(Pens.Black, bounds.X + 1, bounds.Y + 1, bounds.Width - 2, bounds.Height - 2);
 				}
 			});
-			ForEachCell(sheet, clip, (row, column, cell, style, bounds) => PaintText(graphics, sheet, cell, style, bounds, defaultFont));
+			ForEachCell(sheet, clip, (row, column, cell, style, bounds) => PaintText(graphics, sheet, row, cell, style, bounds, defaultFont));
 		}
 
 		private static void ForEachCell(SheetView sheet, Rectangle clip, Action<int, int, Cell, NamedStyle, RectangleF> paint)
@@ -122,7 +122,7 @@ namespace FarPoint.Win.Spread.Drawing
 			}
 		}
 
-		private static void PaintText(Graphics graphics, SheetView sheet, Cell cell, NamedStyle style, RectangleF bounds, Font defaultFont)
+		private static void PaintText(Graphics graphics, SheetView sheet, int row, Cell cell, NamedStyle style, RectangleF bounds, Font defaultFont)
 		{
 			string text = cell.Text;
 			if (text.Length == 0)
@@ -130,7 +130,7 @@ namespace FarPoint.Win.Spread.Drawing
 				return;
 			}
 			CellHorizontalAlignment alignment = cell.HorizontalAlignment != CellHorizontalAlignment.General ? cell.HorizontalAlignment : style.HorizontalAlignment;
-			TextFormatFlags flags = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis;
+			TextFormatFlags flags = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix;
 			if (alignment == CellHorizontalAlignment.Center)
 			{
 				flags |= TextFormatFlags.HorizontalCenter;
@@ -140,7 +140,14 @@ namespace FarPoint.Win.Spread.Drawing
 				flags |= TextFormatFlags.Right;
 			}
 			float width = bounds.Width;
-			for (int next = cell.Column.Index + 1; next < cell.Column.Index + cell.ColumnSpan; next++)
+			int last = cell.Column.Index + cell.ColumnSpan;
+			// Where the workbook allows it, left-aligned text runs on over the empty cells to its right.
+			while (sheet.Owner != null && sheet.Owner.AllowCellOverflow && (flags & TextFormatFlags.Right) == 0 && (flags & TextFormatFlags.HorizontalCenter) == 0
+				&& last < sheet.ColumnCount && sheet.Cells[row, last].Text.Length == 0)
+			{
+				last++;
+			}
+			for (int next = cell.Column.Index + 1; next < last; next++)
 			{
 				width += sheet.Columns[next].Visible ? sheet.Columns[next].Width : 0;
 			}
