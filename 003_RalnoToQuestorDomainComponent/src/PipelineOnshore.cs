@@ -500,6 +500,14 @@ namespace RalnoTo.Questor.Domain.Component
                     case ComponentType.ProductExport:
                     case ComponentType.WaterInjection:
                     case ComponentType.PipelineOnshore:
+                    case ComponentType.ProductionFacility:
+                    case ComponentType.Terminal:
+                    case ComponentType.SourceOnshore:
+                    case ComponentType.SinkOnshore:
+                    case ComponentType.UserDefinedOnshore:
+                    case ComponentType.LngRegasOnshore:
+                    case ComponentType.LngLiquefactionOnshore:
+                    case ComponentType.Landfall:
                         acceptLink = true;
                         break;
                 }
@@ -519,6 +527,14 @@ namespace RalnoTo.Questor.Domain.Component
                     case ComponentType.ProductExport:
                     case ComponentType.WaterInjection:
                     case ComponentType.PipelineOnshore:
+                    case ComponentType.ProductionFacility:
+                    case ComponentType.Terminal:
+                    case ComponentType.SourceOnshore:
+                    case ComponentType.SinkOnshore:
+                    case ComponentType.UserDefinedOnshore:
+                    case ComponentType.LngRegasOnshore:
+                    case ComponentType.LngLiquefactionOnshore:
+                    case ComponentType.Landfall:
                         acceptLink = true;
                         break;
                 }

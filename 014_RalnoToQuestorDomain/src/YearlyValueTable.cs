@@ -74,6 +74,14 @@ namespace RalnoTo.Questor.Domain
 			_locked[Tuple.Create(row, year)] = value;
 		}
 
+		/// <summary>
+		/// The values the user locked, by row and year.
+		/// </summary>
+		internal IEnumerable<KeyValuePair<Tuple<string, int>, double>> LockedValues
+		{
+			get { return _locked; }
+		}
+
 		public bool IsLocked(string row, int year)
 		{
 			return _locked.ContainsKey(Tuple.Create(row, year));

@@ -38,7 +38,8 @@ namespace RalnoTo.Questor.Presentation
         /// The sections of the project that export to a workbook: its summary, production
         /// profile and metrics, the capital and decommissioning cost summaries of its sections,
         /// its GHG emissions, investment profile, project costs and schedule where it has them,
-        /// and the input and cost sheets (and equipment list) of each costed component.
+        /// the input and cost sheets (and equipment list) of each costed component, and the OPEX
+        /// sheet of each of its OPEX segments.
         /// </summary>
         /// <param name="schematic">The project's schematic; a picture has no cells to export, so
         /// it is left to the printed report.</param>
@@ -97,6 +98,14 @@ namespace RalnoTo.Questor.Presentation
             {
                 items.Add(new ComponentReportItem(component.Alias, component) { EquipmentListSelected = component is IEquipmentList });
             }
+            Opex opex = new Opex(project);
+            foreach (OpexSegmentType segmentType in Enum.GetValues(typeof(OpexSegmentType)))
+            {
+                if (opex.IncludesSegment(segmentType))
+                {
+                    items.Add(new OpexReportItem("OPEX " + opex.GetSegment(segmentType).SheetName, new OpexReportDocumentSection(opex, segmentType, OpexReportSectionType.Opex)));
+                }
+            }
             return items.ToArray();
         }
 
@@ -113,6 +122,12 @@ namespace RalnoTo.Questor.Presentation
             {
                 try
                 {
+                    OpexReportItem opexItem = item as OpexReportItem;
+                    if (opexItem != null)
+                    {
+                        AddOpexSheets(workbook, (OpexReportDocumentSection)opexItem.Section);
+                        continue;
+                    }
                     ReportDocumentSection[] sections;
                     using (ReportDocument report = new OverallReport(new[] { item }))
                     {
@@ -144,6 +159,22 @@ namespace RalnoTo.Questor.Presentation
         public static void SaveFarpointWorkbookAsExcel(FpSpread workbook, string path)
         {
             workbook.SaveExcel(path);
+        }
+
+        /// <summary>
+        /// Adds the sheet of the section's OPEX segment, as the OPEX model lays it out for export:
+        /// plain cells, with the named styles they use.
+        /// </summary>
+        private static void AddOpexSheets(FpSpread workbook, OpexReportDocumentSection section)
+        {
+            FpSpread opexWorkbook = new FpSpread();
+            section.Opex.Create(section.SegmentType, opexWorkbook, OpexStylist.ColumnWidthMode.Export, false);
+            FpSpread exported = OpexStylist.ExportToExcelWorkbook(opexWorkbook, 0, opexWorkbook.Sheets.Count - 1, OpexStylist.ColumnWidthMode.Export);
+            workbook.NamedStyles.AddRange(exported.NamedStyles);
+            for (int index = 0; index < exported.Sheets.Count; index++)
+            {
+                workbook.Sheets.Add(exported.Sheets[index]);
+            }
         }
 
         private static SheetView CreateSheet(TableReportSection section)

@@ -21,8 +21,9 @@ namespace RalnoTo.Questor.Domain.Concept
 				new[] { ComponentType.Topside, ComponentType.Pipeline, ComponentType.Terminal }, Tuple.Create(0, 1), Tuple.Create(1, 2)),
 			new ConceptDetails(1, true, "Platform with offshore loading",
 				new[] { ComponentType.Topside, ComponentType.OffshoreLoading }, Tuple.Create(0, 1)),
-			new ConceptDetails(2, false, "Wellpads with a production facility and a terminal",
-				new[] { ComponentType.WellpadGroup, ComponentType.ProductionFacility, ComponentType.Terminal }, Tuple.Create(0, 1), Tuple.Create(1, 2))
+			new ConceptDetails(2, false, "Wellpads with a production facility and an export pipeline to a terminal",
+				new[] { ComponentType.WellpadGroup, ComponentType.ProductionFacility, ComponentType.PipelineOnshore, ComponentType.Terminal },
+				Tuple.Create(0, 1), Tuple.Create(1, 2), Tuple.Create(2, 3))
 		};
 
 		private ConceptDetails(int conceptID, bool offshore, string description, ComponentType[] components, params Tuple<int, int>[] links)

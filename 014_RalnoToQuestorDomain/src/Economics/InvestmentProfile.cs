@@ -139,6 +139,21 @@ namespace RalnoTo.Questor.Domain.Economics
 		}
 
 		/// <summary>
+		/// The section of the name, added without years when there is none, to hold the values the
+		/// project file kept locked until the profile is created again.
+		/// </summary>
+		internal YearlyValueTable Section(string name)
+		{
+			YearlyValueTable section = _sections.FirstOrDefault(s => s.Name == name);
+			if (section == null)
+			{
+				section = new YearlyValueTable(name, 0);
+				_sections.Add(section);
+			}
+			return section;
+		}
+
+		/// <summary>
 		/// The report section of the project's profile, created now.
 		/// </summary>
 		/// <param name="opex">The project's OPEX; the profile takes the OPEX of the project as it

@@ -9,7 +9,9 @@ using RalnoTo.Common.Persistence;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Component;
+using RalnoTo.Questor.Domain.Component.ProjectCosts;
 using RalnoTo.Questor.Domain.Project;
+using RalnoTo.Questor.Domain.Scheduling;
 
 namespace RalnoTo.Questor.Domain.Persistence
 {
@@ -20,8 +22,8 @@ namespace RalnoTo.Questor.Domain.Persistence
 	{
 		/// <summary>
 		/// Reads the project: its profile and notes, its components made again through the domain
-		/// manager with their IDs, properties, sub-components and links, and the layout of its
-		/// schematic.
+		/// manager with their IDs, properties, sub-components and links, what the user set in its
+		/// windows, and the layout of its schematic.
 		/// </summary>
 		internal QFieldDevProject ReadProject(string fileName, DomainManager domainManager, out string viewPort,
 			out SchematicPersisterElementList elements, out SchematicPersisterLinkList links, out SchematicPersisterInfoBoxList infoBoxes)
@@ -57,6 +59,7 @@ namespace RalnoTo.Questor.Domain.Persistence
 					}
 				}
 			}
+			ReadOptions(file, project);
 
 			viewPort = file.ViewPort ?? string.Empty;
 			elements = new SchematicPersisterElementList { HideLabels = file.HideLabels };
@@ -75,6 +78,73 @@ namespace RalnoTo.Questor.Domain.Persistence
 				infoBoxes.Add(infoBox);
 			}
 			return project;
+		}
+
+		/// <summary>
+		/// Puts back what the user set in the project's windows: the OPEX values, the contingency,
+		/// the project costs, the decommissioning defaults, the locked yearly values and the
+		/// schedule's durations. What the file lacks, as an older file does, or the project no
+		/// longer has, keeps the project's own.
+		/// </summary>
+		private static void ReadOptions(ProjectFile file, QFieldDevProject project)
+		{
+			foreach (OpexRecord record in file.Opex ?? new OpexRecord[0])
+			{
+				OpexValue value = new OpexValue(record.Key, record.Value) { UserComment = record.Comment == null ? null : new UserComment(record.Comment) };
+				if (record.Year > 0)
+				{
+					value.Properties.CreateProperty("Year", QValueType.Integer).Parse(record.Year);
+				}
+				project.Opex.Add(value);
+			}
+			Apply(file.Contingency, project.Contingency.Properties);
+			project.ProjectCost.IsEnabled = file.ProjectCostsEnabled;
+			Dictionary<string, SanctionProjectCosts> sanctions = QProjectWriter.Sanctions(project.ProjectCost);
+			foreach (ProjectCostRecord record in file.ProjectCosts ?? new ProjectCostRecord[0])
+			{
+				string[] path = record.Name.Split(new[] { '/' }, 2);
+				if (path.Length == 1)
+				{
+					sanctions[path[0]].IsEnabled = record.Enabled;
+					continue;
+				}
+				ProjectCostItem item = sanctions[path[0]].FirstOrDefault(i => i.Name == path[1]);
+				if (item != null)
+				{
+					item.Enabled = record.Enabled;
+					item.Percentage = record.Percentage;
+				}
+			}
+			Dictionary<string, DecommTypeValues> decommissioning = QProjectWriter.DecommissioningDefaults(project);
+			foreach (PropertyRecord record in file.Decommissioning ?? new PropertyRecord[0])
+			{
+				string[] path = record.Name.Split('/');
+				IDictionary<string, string> row;
+				if (decommissioning[path[0]].Rows.TryGetValue(path[1], out row))
+				{
+					row[path[2]] = record.Text;
+				}
+			}
+			foreach (LockRecord record in file.Locks ?? new LockRecord[0])
+			{
+				YearlyValueTable table = record.Table == project.GhgEmissions.Table.Name ? project.GhgEmissions.Table : project.InvestmentProfile.Section(record.Table);
+				table.SetValue(record.Row, record.Year, record.Value);
+			}
+			if (file.ScheduleDurations != null)
+			{
+				Schedule schedule = new Schedule(project);
+				schedule.Calculate();
+				foreach (ScheduleActivity activity in schedule.Activities.SelectMany(activities => activities.Values))
+				{
+					PropertyRecord record = file.ScheduleDurations.FirstOrDefault(r => r.Name == activity.Component.ID() + "/" + activity.ThisActivity);
+					if (record != null)
+					{
+						activity.Duration = record.Number;
+					}
+				}
+				schedule.Calculate();
+				project.Scheduling = schedule;
+			}
 		}
 
 		/// <summary>

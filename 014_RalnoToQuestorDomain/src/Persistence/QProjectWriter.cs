@@ -6,7 +6,9 @@ using RalnoTo.Common.Persistence;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.DataAccess;
 using RalnoTo.Questor.Domain.Component;
+using RalnoTo.Questor.Domain.Component.ProjectCosts;
 using RalnoTo.Questor.Domain.Project;
+using RalnoTo.Questor.Domain.Scheduling;
 
 namespace RalnoTo.Questor.Domain.Persistence
 {
@@ -18,8 +20,8 @@ namespace RalnoTo.Questor.Domain.Persistence
 	public static class QProjectWriter
 	{
 		/// <summary>
-		/// Writes the project with the layout of its schematic. The file is replaced whole, or left
-		/// as it was when the project cannot be written.
+		/// Writes the project with the layout of its schematic and what the user set in its windows.
+		/// The file is replaced whole, or left as it was when the project cannot be written.
 		/// </summary>
 		internal static void WriteProject(QFieldDevProject project, SchematicPersisterElementList elements,
 			SchematicPersisterLinkList links, SchematicPersisterInfoBoxList infoBoxes, string viewPort, string fileName)
@@ -30,8 +32,29 @@ namespace RalnoTo.Questor.Domain.Persistence
 				Notes = project.Notes,
 				Profile = ToRecords(project.FieldDevProfile.Properties),
 				Components = project.Components.Select(ToRecord).ToArray(),
-				Databases = JetDBReader.ProjectDatabases.Select(d => new DatabaseRecord { Name = d.Key, Content = d.Value.Database.ToString() }).ToArray()
+				Databases = JetDBReader.ProjectDatabases.Select(d => new DatabaseRecord { Name = d.Key, Content = d.Value.Database.ToString() }).ToArray(),
+				Opex = project.Opex.Values.Select(value => new OpexRecord
+				{
+					Key = value.Key,
+					Value = value.Properties["Value"].ToString(),
+					Year = value.Properties.ItemExists("Year") ? value.Properties["Year"].ToInt() : 0,
+					Comment = value.UserComment == null ? null : value.UserComment.Text
+				}).ToArray(),
+				Contingency = ToRecords(project.Contingency.Properties),
+				ProjectCostsEnabled = project.ProjectCost.IsEnabled,
+				ProjectCosts = Sanctions(project.ProjectCost).SelectMany(sanction => new[] { new ProjectCostRecord { Name = sanction.Key, Enabled = sanction.Value.IsEnabled } }
+					.Concat(sanction.Value.Select(item => new ProjectCostRecord { Name = sanction.Key + "/" + item.Name, Enabled = item.Enabled, Percentage = item.Percentage }))).ToArray(),
+				Decommissioning = (from section in DecommissioningDefaults(project) from row in section.Value.Rows from value in row.Value
+					select new PropertyRecord { Name = section.Key + "/" + row.Key + "/" + value.Key, Text = value.Value }).ToArray(),
+				Locks = (from table in project.InvestmentProfile.Sections.Concat(new[] { project.GhgEmissions.Table }) from locked in table.LockedValues
+					select new LockRecord { Table = table.Name, Row = locked.Key.Item1, Year = locked.Key.Item2, Value = locked.Value }).ToArray()
 			};
+			Schedule schedule = project.Scheduling as Schedule;
+			if (schedule != null)
+			{
+				file.ScheduleDurations = schedule.Activities.SelectMany(activities => activities.Values)
+					.Select(activity => new PropertyRecord { Name = activity.Component.ID() + "/" + activity.ThisActivity, Number = activity.Duration }).ToArray();
+			}
 			if (elements != null)
 			{
 				file.HideLabels = elements.HideLabels;
@@ -74,6 +97,28 @@ namespace RalnoTo.Questor.Domain.Persistence
 				Text = value.Type == QValueType.Text ? value.ToString() : null,
 				Yearly = value.ToArray(QUnitID.eDisplay).Length > 0 ? value.ToArray(QUnitID.eDisplay) : null
 			}).ToArray();
+		}
+
+		/// <summary>
+		/// The project costs before and after sanction, by their names in the project file.
+		/// </summary>
+		internal static Dictionary<string, SanctionProjectCosts> Sanctions(ProjectCosts costs)
+		{
+			return new Dictionary<string, SanctionProjectCosts> { { "Pre", costs.PreSanctionCosts }, { "Post", costs.PostSanctionCosts } };
+		}
+
+		/// <summary>
+		/// The project's decommissioning defaults of each section, by their names in the project file.
+		/// </summary>
+		internal static Dictionary<string, DecommTypeValues> DecommissioningDefaults(QFieldDevProject project)
+		{
+			return new Dictionary<string, DecommTypeValues>
+			{
+				{ "Offshore", project.DecommissioningDefaultsOffshore },
+				{ "Onshore", project.DecommissioningDefaultsOnshore },
+				{ "LngRegas", project.DecommissioningDefaultsLngRegas },
+				{ "LngLiquefaction", project.DecommissioningDefaultsLngLiquefaction }
+			};
 		}
 
 		/// <summary>

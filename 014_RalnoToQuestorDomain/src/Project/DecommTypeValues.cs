@@ -54,6 +54,14 @@ namespace RalnoTo.Questor.Domain.Project
 		}
 
 		/// <summary>
+		/// The defaults of each type, by the type's name, as the project file keeps them.
+		/// </summary>
+		internal Dictionary<string, IDictionary<string, string>> Rows
+		{
+			get { return _defaults; }
+		}
+
+		/// <summary>
 		/// A copy that can be changed without changing these values.
 		/// </summary>
 		public DecommTypeValues Clone()

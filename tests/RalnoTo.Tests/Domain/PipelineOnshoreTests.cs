@@ -103,12 +103,30 @@ namespace RalnoTo.Tests.Domain
 			pipe.AttachNeighbourComponent(next, LinkDirection.Outgoing);
 
 			Assert.Throws<QInvalidLinkException>(() => pipe.AttachNeighbourComponent(second, LinkDirection.Incoming));
-			Assert.Throws<QInvalidLinkException>(() => other.AttachNeighbourComponent(new ProductionFacility("PF"), LinkDirection.Incoming));
+			Assert.Throws<QInvalidLinkException>(() => other.AttachNeighbourComponent(Create<Topside>(project, ComponentType.Topside, "T1"), LinkDirection.Incoming));
 			// The far end is asked too: the next line already has its inbound link.
 			Assert.Throws<QInvalidLinkException>(() => other.AttachNeighbourComponent(next, LinkDirection.Outgoing));
 			Assert.Equal(0, second.OutboundLinks.Count);
 			Assert.Same(pipe, next.InboundLinks[0]);
 			Assert.Equal(1, next.InboundLinks.Count);
+		}
+
+		[Fact]
+		public void APipelineAddedOnALinkRunsFromAProductionFacilityToATerminal()
+		{
+			QFieldDevProject project = new QFieldDevProject();
+			ProductionFacility plant = Create<ProductionFacility>(project, ComponentType.ProductionFacility, "PF1");
+			Terminal terminal = Create<Terminal>(project, ComponentType.Terminal, "TF1");
+			// As the link's "Add pipeline" dialog adds one.
+			PipelineOnshore pipe = Create<PipelineOnshore>(project, ComponentType.PipelineOnshore, project.NextComponentID(ComponentType.PipelineOnshore));
+			Assert.True(project.CreateLink(plant, pipe));
+			Assert.True(project.CreateLink(pipe, terminal));
+
+			Assert.Same(plant, ((IComponentPipeline)pipe).ComponentIn());
+			Assert.Same(terminal, pipe.OutBoundComponent);
+			Assert.Equal(new QFieldDevComponent[] { plant, pipe, terminal }, project.NetworkList.Single().ComponentsSorted);
+			// A second facility cannot feed the same line.
+			Assert.False(project.CreateLink(Create<ProductionFacility>(project, ComponentType.ProductionFacility, "PF2"), pipe));
 		}
 
 		[Theory]

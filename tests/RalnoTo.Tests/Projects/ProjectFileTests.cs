@@ -7,7 +7,9 @@ using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Core.Application;
 using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
+using RalnoTo.Questor.Domain.Component.ProjectCosts;
 using RalnoTo.Questor.Domain.Concept;
+using RalnoTo.Questor.Domain.Emissions;
 using RalnoTo.Questor.Domain.Persistence;
 using RalnoTo.Questor.Domain.Project;
 using Xunit;
@@ -53,7 +55,7 @@ namespace RalnoTo.Tests.Projects
 		[Theory]
 		[InlineData(true, true, "Topside>OffshoreLoading")]
 		[InlineData(true, false, "Topside>Pipeline>Terminal")]
-		[InlineData(false, true, "WellpadGroup>ProductionFacility>Terminal")]
+		[InlineData(false, true, "WellpadGroup>ProductionFacility>PipelineOnshore>Terminal")]
 		public void TheDefaultConceptOfAFieldMakesItsComponentsLinked(bool offshore, bool oil, string chain)
 		{
 			QFieldDevProject project = NewProject(offshore, oil);
@@ -122,6 +124,43 @@ namespace RalnoTo.Tests.Projects
 			Assert.True(node.InfoBoxPresent);
 			Assert.Equal(new object[] { "a", "b", 1, 2, true }, l.SchematicLinks.Values.Select(x => new object[] { x.StartComponentID, x.EndComponentID, x.InfoBoxOffsetX, x.InfoBoxOffsetY, x.InfoBoxPresent }).Single());
 			Assert.Equal("Landfall 70 80", i.SchematicInfoBoxes.Select(x => x.Comment + " " + x.OffsetX + " " + x.OffsetY).Single());
+		}
+
+		[Fact]
+		public void ASavedProjectKeepsItsOpexEditsAndOptions()
+		{
+			QFieldDevProject project = NewProject(true, false);
+			OpexValue edit = new OpexValue("Offshore/DirectCosts/Insurance/Topsides/InsRate", "5") { UserComment = new UserComment("Checked") };
+			edit.Properties.CreateProperty("Year", QValueType.Integer).Parse(3);
+			project.Opex.Add(edit);
+			project.Contingency.Properties["Offshore"].Parse(17.5);
+			project.ProjectCost.IsEnabled = true;
+			project.ProjectCost.PostSanctionCosts.IsEnabled = false;
+			ProjectCostItem item = project.ProjectCost.PreSanctionCosts.First();
+			item.Enabled = false;
+			item.Percentage = 2.25;
+			project.DecommissioningDefaultsOnshore.SetValue("PipelineOnshore", "Construction", 33);
+			project.GhgEmissions.Table.SetValue("Flaring (user-defined components)", 2, 99);
+			string file = Path.Combine(_folder, "C.qpr");
+			List<Exception> issues;
+			_dm.SaveProject(project, null, null, null, file, "", out issues);
+
+			string viewPort = "";
+			SchematicPersisterElementList e;
+			SchematicPersisterLinkList l;
+			SchematicPersisterInfoBoxList i;
+			ApplicationException profileError;
+			QFieldDevProject back = _dm.OpenProject(file, ref viewPort, out e, out l, out i, out profileError, true);
+
+			OpexValue kept = back.Opex.Values.Single();
+			Assert.Equal(new object[] { edit.Key, 5d, 3, "Checked" }, new object[] { kept.Key, kept.Properties["Value"].ToDouble(), kept.Properties["Year"].ToInt(), kept.UserComment.Text });
+			Assert.Equal(17.5, back.Contingency.Percentage(ComponentLocationType.Offshore));
+			Assert.True(back.ProjectCost.IsEnabled);
+			Assert.False(back.ProjectCost.PostSanctionCosts.IsEnabled);
+			ProjectCostItem itemBack = back.ProjectCost.PreSanctionCosts.Single(x => x.Name == item.Name);
+			Assert.Equal(new object[] { false, 2.25 }, new object[] { itemBack.Enabled, itemBack.Percentage });
+			Assert.Equal(33, back.DecommissioningDefaultsOnshore.GetValue("PipelineOnshore", "Construction"));
+			Assert.Equal(99, new GhgEmissions(back).Table["Flaring (user-defined components)", 2]);
 		}
 			[Fact]
 		public void SavingWhereNoFileCanBeWrittenOrOpeningAFileThatIsNoProjectIsRefused()

@@ -298,13 +298,13 @@ namespace RalnoTo.Tests.Reports
 				IXLRow total = summary.RowsUsed().Last();
 				Assert.Equal("Total", total.Cell(1).GetString());
 				Assert.Equal(570000000d, total.LastCellUsed().GetDouble());
+				// Each OPEX segment's sheet comes as the OPEX model lays it out, with its numbers: a
+				// cost's total is the sum of its years.
+				Assert.Contains("Onshore", sheets);
+				IXLRow maintenance = back.Worksheet("Offshore").RowsUsed().First(r => r.Cell(2).GetString() == "Total inspection & maintenance cost");
+				Assert.True(maintenance.Cell(6).GetDouble() > 0);
+				Assert.Equal(maintenance.CellsUsed(c => c.Address.ColumnNumber > 6).Sum(c => c.GetDouble()), maintenance.Cell(6).GetDouble());
 			}
-
-			// A section that is no table is named as failed; the rest are still exported.
-			OpexReportItem opex = new OpexReportItem("OPEX summary", new OpexReportDocumentSection(new Questor.Domain.Opex.Opex(project), OpexSegmentType.Offshore, OpexReportSectionType.OverallSummary));
-			workbook = ExportToExcelHelper.CreateExcelExportWorkbook(new ReportItem[] { opex, items[0] }, out failedSections);
-			Assert.Equal("OPEX summary: it is not a table", Assert.Single(failedSections));
-			Assert.Equal(1, workbook.Sheets.Count);
 		}
 
 		[Fact]

@@ -34,6 +34,19 @@ namespace RalnoTo.Questor.Presentation
             _Type = SectionType;
         }
 
+        /// <summary>
+        /// The OPEX model whose segment the section shows.
+        /// </summary>
+        public Opex Opex
+        {
+            get { return _opex; }
+        }
+
+        public OpexSegmentType SegmentType
+        {
+            get { return _segmentType; }
+        }
+
         public override void BeginSection()
         {
             // The spread and the page ranges are built once and reused if the section is printed
