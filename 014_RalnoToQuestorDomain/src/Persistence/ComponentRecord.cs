@@ -23,6 +23,11 @@ namespace RalnoTo.Questor.Domain.Persistence
 		/// </summary>
 		public string Part;
 
+		/// <summary>
+		/// For a sub-component, its sub-component type, by which a container component makes it again.
+		/// </summary>
+		public int SubType;
+
 		public string ID;
 		public string Name;
 		public string Alias;

@@ -197,8 +197,9 @@ namespace RalnoTo.Questor.Domain.Persistence
 		/// <summary>
 		/// Sets the component's ghost flags and properties, then its sub-components: one its component holds in a
 		/// property is found by that property's name; those of its sub-project are matched in
-		/// order with the ones the component made itself, and made again by their class where it
-		/// has none. Then the sub-components are linked as they were.
+		/// order with the ones the component made itself, and made again where it has none: by the
+		/// component where it is a container, else by their class. Then the sub-components are
+		/// linked as they were.
 		/// </summary>
 		internal static void Fill(QFieldDevComponent component, ComponentRecord record)
 		{
@@ -228,7 +229,7 @@ namespace RalnoTo.Questor.Domain.Persistence
 				}
 				else
 				{
-					part = MakePart(partRecord);
+					part = component is IContainerComponent ? ((IContainerComponent)component).CreateSubComponent(partRecord.SubType, partRecord.Name) : MakePart(partRecord);
 					component.SubProject.AddComponent(part);
 				}
 				part.Alias = partRecord.Alias;

@@ -145,6 +145,7 @@ namespace RalnoTo.Questor.Domain.Persistence
 			{
 				Type = component.ComponentType.Name(),
 				ClassName = component.GetType().FullName,
+				SubType = component is QFieldDevSubComponent ? ((QFieldDevSubComponent)component).SubComponentSubType : 0,
 				ID = component.ID,
 				Name = component.Name,
 				Alias = component.Alias,

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Core.Exceptions;
@@ -112,7 +115,7 @@ namespace RalnoTo.Tests.Domain
 		}
 
 		[Fact]
-		public void APipelineAddedOnALinkRunsFromAProductionFacilityToATerminal()
+		public void APipelineAddedOnALinkRunsFromAProductionFacilityToATerminalAndIsSavedWithIt()
 		{
 			QFieldDevProject project = new QFieldDevProject();
 			ProductionFacility plant = Create<ProductionFacility>(project, ComponentType.ProductionFacility, "PF1");
@@ -127,6 +130,23 @@ namespace RalnoTo.Tests.Domain
 			Assert.Equal(new QFieldDevComponent[] { plant, pipe, terminal }, project.NetworkList.Single().ComponentsSorted);
 			// A second facility cannot feed the same line.
 			Assert.False(project.CreateLink(Create<ProductionFacility>(project, ComponentType.ProductionFacility, "PF2"), pipe));
+
+			// Saved and opened again, the line keeps its ends and the sections and slug catchers it laid out.
+			((IComponentPipeline)pipe).SetFlowType((int)FlowType.MultiphaseFlow);
+			((IQTechnicalEngine)pipe).Calculate();
+			string file = Path.Combine(Path.GetTempPath(), "PipelineOnshoreTests" + Guid.NewGuid().ToString("N") + ".qpr");
+			List<Exception> issues;
+			DomainManager.Instance().SaveProject(project, null, null, null, file, "", out issues);
+			string viewPort = "";
+			SchematicPersisterElementList elements;
+			SchematicPersisterLinkList links;
+			SchematicPersisterInfoBoxList infoBoxes;
+			ApplicationException profileError;
+			QFieldDevProject back = DomainManager.Instance().OpenProject(file, ref viewPort, out elements, out links, out infoBoxes, out profileError, true);
+			File.Delete(file);
+			PipelineOnshore pipeBack = back.Components.OfType<PipelineOnshore>().Single();
+			Assert.Equal(new[] { "PF1", "TF1" }, new[] { pipeBack.InBoundComponent.ID, pipeBack.OutBoundComponent.ID });
+			Assert.Equal(pipe.SubProject.SubComponents.Select(c => c.GetType()), pipeBack.SubProject.SubComponents.Select(c => c.GetType()));
 		}
 
 		[Theory]
