@@ -1671,6 +1671,12 @@ namespace RalnoTo.Questor.Domain.Opex
                                             }
                                             if (srcCell.CellType is HyperLinkCellType)
                                             {
+                                                // A link without a value of its own shows its cell
+                                                // type's label, which the plain cell keeps as its text.
+                                                if (srcCell.Value == null)
+                                                {
+                                                    dstCell.Value = ((HyperLinkCellType)srcCell.CellType).Text;
+                                                }
                                                 // The test uses the destination column. Link headers
                                                 // become plain H1 in the first kept column after the
                                                 // spacer and H2 elsewhere, so the exported sheet has

@@ -159,15 +159,15 @@ namespace RalnoTo.Questor.Presentation
         /// <summary>
         /// A link cell shows the section of the sheet that starts at the row its row names, down to
         /// the row the section's first row names, in the section's column widths, as the sheet's
-        /// first section is shown. A link's text runs on over the empty cells to its right, and a
-        /// click there follows it too.
+        /// first section is shown. A link's text, its own or its cell type's label, runs on over the
+        /// empty cells to its right, and a click there follows it too.
         /// </summary>
         private void spread_MouseUp(object sender, MouseEventArgs e)
         {
             SheetView sheet = ((FpSpread)sender).ActiveSheet;
             int row = sheet.ActiveRowIndex;
             int column = sheet.ActiveColumnIndex;
-            while (column > 0 && sheet.Cells[row, column].Text.Length == 0)
+            while (column > 0 && sheet.Cells[row, column].Text.Length == 0 && !(sheet.Cells[row, column].CellType is FarPoint.Win.Spread.CellType.HyperLinkCellType))
             {
                 column--;
             }

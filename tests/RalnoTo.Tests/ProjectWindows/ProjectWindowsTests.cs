@@ -170,6 +170,27 @@ namespace RalnoTo.Tests.ProjectWindows
 		}
 
 		[Fact]
+		public void ALinkRowOfAnLngSheetShowsItsSectionWhenClicked()
+		{
+			QFieldDevProject project = OpexProjects.NewProject(false);
+			OpexProjects.Add<LngRegasOnshore>(project, ComponentType.LngRegasOnshore);
+			using (frmOpex form = new frmOpex(new Questor.Domain.Opex.Opex(project)))
+			{
+				FpSpread spread = Find<FpSpread>(form, "fpsLngRegasOnshore");
+				SheetView sheet = spread.ActiveSheet;
+				// The link cell has no text of its own: its named style's cell type carries the label.
+				int link = Enumerable.Range(0, sheet.RowCount).Single(r => sheet.Cells[r, 2].StyleName == "btnInspectionCost");
+				Answer(form, f =>
+				{
+					Click(spread, link, 2);
+					return DialogResult.OK;
+				}, f => f.ShowDialog());
+				Assert.True(sheet.Rows[(int)sheet.Cells[link, 0].Tag].Visible);
+				Assert.False(sheet.Rows[link].Visible);
+			}
+		}
+
+		[Fact]
 		public void GhgEmissionsFollowTheProductionProfileAndTheOpexCo2()
 		{
 			QFieldDevProject project = OffshoreProject();

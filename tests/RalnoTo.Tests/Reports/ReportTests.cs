@@ -279,6 +279,7 @@ namespace RalnoTo.Tests.Reports
 		public void TheExcelExportOfAProjectReadsBackWithItsSheetsAndValues()
 		{
 			QFieldDevProject project = OffshoreAndOnshoreProject();
+			OpexProjects.Add<LngRegasOnshore>(project, ComponentType.LngRegasOnshore);
 			string path = Path.Combine(_folder, ExportToExcelHelper.CreateDefaultFileName("Field: A/B", "xls"));
 			Assert.Equal("Field AB.xls", Path.GetFileName(path));
 
@@ -304,6 +305,8 @@ namespace RalnoTo.Tests.Reports
 				IXLRow maintenance = back.Worksheet("Offshore").RowsUsed().First(r => r.Cell(2).GetString() == "Total inspection & maintenance cost");
 				Assert.True(maintenance.Cell(6).GetDouble() > 0);
 				Assert.Equal(maintenance.CellsUsed(c => c.Address.ColumnNumber > 6).Sum(c => c.GetDouble()), maintenance.Cell(6).GetDouble());
+				// A link row that shows its style's label keeps the label.
+				Assert.Contains(back.Worksheet("LNG regas onshore").RowsUsed(), r => r.Cell(3).GetString() == "Operating personnel costs");
 			}
 		}
 

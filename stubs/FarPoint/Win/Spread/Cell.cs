@@ -58,6 +58,11 @@ namespace FarPoint.Win.Spread
 		}
 
 		/// <summary>
+		/// The value as the cell shows it: formatted by its cell type, else as Text.
+		/// </summary>
+		internal string ShownText => CellType?.Format(Value) ?? Text;
+
+		/// <summary>
 		/// The formula without a leading "="; null when the cell has none. Setting null or empty
 		/// text removes the formula and keeps its last result as the value.
 		/// </summary>

@@ -10,8 +10,9 @@ namespace FarPoint.Win.Spread
 {
 	/// <summary>
 	/// A workbook of sheets and the control that shows the active one. A click makes a cell the
-	/// active one; a double click, F2 or Enter edits it in a text box, unless the sheet is
-	/// protected and the cell locked. Enter or leaving the box keeps the edit, Escape drops it.
+	/// active one; a double click, F2 or Enter edits it in a text box, and typing edits it starting
+	/// with what was typed, unless the sheet is protected and the cell locked. Enter or leaving the
+	/// box keeps the edit, Escape drops it.
 	/// </summary>
 	public class FpSpread : ScrollableControl
 	{
@@ -110,6 +111,21 @@ namespace FarPoint.Win.Spread
 			if (e.KeyCode == Keys.F2 || e.KeyCode == Keys.Enter)
 			{
 				StartEdit();
+			}
+		}
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			base.OnKeyPress(e);
+			if (!e.Handled && !char.IsControl(e.KeyChar) && _editor == null)
+			{
+				StartEdit();
+				if (_editor != null)
+				{
+					_editor.Text = e.KeyChar.ToString();
+					_editor.SelectionStart = _editor.Text.Length;
+					e.Handled = true;
+				}
 			}
 		}
 

@@ -81,7 +81,7 @@ namespace FarPoint.Win.Spread
 		/// <summary>
 		/// A size that fits the cell's text: about 7 pixels a character and the row's height.
 		/// </summary>
-		public Size GetPreferredCellSize(int row, int column) => new Size(Cells[row, column].Text.Length * 7 + 6, (int)Rows[row].Height);
+		public Size GetPreferredCellSize(int row, int column) => new Size(Cells[row, column].ShownText.Length * 7 + 6, (int)Rows[row].Height);
 
 		#endregion
 

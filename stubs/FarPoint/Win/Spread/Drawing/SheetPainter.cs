@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace FarPoint.Win.Spread.Drawing
 {
 	/// <summary>
-	/// Draws a sheet's visible rows and columns from the top-left corner: each cell's text in the
-	/// colours, font and alignment of its named style or its own settings, its border, and grid
-	/// lines unless the sheet turns them off.
+	/// Draws a sheet's visible rows and columns from the top-left corner: each cell's text, as its
+	/// cell type formats it, in the colours, font and alignment of its named style or its own
+	/// settings, its border, and grid lines unless the sheet turns them off.
 	/// </summary>
 	internal static class SheetPainter
 	{
@@ -124,7 +124,7 @@ namespace FarPoint.Win.Spread.Drawing
 
 		private static void PaintText(Graphics graphics, SheetView sheet, int row, Cell cell, NamedStyle style, RectangleF bounds, Font defaultFont)
 		{
-			string text = cell.Text;
+			string text = cell.ShownText;
 			if (text.Length == 0)
 			{
 				return;
@@ -143,7 +143,7 @@ namespace FarPoint.Win.Spread.Drawing
 			int last = cell.Column.Index + cell.ColumnSpan;
 			// Where the workbook allows it, left-aligned text runs on over the empty cells to its right.
 			while (sheet.Owner != null && sheet.Owner.AllowCellOverflow && (flags & TextFormatFlags.Right) == 0 && (flags & TextFormatFlags.HorizontalCenter) == 0
-				&& last < sheet.ColumnCount && sheet.Cells[row, last].Text.Length == 0)
+				&& last < sheet.ColumnCount && sheet.Cells[row, last].ShownText.Length == 0)
 			{
 				last++;
 			}
