@@ -6,7 +6,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// A bridge between two platforms: the topsides it joins are linked at its inbound end. Its
 	/// cost is held as data.
 	/// </summary>
-	public class BridgeLink : QFieldDevComponent, IQCostEngine, IUiAlternativeImage
+	public class BridgeLink : QFieldDevComponent, IQCostEngine, IQDecommDefaultCostEngine, IUiAlternativeImage
 	{
 		private readonly QCostValue _rootCostValue = CreateRootCostValue();
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using RalnoTo.Questor.Core;
 
 namespace RalnoTo.Questor.Domain.Component
@@ -10,20 +11,21 @@ namespace RalnoTo.Questor.Domain.Component
 	public class CapexSummarySection
 	{
 		/// <summary>
-		/// The kinds of cost, the cost tree items that hold them and their names.
+		/// The kinds of cost, their names and the cost tree items that hold them, under each name
+		/// a component's tree gives them.
 		/// </summary>
 		private static readonly Dictionary<SummaryCostType, string[]> _sections = new Dictionary<SummaryCostType, string[]>
 		{
 			{ SummaryCostType.Equipment, new[] { "Equipment", "Equipment" } },
-			{ SummaryCostType.Materials, new[] { "Materials", "Materials" } },
+			{ SummaryCostType.Materials, new[] { "Materials", "Materials", "MaterialsAndConstruction" } },
 			{ SummaryCostType.Prefabrication, new[] { "Prefabrication", "Prefabrication" } },
 			{ SummaryCostType.Fabrication, new[] { "Fabrication", "Fabrication" } },
 			{ SummaryCostType.Construction, new[] { "Construction", "Construction" } },
 			{ SummaryCostType.Installation, new[] { "Installation", "Installation" } },
-			{ SummaryCostType.HookUpAndCommissioning, new[] { "HUC", "Hook-up and commissioning" } },
-			{ SummaryCostType.DesignAndProjectManagement, new[] { "DesignProjMan", "Design and project management" } },
-			{ SummaryCostType.InsuranceAndCertification, new[] { "InsCert", "Insurance and certification" } },
-			{ SummaryCostType.Contingency, new[] { "ContingTot", "Contingency" } }
+			{ SummaryCostType.HookUpAndCommissioning, new[] { "Hook-up and commissioning", "HUC" } },
+			{ SummaryCostType.DesignAndProjectManagement, new[] { "Design and project management", "DesignProjMan", "Design", "ProjMan" } },
+			{ SummaryCostType.InsuranceAndCertification, new[] { "Insurance and certification", "InsCert" } },
+			{ SummaryCostType.Contingency, new[] { "Contingency", "ContingTot", "Contingency" } }
 		};
 
 		public CapexSummarySection(string name, double cost)
@@ -49,11 +51,11 @@ namespace RalnoTo.Questor.Domain.Component
 				new CapexSummarySection(capexCostSummary.Name, (double)capexCostSummary.CostValue / 1e6));
 			foreach (KeyValuePair<SummaryCostType, string[]> section in _sections)
 			{
-				QCostValue item = capexCostSummary.LineItems[section.Value[0]];
-				if (item != null)
+				QCostValue[] items = section.Value.Skip(1).Select(name => capexCostSummary.LineItems[name]).Where(item => item != null).ToArray();
+				if (items.Length > 0)
 				{
 					yield return new KeyValuePair<SummaryCostType, CapexSummarySection>(section.Key,
-						new CapexSummarySection(section.Value[1], (double)item.CostValue / 1e6));
+						new CapexSummarySection(section.Value[0], items.Sum(item => (double)item.CostValue) / 1e6));
 				}
 			}
 		}

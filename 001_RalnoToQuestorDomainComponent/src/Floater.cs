@@ -8,7 +8,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// the power it needs and the factor on its inspection days that its engineering works out,
 	/// are held as data.
 	/// </summary>
-	public class Floater : QFieldDevComponent, IQCostEngine, IComponentSubstructure, IComponentFloater
+	public class Floater : QFieldDevComponent, IQCostEngine, IQDecommDefaultCostEngine, IComponentSubstructure, IComponentFloater
 	{
 		/// <summary>
 		/// The names of the properties.

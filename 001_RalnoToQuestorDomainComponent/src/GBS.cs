@@ -5,7 +5,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// <summary>
 	/// A gravity base structure, which carries a topside. Its cost is held as data.
 	/// </summary>
-	public class GBS : QFieldDevComponent, IQCostEngine, IComponentSubstructure
+	public class GBS : QFieldDevComponent, IQCostEngine, IQDecommDefaultCostEngine, IComponentSubstructure
 	{
 		/// <summary>
 		/// The name of the water depth property.

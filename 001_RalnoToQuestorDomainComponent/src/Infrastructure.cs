@@ -5,11 +5,12 @@ namespace RalnoTo.Questor.Domain.Component
 {
 	/// <summary>
 	/// The roads and power lines of an onshore development. Its adapter derives its inputs from
-	/// the rest of the project; its steel weight is held as data.
+	/// the rest of the project, which it takes as its values when it calculates; its steel weight
+	/// is held as data.
 	/// </summary>
-	public partial class Infrastructure : QFieldDevComponent, IQCostEngine
+	public partial class Infrastructure : QFieldDevComponent, IQCostEngine, IQDecommDefaultCostEngine, IQTechnicalEngine
 	{
-		private readonly QCostValue _rootCostValue = CreateRootCostValue();
+		private readonly QCostValue _rootCostValue = CreateRootCostValue("MaterialsAndConstruction");
 
 		public Infrastructure(string DisplayName) : base(DisplayName)
 		{
@@ -39,6 +40,7 @@ namespace RalnoTo.Questor.Domain.Component
 		public QProperties Properties
 		{
 			get { return _qPropTE; }
+			set { _qPropTE = value; }
 		}
 
 		public IInfrastructureAdapter Adapter { get; set; }
@@ -53,6 +55,19 @@ namespace RalnoTo.Questor.Domain.Component
 		QCostValue IQCostEngine.RootCostValue
 		{
 			get { return _rootCostValue; }
+		}
+
+		/// <summary>
+		/// Holds the inputs its adapter derives from the project's facilities and lines, as they
+		/// stand now.
+		/// </summary>
+		void IQTechnicalEngine.Calculate()
+		{
+			foreach (QValue input in new[] { Adapter.DistancePFToTF, Adapter.DistancePFToWG, Adapter.PowerFromGridRequired, Adapter.LinesPF,
+				Adapter.ProductionFacilityManhours, Adapter.TerminalFacilityManhours, Adapter.RegasificationFacilityManhours, Adapter.WellManhours })
+			{
+				_qPropTE.AddQValueByRef(input);
+			}
 		}
 
 		public double ScrapSteelWeightTe()

@@ -5,7 +5,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// <summary>
 	/// A steel jacket standing on the seabed, which carries a topside. Its cost is held as data.
 	/// </summary>
-	public class Jacket : QFieldDevComponent, IQCostEngine, IComponentSubstructure
+	public class Jacket : QFieldDevComponent, IQCostEngine, IQDecommDefaultCostEngine, IComponentSubstructure
 	{
 		/// <summary>
 		/// The name of the water depth property.

@@ -7,7 +7,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// An onshore LNG regasification facility. Its power type and construction man-hours are held
 	/// as data.
 	/// </summary>
-	public partial class LngRegasOnshore : QFieldDevComponent, IComponentPowerGenAndDist, IOnshoreComponent
+	public partial class LngRegasOnshore : QFieldDevComponent, IComponentPowerGenAndDist, IOnshoreComponent, IQDecommDefaultCostEngine
 	{
 		public LngRegasOnshore(string DisplayName) : this(DisplayName, Guid.NewGuid().ToString()) {}
 

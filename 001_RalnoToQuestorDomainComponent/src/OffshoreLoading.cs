@@ -7,7 +7,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// An offshore loading unit. Its adapter derives its inputs from the topside or pipeline that
 	/// feeds it; its steel weight, water depth and storage are held as data.
 	/// </summary>
-	public partial class OffshoreLoading : QFieldDevComponent, IQCostEngine
+	public partial class OffshoreLoading : QFieldDevComponent, IQCostEngine, IQDecommDefaultCostEngine
 	{
 		private readonly QCostValue _rootCostValue = CreateRootCostValue();
 

@@ -7,7 +7,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// A pipeline from the component linked at its inbound end to the one at its outbound end.
 	/// FlowType 0 is an oil line.
 	/// </summary>
-	public class Pipeline : QFieldDevComponent, IQTechnicalEngine, IComponentPipeline, IQCostEngine
+	public class Pipeline : QFieldDevComponent, IQTechnicalEngine, IComponentPipeline, IQCostEngine, IQDecommDefaultCostEngine
 	{
 		private readonly QCostValue _rootCostValue = CreateRootCostValue();
 

@@ -6,7 +6,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// A power cable laid on the seabed from the component linked at its inbound end to the one at
 	/// its outbound end. Its length and the power it carries are inputs; its cost is held as data.
 	/// </summary>
-	public class PowerCableOffshore : QFieldDevComponent, IQTechnicalEngine, IQCostEngine, IComponentPowerCableOffshore
+	public class PowerCableOffshore : QFieldDevComponent, IQTechnicalEngine, IQCostEngine, IQDecommDefaultCostEngine, IComponentPowerCableOffshore
 	{
 		private readonly QCostValue _rootCostValue = CreateRootCostValue();
 

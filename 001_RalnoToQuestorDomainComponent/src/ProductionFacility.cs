@@ -7,7 +7,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// <summary>
 	/// An onshore production facility. Its power type and construction man-hours are held as data.
 	/// </summary>
-	public partial class ProductionFacility : QFieldDevComponent, IQTechnicalEngine, IComponentPowerGenAndDist, IOnshoreComponent
+	public partial class ProductionFacility : QFieldDevComponent, IQTechnicalEngine, IComponentPowerGenAndDist, IOnshoreComponent, IQDecommDefaultCostEngine
 	{
 		/// <summary>
 		/// The sub-components a production facility may have, by SubComponentSubType.

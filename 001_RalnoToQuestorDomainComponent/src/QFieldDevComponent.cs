@@ -500,11 +500,12 @@ namespace RalnoTo.Questor.Domain.Component
 		}
 
 		/// <summary>
-		/// A cost tree broken down into the capex items every component is costed by.
+		/// A cost tree broken down into the capex items every component is costed by; a component
+		/// whose readers take its materials under another name gives that name.
 		/// </summary>
-		protected static QCostValue CreateRootCostValue()
+		protected static QCostValue CreateRootCostValue(string materials = "Materials")
 		{
-			return new QCostValue("Total", "Equipment", "Materials", "Prefabrication", "Fabrication", "Construction",
+			return new QCostValue("Total", "Equipment", materials, "Prefabrication", "Fabrication", "Construction",
 				"Installation", "HUC", "DesignProjMan", "InsCert", "ContingTot");
 		}
 

@@ -8,7 +8,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// its umbilicals (UmbilicalLength) and whether they are trenched. Its power, recondition and
 	/// repair figures and its cost are held as data.
 	/// </summary>
-	public class Subsea : QFieldDevComponent, IQCostEngine, IComponentSubsea
+	public class Subsea : QFieldDevComponent, IQCostEngine, IQDecommDefaultCostEngine, IComponentSubsea
 	{
 		private static readonly string[] StructureNames =
 		{

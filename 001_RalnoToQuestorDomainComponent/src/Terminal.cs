@@ -6,7 +6,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// <summary>
 	/// An onshore terminal facility. Its rail export and construction man-hours are held as data.
 	/// </summary>
-	public partial class Terminal : QFieldDevComponent, IComponentTerminal, IOnshoreComponent
+	public partial class Terminal : QFieldDevComponent, IComponentTerminal, IOnshoreComponent, IQDecommDefaultCostEngine
 	{
 		/// <summary>
 		/// The sub-components a terminal may have, by SubComponentSubType.

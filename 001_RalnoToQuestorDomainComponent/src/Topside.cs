@@ -5,7 +5,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// <summary>
 	/// The process deck of an offshore platform.
 	/// </summary>
-	public partial class Topside : QFieldDevComponent
+	public partial class Topside : QFieldDevComponent, IQDecommDefaultCostEngine
 	{
 		/// <summary>
 		/// The sub-components a topside may have, by SubComponentSubType.

@@ -7,7 +7,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// <summary>
 	/// A group of onshore wellpads, held in its sub-project.
 	/// </summary>
-	public partial class WellpadGroup : QFieldDevComponent, IComponentWellpadGroup
+	public partial class WellpadGroup : QFieldDevComponent, IComponentWellpadGroup, IQDecommDefaultCostEngine
 	{
 		public WellpadGroup(string DisplayName) : this(DisplayName, Guid.NewGuid().ToString()) {}
 

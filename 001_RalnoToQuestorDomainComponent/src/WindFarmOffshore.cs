@@ -6,7 +6,7 @@ namespace RalnoTo.Questor.Domain.Component
 	/// An offshore wind farm: its turbines, their substructure and the cables between them. Its
 	/// cost is held as data.
 	/// </summary>
-	public class WindFarmOffshore : QFieldDevComponent, IQCostEngine
+	public class WindFarmOffshore : QFieldDevComponent, IQCostEngine, IQDecommDefaultCostEngine
 	{
 		private readonly QCostValue _rootCostValue = CreateRootCostValue();
 

@@ -204,10 +204,10 @@ namespace RalnoTo.Questor.Domain.Factory
                     // if so, find the longest one
                     foreach (QFieldDevComponent link in _Project.Components)
                     {
-                        // The first pipeline of any kind sets this flag. After that the database
+                        // The first onshore pipeline sets this flag. After that the database
                         // default is no longer used, even if no pipeline joins a production
                         // facility to a terminal, and the distance then stays 0.
-                        if (link.ComponentType == ComponentType.Pipeline)
+                        if (link.ComponentType == ComponentType.PipelineOnshore)
                         {
                             error_found = true;
                             // Both link directions are accepted. The longest matching pipeline
@@ -517,7 +517,7 @@ namespace RalnoTo.Questor.Domain.Factory
                 // which are actually connected twice by the user are duplicated anyway)
                 foreach (QFieldDevComponent link in prodFac.InboundLinks)
                 {
-                    if (link.ComponentType == ComponentType.Pipeline)
+                    if (link.ComponentType == ComponentType.PipelineOnshore)
                     {
                         foreach (QFieldDevComponent neighbour in link.InboundLinks)
                         {
@@ -554,7 +554,7 @@ namespace RalnoTo.Questor.Domain.Factory
                 // which are actually connected twice by the user are duplicated anyway)
                 foreach (QFieldDevComponent link in prodFac.OutboundLinks)
                 {
-                    if (link.ComponentType == ComponentType.Pipeline)
+                    if (link.ComponentType == ComponentType.PipelineOnshore)
                     {
                         foreach (QFieldDevComponent neighbour in link.OutboundLinks)
                         {

@@ -34,7 +34,8 @@ namespace RalnoTo.Questor.Presentation
                 : new[] { (CostSummaryReportType)((int)template % 5) };
             QFieldDevComponent[] costed = project.Components
                 .Where(c => c is IQCostEngine && !(_decommissioning ? c.GhostedDecomm : c.GhostedCapex)).ToArray();
-            string[] items = costed.SelectMany(c => ((IQCostEngine)c).RootCostValue.LineItems.Keys.Cast<string>()).Distinct().ToArray();
+            string[] items = costed.SelectMany(c => _decommissioning ? project.GetDecommCosts(c).Keys
+                : ((IQCostEngine)c).RootCostValue.LineItems.Keys.Cast<string>()).Distinct().ToArray();
 
             AddColumnHeadings(new[] { "Component" }.Concat(items).Concat(new[] { "Total" }).ToArray());
             double[] total = new double[items.Length + 1];

@@ -457,8 +457,9 @@ namespace RalnoTo.Questor.Domain.Project
 		/// <summary>
 		/// The decommissioning cost of each capex item of the component, by the item's name: the
 		/// item times the share of it its type's decommissioning defaults give, in the section the
-		/// component is in. None for a component without costs, a type without defaults, or a
-		/// component whose decommissioning is ghosted.
+		/// component is in; a component with a decommissioning adapter is costed through it. None
+		/// for a component without costs, a type without defaults, or a component whose
+		/// decommissioning is ghosted.
 		/// </summary>
 		public Dictionary<string, double> GetDecommCosts(QFieldDevComponent component)
 		{
@@ -466,6 +467,12 @@ namespace RalnoTo.Questor.Domain.Project
 			if (!(component is IQCostEngine) || component.GhostedDecomm)
 			{
 				return costs;
+			}
+			ICompDecommValuesAdapter adapter = component is Infrastructure infrastructure ? infrastructure.DecommAdapter
+				: component is OffshoreLoading loading ? loading.DecommAdapter : null;
+			if (adapter != null)
+			{
+				return GetDecommCosts(adapter);
 			}
 			DecommTypeValues defaults = component.ComponentLocation == ComponentLocationType.Offshore ? DecommissioningDefaultsOffshore
 				: component.ComponentType == ComponentType.LngRegasOnshore ? DecommissioningDefaultsLngRegas
@@ -482,6 +489,33 @@ namespace RalnoTo.Questor.Domain.Project
 				{
 					costs[item.Name] = (double)item.CostValue * defaults.GetValue(type, item.Name) / 100d;
 				}
+			}
+			return costs;
+		}
+
+		/// <summary>
+		/// The decommissioning cost of each capex item the adapter hands, by the item's name in the
+		/// decommissioning defaults: the capex times its share; and, where the material is
+		/// scrapped, Scrap, less the value of the scrap weight at the scrap rate.
+		/// </summary>
+		private static Dictionary<string, double> GetDecommCosts(ICompDecommValuesAdapter adapter)
+		{
+			Dictionary<string, double> costs = new Dictionary<string, double>
+			{
+				{ "Equipment", adapter.CapexEquipment * adapter.PercentageEquipment / 100d },
+				{ "Materials", adapter.CapexMaterials * adapter.PercentageMaterials / 100d },
+				{ "Prefabrication", adapter.CapexPrefabrication * adapter.PercentagePrefabrication / 100d },
+				{ "Fabrication", adapter.CapexFabrication * adapter.PercentageFabrication / 100d },
+				{ "Construction", adapter.CapexConstruction * adapter.PercentageConstruction / 100d },
+				{ "Installation", adapter.CapexInstallation * adapter.PercentageInstallation / 100d },
+				{ "HUC", adapter.CapexHookupAndCom * adapter.PercentageHookupAndCom / 100d },
+				{ "DesignProjMan", adapter.CapexDesignAndPm * adapter.PercentageDesignAndPm / 100d },
+				{ "InsCert", adapter.CapexInsuranceAndCertification * adapter.PercentageInsuranceAndCertification / 100d },
+				{ "ContingTot", adapter.CapexContingency * adapter.PercentageContingency / 100d }
+			};
+			if (adapter.IsMaterialScrapped)
+			{
+				costs["Scrap"] = -adapter.ScrapMaterialWeight_te * adapter.ScrapMaterialRate_per_te;
 			}
 			return costs;
 		}

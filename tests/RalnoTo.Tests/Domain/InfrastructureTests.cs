@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
@@ -8,14 +10,15 @@ namespace RalnoTo.Tests.Domain
 {
 	public class InfrastructureTests
 	{
-		private static Pipeline Link(QFieldDevProject project, QFieldDevComponent from, QFieldDevComponent to, double lengthKm)
+		/// <summary>
+		/// An onshore line as the link's "Add pipeline" dialog adds one.
+		/// </summary>
+		private static void Link(QFieldDevProject project, QFieldDevComponent from, QFieldDevComponent to, double lengthKm)
 		{
-			Pipeline pipe = new Pipeline("P");
-			pipe.Properties["Length"].Parse(lengthKm, QUnitID.km);
-			pipe.AttachNeighbourComponent(from, LinkDirection.Incoming);
-			pipe.AttachNeighbourComponent(to, LinkDirection.Outgoing);
+			QFieldDevComponent pipe = DomainManager.Instance().CreateComponent(ComponentType.PipelineOnshore, project.NextComponentID(ComponentType.PipelineOnshore), project, "");
 			project.AddComponent(pipe);
-			return pipe;
+			((IQTechnicalEngine)pipe).Properties["Length"].Parse(lengthKm, QUnitID.km);
+			Assert.True(project.CreateLink(from, pipe) && project.CreateLink(pipe, to));
 		}
 
 		private static Infrastructure CreateInfrastructure(QFieldDevProject project)
@@ -58,7 +61,8 @@ namespace RalnoTo.Tests.Domain
 				wpg.SubProject.AddComponent(wp);
 			}
 
-			IInfrastructureAdapter adapter = CreateInfrastructure(project).Adapter;
+			Infrastructure inf = CreateInfrastructure(project);
+			IInfrastructureAdapter adapter = inf.Adapter;
 
 			Assert.Equal(45000, adapter.DistancePFToTF.ToDouble(QUnitID.m), 6);
 			// The grid estimate (7500 m) is capped by the summed flowlines.
@@ -68,6 +72,10 @@ namespace RalnoTo.Tests.Domain
 			// The distribution-only PF2 takes power over the 12 km line from PF1.
 			Assert.Equal(12, adapter.LinesPF.ToDouble(QUnitID.km), 6);
 			Assert.Equal(0, adapter.UnconnectedProductionFacilities);
+			// Calculated, the infrastructure holds them as its inputs.
+			inf.CalculationOn();
+			inf.CalculateMeOnly();
+			Assert.Equal(45, inf.Properties["DistancePFToTF"].ToDouble(QUnitID.km), 6);
 		}
 
 		[Fact]
@@ -78,9 +86,11 @@ namespace RalnoTo.Tests.Domain
 			QCostValue costs = ((IQCostEngine)inf).RootCostValue;
 			costs.ReturnQCostValue("Equipment").CostValue = 1000000m;
 			costs.ReturnQCostValue("ContingTot").CostValue = 200000m;
+			costs.ReturnQCostValue("MaterialsAndConstruction").CostValue = 400000m;
 			inf.Properties["SteelWeight"].Parse(120.0, QUnitID.tonne);
 
 			ICompDecommValuesAdapter decomm = inf.DecommAdapter;
+			Dictionary<string, double> decommCosts = project.GetDecommCosts(inf);
 
 			Assert.True(decomm.ComponentTypeDetailedDecommissioning);
 			Assert.Equal(1000000, decomm.CapexEquipment);
@@ -90,6 +100,13 @@ namespace RalnoTo.Tests.Domain
 			Assert.Equal(120, decomm.ScrapMaterialWeight_te);
 			Assert.True(decomm.IsMaterialScrapped);
 			Assert.Equal(250, decomm.ScrapMaterialRate_per_te);
+			Assert.Equal(400000, decomm.CapexMaterials);
+			Assert.Equal(1.6, CapexSummarySection.PrepareForSummaryTree(costs).Skip(1).Sum(line => line.Value.Cost), 6);
+			// The project costs it through the adapter: capex times share, less the scrap's value.
+			Assert.Equal(100000, decommCosts["Equipment"], 6);
+			Assert.Equal(80000, decommCosts["Materials"], 6);
+			Assert.Equal(40000, decommCosts["ContingTot"], 6);
+			Assert.Equal(-120 * 250, decommCosts["Scrap"], 6);
 		}
 
 		[Fact]

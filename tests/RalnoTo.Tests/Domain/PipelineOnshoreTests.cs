@@ -91,6 +91,10 @@ namespace RalnoTo.Tests.Domain
 			// 12 in nominal is 12.75 in outside; 0.375 in X65 wall over 15 km.
 			Assert.Equal(1107.5, pipe.ScrapSteelWeightTe(), 1);
 			Assert.Equal(250, pipe.ScrapMaterialUnitRate_te);
+
+			// The cost summary tree holds each item of its cost tree, under the names it has here.
+			((IQCostEngine)pipe).RootCostValue.ReturnQCostValue("ProjMan").CostValue = 500000m;
+			Assert.Equal(1.5, CapexSummarySection.PrepareForSummaryTree(((IQCostEngine)pipe).RootCostValue).Skip(1).Sum(line => line.Value.Cost), 6);
 		}
 
 		[Fact]

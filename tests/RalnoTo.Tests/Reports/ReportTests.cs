@@ -269,8 +269,11 @@ namespace RalnoTo.Tests.Reports
 			Assert.Equal(TableReportSection.Format(project.GetTotalCapexCosts() * 1e6, 0), combined.Rows.Last().Last());
 			Assert.Equal(TableReportSection.Format(800000000, 0), combined.Rows.Last().Last());
 
-			// The decommissioning summary totals what the project's decommissioning total holds.
+			// The decommissioning summary totals what the project's decommissioning total holds,
+			// the infrastructure's scrap too.
+			OpexProjects.Add<Infrastructure>(project, ComponentType.Infrastructure).Properties["SteelWeight"].Parse(100.0, QUnitID.tonne);
 			CostSummaryReportSection decomm = new CostSummaryReportSection(project, true, ReportTemplateType.OverallDecommissioningSummary);
+			Assert.Contains("Scrap", decomm.Rows[0]);
 			Assert.Equal("Decommissioning combined cost summary", decomm.Title);
 			Assert.Equal(TableReportSection.Format(project.GetTotalDecommCosts() * 1e6, 0), decomm.Rows.Last().Last());
 		}

@@ -194,7 +194,7 @@ namespace RalnoTo.Tests.Schematic
 			EditCost(loading, "Installation", 20000000m);
 			double decomm = _project.GetTotalDecommCosts();
 			Assert.Equal(120.0, _project.GetTotalCapexCosts(), 6);
-			Assert.Equal(20.0 * 0.6, decomm, 6);
+			Assert.Equal(100.0 * 0.1 + 20.0 * 0.6, decomm, 6);
 
 			// The node menu's Ghost CAPEX and Ghost decommissioning.
 			Assert.True(topside.IsCapexGhostable && loading.IsDecommGhostable);
@@ -202,9 +202,23 @@ namespace RalnoTo.Tests.Schematic
 			loading.GhostedDecomm = !loading.GhostedDecomm;
 
 			Assert.Equal(20.0, _project.GetTotalCapexCosts(), 6);
-			Assert.Equal(0.0, _project.GetTotalDecommCosts(), 6);
+			// The topside's capex is ghosted, not its decommissioning.
+			Assert.Equal(10.0, _project.GetTotalDecommCosts(), 6);
 			Assert.True(topside.IsGhosted);
 			Assert.Equal(100000000m, topside.RootCostValue.CostValue);
+		}
+
+		[Fact]
+		public void EachTypeWithDecommissioningDefaultsOffersItsDecommissioningSheet()
+		{
+			// The node menu offers "Edit / view decommissioning" to a decommissioning cost engine.
+			DecommTypeValues[] sections = { _project.DecommissioningDefaultsOffshore, _project.DecommissioningDefaultsOnshore,
+				_project.DecommissioningDefaultsLngRegas, _project.DecommissioningDefaultsLngLiquefaction };
+			foreach (string type in sections.SelectMany(section => section.ComponentTypes))
+			{
+				QFieldDevComponent component = Drop<QFieldDevComponent>((ComponentType)Enum.Parse(typeof(ComponentType), type));
+				Assert.True(component is IQDecommDefaultCostEngine, type);
+			}
 		}
 
 		[Fact]
