@@ -1,4 +1,5 @@
 using RalnoTo.Questor.Core;
+using RalnoTo.Questor.Domain.Component.Leasing;
 
 namespace RalnoTo.Questor.Domain.Component
 {
@@ -6,9 +7,9 @@ namespace RalnoTo.Questor.Domain.Component
 	/// A floating substructure, which carries a topside: a tanker (FPSO), a semi-submersible, a
 	/// cylindrical hull or a barge, and the spar buoys and TLPs derived from it. Its cost, and
 	/// the power it needs and the factor on its inspection days that its engineering works out,
-	/// are held as data.
+	/// are held as data; a tanker may be leased.
 	/// </summary>
-	public class Floater : QFieldDevComponent, IQCostEngine, IComponentSubstructure, IComponentFloater
+	public class Floater : LeasableComponent, IQCostEngine, IComponentSubstructure, IComponentFloater
 	{
 		/// <summary>
 		/// The names of the properties.

@@ -1,16 +1,23 @@
+using RalnoTo.Questor.Core;
+
 namespace RalnoTo.Questor.Domain.Component
 {
 	/// <summary>
 	/// The boil-off gas compressors of an LNG plant; the power of those not driven electrically is
-	/// held as data.
+	/// held as data, in the plant's value given.
 	/// </summary>
 	public class LngGasCompression
 	{
-		public double NonElectricCompressionPower_MW { get; set; }
+		private readonly QValue _nonElectricCompressionPower;
+
+		public LngGasCompression(QValue nonElectricCompressionPower)
+		{
+			_nonElectricCompressionPower = nonElectricCompressionPower;
+		}
 
 		public double GetNonElectricCompressionPower_MW()
 		{
-			return NonElectricCompressionPower_MW;
+			return _nonElectricCompressionPower.ToDouble(QUnitID.MW);
 		}
 	}
 }

@@ -4,7 +4,8 @@ namespace RalnoTo.Questor.Domain.Component
 {
 	/// <summary>
 	/// What the OPEX sheets read of a production facility: its capacities (CapacityExportGas,
-	/// TotalOilCond, TotalGas and the liquid flows of NGL, LPG and gasoline), its systems, and the
+	/// TotalOilCond, TotalGas and the liquid flows of NGL, LPG and gasoline), its systems with its
+	/// gas processing train (GProc, whose sulphur remover sizes the sulphur plant), and the
 	/// power, manning, weights and emissions its engineering works out, held here as data.
 	/// </summary>
 	public partial class ProductionFacility : IQCostEngine
@@ -24,6 +25,7 @@ namespace RalnoTo.Questor.Domain.Component
 			SubProject.AddComponent(new Civils("Dimensions", (int)ProductionFacilitySubComponent.Dimensions));
 			SubProject.AddComponent(new ProductionFacilityWaterInjection("Water injection"));
 			SubProject.AddComponent(new ProductExport("Export"));
+			SubProject.AddComponent(new GasProcessing("Gas processing") { SubComponentSubType = (int)ProductionFacilitySubComponent.GProc });
 		}
 
 		public QCostValue RootCostValue

@@ -1,13 +1,13 @@
 using RalnoTo.Questor.Core;
-using RalnoTo.Questor.Domain.Component.Leasing;
 
 namespace RalnoTo.Questor.Domain.Component
 {
 	/// <summary>
 	/// What the OPEX sheets read of a topside: its functions, weights, power and emissions, which
-	/// the topside's engineering works out and are held here as data, its cost and its lease.
+	/// the topside's engineering works out and are held as data in its properties (entered on its
+	/// input sheet, kept in project files), its cost and its lease.
 	/// </summary>
-	public partial class Topside : IQCostEngine, IComponentSuperstructure, ILease
+	public partial class Topside : IQCostEngine, IComponentSuperstructure
 	{
 		private readonly QCostValue _rootCostValue = CreateRootCostValue();
 
@@ -114,118 +114,126 @@ namespace RalnoTo.Questor.Domain.Component
 		}
 
 		#region weights, equipment and emissions
-		public double DryWeight { get; set; }
+		/// <summary>
+		/// Creates the values the topside's engineering works out, which the OPEX sheets read, as
+		/// its properties: weights, counts and flags, powers and emissions.
+		/// </summary>
+		private void CreateOpexProperties()
+		{
+			foreach (string name in new[] { "DryWeight", "DrillingFacilitiesWeight", "UtilitiesMechanicalHandlingWeight", "HelideckWeight" })
+			{
+				_qPropTE.CreateProperty(name, QValueType.Double, QUnitCategoryID.Mass).Parse(0.0);
+			}
+			foreach (string name in new[] { "MultiphaseMeterCount", "NumberOfPersonnel" })
+			{
+				_qPropTE.CreateProperty(name, QValueType.Integer).Parse(0);
+			}
+			foreach (string name in new[] { "HasFlareStructure", "HasTestSeparator", "HasHelideck", "IsWaterInjectionElectricallyVFDDriven" })
+			{
+				_qPropTE.CreateProperty(name, QValueType.Boolean).Parse(false);
+			}
+			foreach (string name in new[] { "EmergencyPowerRequired", "TotalWIPowerRequirement_ElectricVFD", "OilExportFuelGasPowerRequirement",
+				"TotalOilExportFuelGasPowerRequirement", "UtilitiesHeatingMediumPowerRequirement", "TotalDesignWasteHeatRecovered",
+				"TotalOtsgPowerAvailable", "ElectricalPowerAllLoads", "ElectricalPowerGasTurbineLoads", "CompressorPowerNonElectric",
+				"WaterInjectionPower", "TotalElectricalCompression", "TotalElectricalWaterInjection", "OffshoreWindPowerFuelGasOffset" })
+			{
+				_qPropTE.CreateProperty(name, QValueType.Double, QUnitCategoryID.Power).Parse(0.0);
+			}
+			_qPropTE.CreateProperty("CO2Emission_MMscfy", QValueType.Double).Parse(0.0);
+		}
 
-		public double DrillingFacilitiesWeight { get; set; }
+		public double DryWeight => _qPropTE["DryWeight"].ToDouble(QUnitID.tonne);
 
-		public double UtilitiesMechanicalHandlingWeight_te { get; set; }
+		public double DrillingFacilitiesWeight => _qPropTE["DrillingFacilitiesWeight"].ToDouble(QUnitID.tonne);
 
-		public int MultiphaseMeterCountValue { get; set; }
+		public double UtilitiesMechanicalHandlingWeight_te => _qPropTE["UtilitiesMechanicalHandlingWeight"].ToDouble(QUnitID.tonne);
+
+		public int MultiphaseMeterCountValue => _qPropTE["MultiphaseMeterCount"].ToInt();
 
 		public int MultiphaseMeterCount()
 		{
 			return MultiphaseMeterCountValue;
 		}
 
-		public double CO2Emission_MMscfy { get; set; }
+		public double CO2Emission_MMscfy => _qPropTE["CO2Emission_MMscfy"].ToDouble();
 
-		public bool HasFlareStructure { get; set; }
+		public bool HasFlareStructure => _qPropTE["HasFlareStructure"].ToBoolean();
 
-		public bool HasTestSeparator { get; set; }
+		public bool HasTestSeparator => _qPropTE["HasTestSeparator"].ToBoolean();
 		#endregion
 
 		#region power
-		public double EmergencyPowerRequired_MW { get; set; }
+		public double EmergencyPowerRequired_MW => Power("EmergencyPowerRequired");
 
-		public bool IsWaterInjectionElectricallyVFDDriven { get; set; }
+		public bool IsWaterInjectionElectricallyVFDDriven => _qPropTE["IsWaterInjectionElectricallyVFDDriven"].ToBoolean();
 
-		public double TotalWIPowerRequirement_ElectricVFD_MW { get; set; }
+		public double TotalWIPowerRequirement_ElectricVFD_MW => Power("TotalWIPowerRequirement_ElectricVFD");
 
-		public double OilExportFuelGasPowerRequirement_MW { get; set; }
+		public double OilExportFuelGasPowerRequirement_MW => Power("OilExportFuelGasPowerRequirement");
 
-		public double TotalOilExportFuelGasPowerRequirement_MW { get; set; }
+		public double TotalOilExportFuelGasPowerRequirement_MW => Power("TotalOilExportFuelGasPowerRequirement");
 
-		public double UtilitiesHeatingMediumPowerRequirement_MW { get; set; }
+		public double UtilitiesHeatingMediumPowerRequirement_MW => Power("UtilitiesHeatingMediumPowerRequirement");
 
-		public double TotalDesignWasteHeatRecovered_MW { get; set; }
+		public double TotalDesignWasteHeatRecovered_MW => Power("TotalDesignWasteHeatRecovered");
 
-		public double TotalOtsgPowerAvailable_MW { get; set; }
-
-		/// <summary>
-		/// Electric power generated on the topside with fuel gas; the larger figure counts every
-		/// load, the smaller only the loads driven by gas turbines.
-		/// </summary>
-		public double ElectricalPowerAllLoads_MW { get; set; }
-
-		public double ElectricalPowerGasTurbineLoads_MW { get; set; }
-
-		public double CompressorPowerNonElectric_MW { get; set; }
-
-		public double WaterInjectionPower_MW { get; set; }
-
-		public double TotalElectricalCompression_MW { get; set; }
-
-		public double TotalElectricalWaterInjection_MW { get; set; }
+		public double TotalOtsgPowerAvailable_MW => Power("TotalOtsgPowerAvailable");
 
 		/// <summary>
-		/// The fuel gas power that the power from a linked wind farm saves.
+		/// The power of that name, in MW.
 		/// </summary>
-		public double OffshoreWindPowerFuelGasOffset { get; set; }
+		private double Power(string name)
+		{
+			return _qPropTE[name].ToDouble(QUnitID.MW);
+		}
 		#endregion
 
 		#region IComponentSuperstructure
-		public int NumberOfPersonnel { get; set; }
-
 		public int OpexNumberOfPersonnel()
 		{
-			return NumberOfPersonnel;
+			return _qPropTE["NumberOfPersonnel"].ToInt();
 		}
 
+		/// <summary>
+		/// Electric power generated on the topside with fuel gas; with includeAllLoads every load,
+		/// else only the loads driven by gas turbines.
+		/// </summary>
 		public double ElectricalPowerGenerationRequiringFuelGas_MW(bool includeAllLoads)
 		{
-			return includeAllLoads ? ElectricalPowerAllLoads_MW : ElectricalPowerGasTurbineLoads_MW;
+			return Power(includeAllLoads ? "ElectricalPowerAllLoads" : "ElectricalPowerGasTurbineLoads");
 		}
 
 		public double CompressorPowerNonElectricRequiredMW()
 		{
-			return CompressorPowerNonElectric_MW;
+			return Power("CompressorPowerNonElectric");
 		}
 
 		public double WaterInjectionPowerRequiredMW()
 		{
-			return WaterInjectionPower_MW;
+			return Power("WaterInjectionPower");
 		}
 
 		public double TotalElectricalCompressionPowerMW()
 		{
-			return TotalElectricalCompression_MW;
+			return Power("TotalElectricalCompression");
 		}
 
 		public double TotalElectricalWaterInjectionPowerMW()
 		{
-			return TotalElectricalWaterInjection_MW;
+			return Power("TotalElectricalWaterInjection");
 		}
 
+		/// <summary>
+		/// The fuel gas power that the power from a linked wind farm saves.
+		/// </summary>
 		public double OffshoreWindPowerFuelGasOffset_MW()
 		{
-			return OffshoreWindPowerFuelGasOffset;
+			return Power("OffshoreWindPowerFuelGasOffset");
 		}
 
-		public bool HasHelideck { get; set; }
+		public bool HasHelideck => _qPropTE["HasHelideck"].ToBoolean();
 
-		public double HelideckWeight_te { get; set; }
-		#endregion
-
-		#region ILease
-		public bool IsLeased { get; set; }
-
-		public double TotalCapexCost { get; set; }
-
-		public double TotalDecomCost { get; set; }
-
-		public double ScrapCost { get; set; }
-
-		public bool LeaseCompanyIncursOpex { get; set; }
+		public double HelideckWeight_te => _qPropTE["HelideckWeight"].ToDouble(QUnitID.tonne);
 		#endregion
 	}
 }

@@ -1,11 +1,12 @@
 using RalnoTo.Questor.Core;
+using RalnoTo.Questor.Domain.Component.Leasing;
 
 namespace RalnoTo.Questor.Domain.Component
 {
 	/// <summary>
 	/// The process deck of an offshore platform.
 	/// </summary>
-	public partial class Topside : QFieldDevComponent
+	public partial class Topside : LeasableComponent
 	{
 		/// <summary>
 		/// The sub-components a topside may have, by SubComponentSubType.
@@ -17,7 +18,7 @@ namespace RalnoTo.Questor.Domain.Component
 			Utilities = 11000
 		}
 
-		public Topside(string DisplayName) : base(DisplayName)
+		public Topside(string DisplayName) : base(DisplayName, System.Guid.NewGuid().ToString())
 		{
 			CreateProperties();
 		}
@@ -38,6 +39,7 @@ namespace RalnoTo.Questor.Domain.Component
 			{
 				_qPropTE.CreateProperty(function, QValueType.Boolean).Parse(false);
 			}
+			CreateOpexProperties();
 		}
 
 		public override ComponentType ComponentType

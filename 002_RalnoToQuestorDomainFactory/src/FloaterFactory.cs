@@ -22,11 +22,18 @@ namespace RalnoTo.Questor.Domain.Factory
 			return Create(DisplayName, Guid.NewGuid().ToString(), Project, componentSpecific);
 		}
 
+		public override QFieldDevComponent Create(string DisplayName, string ID, QFieldDevProject Project, object componentSpecific)
+		{
+			Floater floater = NewFloater(DisplayName, ID);
+			floater.LeaseAdapter = new LeaseAdapter(floater, Project);
+			return floater;
+		}
+
 		/// <summary>
 		/// A tanker starts with an internal turret, a barge is of the barge kind; the OPEX sheets
 		/// number new tankers 4, new semi-submersibles 1, barges 8 and cylindrical hulls 9.
 		/// </summary>
-		public override QFieldDevComponent Create(string DisplayName, string ID, QFieldDevProject Project, object componentSpecific)
+		private Floater NewFloater(string DisplayName, string ID)
 		{
 			switch (_type)
 			{

@@ -13,6 +13,7 @@ namespace RalnoTo.Questor.Domain.Factory
 		{
 			Topside topside = new Topside(DisplayName);
 			topside.Adapter = new TopsideAdapter(topside);
+			topside.LeaseAdapter = new LeaseAdapter(topside, Project);
 			return topside;
 		}
 
@@ -20,6 +21,7 @@ namespace RalnoTo.Questor.Domain.Factory
 		{
 			Topside topside = new Topside(DisplayName, ID);
 			topside.Adapter = new TopsideAdapter(topside);
+			topside.LeaseAdapter = new LeaseAdapter(topside, Project);
 			return topside;
 		}
 

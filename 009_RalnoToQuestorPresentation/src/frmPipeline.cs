@@ -204,24 +204,7 @@ namespace RalnoTo.Questor.Presentation
             }
             qvalcntInputs.ComponentForSynchronisation = component;
             IQTechnicalEngine engine = component as IQTechnicalEngine;
-            int top = 4;
-            foreach (QValue value in engine == null ? Enumerable.Empty<QValue>() : engine.Properties.Cast<QValue>())
-            {
-                string caption = string.IsNullOrEmpty(value.DisplayName) ? value.Name : value.DisplayName;
-                Control row;
-                if (value.Type == QValueType.Boolean)
-                {
-                    row = new QValueCheckBox { Caption = caption, QValue = value };
-                }
-                else
-                {
-                    row = new QValueTextBox { Caption = caption, Margin1 = 180, Margin2 = 280, QValue = value };
-                }
-                row.Location = new Point(4, top);
-                row.Size = new Size(340, 24);
-                qvalcntInputs.Controls.Add(row);
-                top += 26;
-            }
+            qvalcntInputs.AddRows(engine == null ? Enumerable.Empty<QValue>() : engine.Properties.Cast<QValue>(), 4);
             qvalcntInputs.ResumeLayout();
         }
 

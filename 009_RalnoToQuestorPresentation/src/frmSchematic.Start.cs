@@ -438,6 +438,7 @@ namespace RalnoTo.Questor.Presentation
 					qCostSheet1.ClosedSub += qCostSheet1_ClosedSub;
 				}
 				panInputs.Controls.Add(inputSheet);
+				panInputs.Height = panLeft.Height / 2;
 				panInputs.Visible = true;
 			}
 
@@ -447,8 +448,8 @@ namespace RalnoTo.Questor.Presentation
 		}
 
 		/// <summary>
-		/// The input sheet of the component's capital costs; only user-defined components have
-		/// one.
+		/// The input sheet of the component's capital costs: the library sheet of a user-defined
+		/// component, the sheet of its values and its sub-components' for the others.
 		/// </summary>
 		private static QValueInputSheetBase CreateInputSheet(QFieldDevComponent component, CostSheetType costSheetType)
 		{
@@ -464,7 +465,7 @@ namespace RalnoTo.Questor.Presentation
 			{
 				return new QInputSheetUserDefinedOnshoreLibrary(component, false);
 			}
-			return null;
+			return new QInputSheetProperties(component);
 		}
 
 		/// <summary>

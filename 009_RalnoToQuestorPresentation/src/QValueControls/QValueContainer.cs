@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using RalnoTo.Questor.Core;
 using RalnoTo.Questor.Domain.Component;
@@ -47,6 +48,32 @@ namespace RalnoTo.Questor.Presentation.QValueControls
             {
                 ((IQTechnicalEngine)ComponentForSynchronisation).Calculate();
             }
+        }
+
+        /// <summary>
+        /// Adds a row for each value from top down, a check box for a yes/no value and a text box
+        /// for the others, and returns where the next row goes.
+        /// </summary>
+        public int AddRows(IEnumerable<QValue> values, int top)
+        {
+            foreach (QValue value in values)
+            {
+                string caption = string.IsNullOrEmpty(value.DisplayName) ? value.Name : value.DisplayName;
+                Control row;
+                if (value.Type == QValueType.Boolean)
+                {
+                    row = new QValueCheckBox { Caption = caption, QValue = value };
+                }
+                else
+                {
+                    row = new QValueTextBox { Caption = caption, Margin1 = 180, Margin2 = 280, QValue = value };
+                }
+                row.Location = new Point(4, top);
+                row.Size = new Size(340, 24);
+                Controls.Add(row);
+                top += 26;
+            }
+            return top;
         }
 
         /// <summary>

@@ -122,12 +122,11 @@ namespace RalnoTo.Questor.Domain.Persistence
 		}
 
 		/// <summary>
-		/// The component with its sub-components: those of its sub-project, in order, then those
-		/// it holds in properties of its own.
+		/// The sub-components the component holds in properties of its own, not in its
+		/// sub-project, by the names of those properties.
 		/// </summary>
-		internal static ComponentRecord ToRecord(QFieldDevComponent component)
+		public static IEnumerable<KeyValuePair<string, QFieldDevComponent>> PartsInProperties(QFieldDevComponent component)
 		{
-			List<ComponentRecord> parts = component.SubProject.Components.Select(ToRecord).ToList();
 			foreach (PropertyInfo property in component.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
 			{
 				if (typeof(QFieldDevSubComponent).IsAssignableFrom(property.PropertyType) && property.GetIndexParameters().Length == 0)
@@ -135,11 +134,24 @@ namespace RalnoTo.Questor.Domain.Persistence
 					QFieldDevComponent part = (QFieldDevComponent)property.GetValue(component);
 					if (part != null && !component.SubProject.Components.Contains(part))
 					{
-						ComponentRecord record = ToRecord(part);
-						record.Part = property.Name;
-						parts.Add(record);
+						yield return new KeyValuePair<string, QFieldDevComponent>(property.Name, part);
 					}
 				}
+			}
+		}
+
+		/// <summary>
+		/// The component with its sub-components: those of its sub-project, in order, then those
+		/// it holds in properties of its own.
+		/// </summary>
+		internal static ComponentRecord ToRecord(QFieldDevComponent component)
+		{
+			List<ComponentRecord> parts = component.SubProject.Components.Select(ToRecord).ToList();
+			foreach (KeyValuePair<string, QFieldDevComponent> part in PartsInProperties(component))
+			{
+				ComponentRecord record = ToRecord(part.Value);
+				record.Part = part.Key;
+				parts.Add(record);
 			}
 			return new ComponentRecord
 			{

@@ -131,7 +131,8 @@ namespace RalnoTo.Questor.Domain.Project
 		/// <summary>
 		/// Makes the main product's profile again unless the user locked it, then the oil peak and
 		/// design rates of an oil field: its peak yearly rate, and that times the design factor
-		/// FlowFactor.
+		/// FlowFactor; and its gas-oil ratio GorCalculated (scf/bbl), that of its gas and oil
+		/// plateau rates.
 		/// </summary>
 		/// <exception cref="ApplicationException">An input is missing or out of range.</exception>
 		public void Recalculate()
@@ -149,6 +150,8 @@ namespace RalnoTo.Questor.Domain.Project
 				double peak = MainProductProfile.ToArray().DefaultIfEmpty().Max();
 				Properties["OilPeakRate"].Parse(peak, QUnitID.eDisplay);
 				Properties["OilProductionDesignRate"].Parse(peak * Properties["FlowFactor"].ToDouble(), QUnitID.eDisplay);
+				Properties["GorCalculated"].Parse(Properties["GasPlateauRate"].ToDouble(QUnitID.StdGasFlow_scf_day)
+					/ Properties["OilPlateauRate"].ToDouble(QUnitID.bbl_per_day));
 			}
 		}
 

@@ -9,11 +9,14 @@ namespace RalnoTo.Tests.Domain
 	public class GasProcessingTests
 	{
 		/// <summary>
-		/// A 100 MMscfd train at 70 bara and 40 degC with the given acid gases.
+		/// The gas processing train of a new production facility, 100 MMscfd at 70 bara and 40 degC
+		/// with the given acid gases.
 		/// </summary>
-		private static GasProcessing CreateTrain(double h2sPpm, double co2Percent, AcidGasRemovalProcess acidGasRemoval)
+		internal static GasProcessing CreateTrain(double h2sPpm, double co2Percent, AcidGasRemovalProcess acidGasRemoval,
+			ProductionFacility plant = null)
 		{
-			GasProcessing train = (GasProcessing)DomainManager.Instance().CreateComponent(ComponentType.GasProcessing, "GP1", new QFieldDevProject(), "");
+			plant = plant ?? (ProductionFacility)DomainManager.Instance().CreateComponent(ComponentType.ProductionFacility, "PF1", new QFieldDevProject(), "");
+			GasProcessing train = (GasProcessing)plant.GetSubComponent(ProductionFacility.ProductionFacilitySubComponent.GProc);
 			train.Properties["FeedGasFlow"].Parse(100.0, QUnitID.MMscfd);
 			train.Properties["FeedPressure"].Parse(70.0, QUnitID.bara);
 			train.Properties["FeedTemperature"].Parse(40.0, QUnitID.degC);

@@ -1,11 +1,18 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using RalnoTo.Questor.Core;
+using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
+using RalnoTo.Questor.Domain.Concept;
 using RalnoTo.Questor.Domain.Opex;
 using RalnoTo.Questor.Domain.Project;
 using RalnoTo.Questor.Presentation;
+using RalnoTo.Questor.Presentation.CustomControl;
+using RalnoTo.Questor.Presentation.QValueControls;
+using RalnoTo.Tests.Domain;
+using RalnoTo.Tests.Projects;
 using Xunit;
 using OpexModel = RalnoTo.Questor.Domain.Opex.Opex;
 
@@ -23,18 +30,16 @@ namespace RalnoTo.Tests.Opex
 			Topside topside = OpexProjects.Add<Topside>(project, ComponentType.Topside);
 			topside.FunctionProduction = true;
 			topside.FunctionQuarters = true;
-			topside.DryWeight = 8000;
-			topside.NumberOfPersonnel = 60;
-			topside.ElectricalPowerAllLoads_MW = 30;
-			topside.ElectricalPowerGasTurbineLoads_MW = 25;
-			topside.CompressorPowerNonElectric_MW = 10;
-			topside.CO2Emission_MMscfy = 40;
+			topside.Properties["DryWeight"].Parse(8000.0, QUnitID.tonne);
+			topside.Properties["NumberOfPersonnel"].Parse(60);
+			topside.Properties["ElectricalPowerAllLoads"].Parse(30.0, QUnitID.MW);
+			topside.Properties["ElectricalPowerGasTurbineLoads"].Parse(25.0, QUnitID.MW);
+			topside.Properties["CompressorPowerNonElectric"].Parse(10.0, QUnitID.MW);
+			topside.Properties["CO2Emission_MMscfy"].Parse(40.0);
 			topside.RootCostValue.ReturnQCostValue("Equipment").CostValue = 300000000m;
 			topside.RootCostValue.ReturnQCostValue("Materials").CostValue = 150000000m;
-			topside.IsLeased = leasedTopside;
-			topside.TotalCapexCost = 450000000;
-			topside.TotalDecomCost = 40000000;
-			topside.ScrapCost = 10000000;
+			topside.Properties["IsLeased"].Parse(leasedTopside);
+			topside.Properties["ScrapCost"].Parse(10000000.0);
 			Jacket jacket = OpexProjects.Add<Jacket>(project, ComponentType.Jacket);
 			jacket.Properties[Jacket.QWaterDepth].Parse(110.0, QUnitID.m);
 			jacket.RootCostValue.ReturnQCostValue("Materials").CostValue = 120000000m;
@@ -92,20 +97,20 @@ namespace RalnoTo.Tests.Opex
 			QFieldDevProject project = OpexProjects.NewProject(false);
 			LngRegasOnshore regas = OpexProjects.Add<LngRegasOnshore>(project, ComponentType.LngRegasOnshore);
 			regas.Properties["SendOutRate"].Parse(500.0, QUnitID.MMscfd);
-			regas.OperatingCrew = 30;
-			regas.MaintenanceCrew = 20;
-			regas.TotalEquipmentWeight_te = 5000;
-			regas.CO2Emission_MMscfy = 20;
-			regas.Utilities.FuelGasRequirements_MMscfd = 1.5;
+			regas.Properties["OperatingCrew"].Parse(30);
+			regas.Properties["MaintenanceCrew"].Parse(20);
+			regas.Properties["TotalEquipmentWeight"].Parse(5000.0, QUnitID.tonne);
+			regas.Properties["CO2Emission_MMscfy"].Parse(20.0);
+			regas.Properties["FuelGasRequirements"].Parse(1.5, QUnitID.MMscfd);
 			regas.Power.PowerGenerationAndDistribution.Properties["CapacityDesignPower"].Parse(20.0, QUnitID.MW);
 			regas.RootCostValue.ReturnQCostValue("Equipment").CostValue = 200000000m;
 			LngLiquefactionOnshore liquefaction = OpexProjects.Add<LngLiquefactionOnshore>(project, ComponentType.LngLiquefactionOnshore);
 			liquefaction.Properties["SendOutRate"].Parse(400.0, QUnitID.MMscfd);
-			liquefaction.OperatingCrew = 40;
-			liquefaction.MaintenanceCrew = 30;
-			liquefaction.TotalEquipmentWeight_te = 9000;
-			liquefaction.CO2Emission_MMscfy = 60;
-			liquefaction.Utilities.FuelGasRequirements_MMscfd = 5;
+			liquefaction.Properties["OperatingCrew"].Parse(40);
+			liquefaction.Properties["MaintenanceCrew"].Parse(30);
+			liquefaction.Properties["TotalEquipmentWeight"].Parse(9000.0, QUnitID.tonne);
+			liquefaction.Properties["CO2Emission_MMscfy"].Parse(60.0);
+			liquefaction.Properties["FuelGasRequirements"].Parse(5.0, QUnitID.MMscfd);
 			liquefaction.Power.PowerGenerationAndDistribution.Properties["CapacityDesignPower"].Parse(80.0, QUnitID.MW);
 			liquefaction.RootCostValue.ReturnQCostValue("Equipment").CostValue = 900000000m;
 			return project;
@@ -173,6 +178,63 @@ namespace RalnoTo.Tests.Opex
 		}
 
 		[Fact]
+		public void LngSheetsOfAnOilFieldMadeFromTheDefaultsHaveNoErrorCells()
+		{
+			// The profile as a new project makes it: the database's defaults, then the profile
+			// and its gas-oil ratio worked out.
+			ProductionProfile profile = ProjectFileTests.NewProfile(false, true);
+			QFieldDevProject project = DomainManager.Instance().CreateProjectFromConcept(ConceptDetails.GetDefaultConcept(profile, true), profile);
+			OpexProjects.Add<LngRegasOnshore>(project, ComponentType.LngRegasOnshore);
+			OpexProjects.Add<LngLiquefactionOnshore>(project, ComponentType.LngLiquefactionOnshore);
+			OpexModel opex = new OpexModel(project);
+			opex.Create();
+
+			foreach (IOpexSummary segment in new IOpexSummary[] { opex.LngRegasificationOnshore, opex.LngLiquefactionOnshore })
+			{
+				FarPoint.Win.Spread.SheetView sheet = segment.OpexSheet;
+				Assert.DoesNotContain(Enumerable.Range(0, sheet.RowCount).SelectMany(row => Enumerable.Range(0, sheet.ColumnCount).Select(column => sheet.Cells[row, column].Value)),
+					value => value is FarPoint.CalcEngine.CalcError);
+			}
+		}
+
+		[Fact]
+		public void TopsidePersonnelTypedOnItsInputSheetRaisesTheOffshoreOpex()
+		{
+			QFieldDevProject project = OffshoreProject();
+			OpexModel before = new OpexModel(project);
+			before.Create();
+			using (Form host = new Form())
+			{
+				QInputSheetProperties sheet = new QInputSheetProperties(project.Components.OfType<Topside>().Single());
+				host.Controls.Add(sheet);
+				host.Show();
+				QValueTextBox personnel = sheet.Controls[0].Controls.OfType<QValueTextBox>().Single(box => box.QValue.Name == "NumberOfPersonnel");
+				personnel.Controls.OfType<TextBox>().Single().Text = "120";
+				Assert.True(personnel.Commit());
+			}
+			OpexModel after = new OpexModel(project);
+			after.Create();
+
+			Assert.True(after.Offshore.OpexFixed(3) > before.Offshore.OpexFixed(3));
+		}
+
+		[Fact]
+		public void GasProcessingOfTheFacilitySetsTheOnshoreSulphurProductionAndTariff()
+		{
+			OpexModel sweet = new OpexModel(OnshoreProject());
+			sweet.Create();
+			QFieldDevProject project = OnshoreProject();
+			ProductionFacility plant = project.Components.OfType<ProductionFacility>().Single();
+			GasProcessing train = GasProcessingTests.CreateTrain(5000, 3, AcidGasRemovalProcess.Amine, plant);
+			plant.Calculate();
+			OpexModel sour = new OpexModel(project);
+			sour.Create();
+
+			Assert.Equal(train.SulphurRemoverUnit().Plant.Quantity_teday, (double)sour.Onshore.OpexSheet.Cells["_sulphurRemoverPlantQuantity_teday"].Value, 6);
+			Assert.True(sour.Onshore.OpexTariff(3) > sweet.Onshore.OpexTariff(3));
+		}
+
+		[Fact]
 		public void SummaryOfTwoSegmentsAddsUpTheirTotals()
 		{
 			QFieldDevProject project = OffshoreProject();
@@ -218,17 +280,24 @@ namespace RalnoTo.Tests.Opex
 		}
 
 		[Fact]
-		public void ReportSectionsPrintAndLeasedTopsideCostsALeaseFeeEachYear()
+		public void ReportSectionsPrintAndLeasedTopsideAndTankerCostALeaseFeeEachYear()
 		{
-			OpexModel opex = new OpexModel(OffshoreProject(true));
+			QFieldDevProject project = OffshoreProject(true);
+			Floater tanker = OpexProjects.Add<Floater>(project, ComponentType.FPSO);
+			tanker.RootCostValue.ReturnQCostValue("Equipment").CostValue = 200000000m;
+			tanker.Properties["IsLeased"].Parse(true);
+			OpexModel opex = new OpexModel(project);
 			opex.Create();
 
 			double[] leases = opex.Offshore.OpexLeases();
-			double fee = 4 * LeaseCashFlow.CalculateIncomePerPeriod(Math.Pow(1.15, 0.25) - 1, 0, 0.25, 450000000, 10000000, 40000000,
-				25 * 4, OpexProjects.FieldLife * 4, 0, LeaseDepreciationMethod.StraightLine);
+			Func<double, double, double, double> fee = (capex, scrap, decom) => 4 * LeaseCashFlow.CalculateIncomePerPeriod(Math.Pow(1.15, 0.25) - 1,
+				0, 0.25, capex, scrap, decom, 25 * 4, OpexProjects.FieldLife * 4, 0, LeaseDepreciationMethod.StraightLine);
+			// The topside's cost tree totals 450 million; its decommissioning is 10% of its
+			// equipment and materials (the sample defaults), 45 million; its scrap fetches 10
+			// million. The tanker's 200 million costs 20 million to decommission.
 			for (int year = 1; year <= OpexProjects.FieldLife; year++)
 			{
-				Assert.Equal(fee, leases[year], 1000.0);
+				Assert.Equal(fee(450000000, 10000000, 45000000) + fee(200000000, 0, 20000000), leases[year], 1000.0);
 			}
 			Assert.Equal(leases[0], leases.Skip(1).Sum(), 0);
 

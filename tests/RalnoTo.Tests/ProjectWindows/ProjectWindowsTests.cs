@@ -88,8 +88,8 @@ namespace RalnoTo.Tests.ProjectWindows
 			Topside topside = OpexProjects.Add<Topside>(project, ComponentType.Topside);
 			topside.FunctionProduction = true;
 			topside.FunctionQuarters = true;
-			topside.DryWeight = 8000;
-			topside.NumberOfPersonnel = 60;
+			topside.Properties["DryWeight"].Parse(8000.0, QUnitID.tonne);
+			topside.Properties["NumberOfPersonnel"].Parse(60);
 			topside.RootCostValue.ReturnQCostValue("Equipment").CostValue = 300000000m;
 			Jacket jacket = OpexProjects.Add<Jacket>(project, ComponentType.Jacket);
 			jacket.Properties[Jacket.QWaterDepth].Parse(110.0, QUnitID.m);

@@ -126,6 +126,45 @@ namespace RalnoTo.Tests.Projects
 			Assert.Equal("Landfall 70 80", i.SchematicInfoBoxes.Select(x => x.Comment + " " + x.OffsetX + " " + x.OffsetY).Single());
 		}
 
+		private QFieldDevProject SaveAndOpen(QFieldDevProject project, string name)
+		{
+			List<Exception> issues;
+			_dm.SaveProject(project, null, null, null, Path.Combine(_folder, name), "", out issues);
+			string viewPort = "";
+			SchematicPersisterElementList e;
+			SchematicPersisterLinkList l;
+			SchematicPersisterInfoBoxList i;
+			ApplicationException profileError;
+			return _dm.OpenProject(Path.Combine(_folder, name), ref viewPort, out e, out l, out i, out profileError, true);
+		}
+
+		[Fact]
+		public void ASavedProjectKeepsWhatItsTopsideLngPlantAndGasProcessingHoldAsData()
+		{
+			QFieldDevProject project = NewProject(false, true);
+			GasProcessing train = (GasProcessing)project.Components.OfType<ProductionFacility>().Single().GetSubComponent(ProductionFacility.ProductionFacilitySubComponent.GProc);
+			train.Properties["FeedH2S"].Parse(5000.0, QUnitID.ppm);
+			LngRegasOnshore regas = (LngRegasOnshore)_dm.CreateComponent(ComponentType.LngRegasOnshore, project.NextComponentID(ComponentType.LngRegasOnshore), project, "");
+			project.AddComponent(regas);
+			regas.Properties["OperatingCrew"].Parse(30);
+			regas.Properties["FuelGasRequirements"].Parse(1.5, QUnitID.MMscfd);
+			regas.Power.PowerGenerationAndDistribution.Properties["CapacityDesignPower"].Parse(20.0, QUnitID.MW);
+			Topside topside = (Topside)_dm.CreateComponent(ComponentType.Topside, project.NextComponentID(ComponentType.Topside), project, "");
+			project.AddComponent(topside);
+			topside.Properties["DryWeight"].Parse(8000.0, QUnitID.tonne);
+			topside.Properties["IsLeased"].Parse(true);
+			QFieldDevProject back = SaveAndOpen(project, "D.qpr");
+
+			GasProcessing trainBack = (GasProcessing)back.Components.OfType<ProductionFacility>().Single().GetSubComponent(ProductionFacility.ProductionFacilitySubComponent.GProc);
+			Assert.Equal(5000, trainBack.Properties["FeedH2S"].ToDouble(QUnitID.ppm), 6);
+			LngRegasOnshore regasBack = back.Components.OfType<LngRegasOnshore>().Single();
+			Assert.Equal(new[] { 30, 1.5, 20 }, new[] { regasBack.OperatingCrew, regasBack.Utilities.FuelGasRequirements_MMscfd,
+				regasBack.Power.PowerGenerationAndDistribution.Properties["CapacityDesignPower"].ToDouble(QUnitID.MW) });
+			Topside topsideBack = back.Components.OfType<Topside>().Single();
+			Assert.Equal(8000, topsideBack.DryWeight, 6);
+			Assert.True(topsideBack.IsLeased);
+		}
+
 		[Fact]
 		public void ASavedProjectKeepsItsOpexEditsAndOptions()
 		{

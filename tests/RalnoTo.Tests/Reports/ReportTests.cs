@@ -49,10 +49,10 @@ namespace RalnoTo.Tests.Reports
 			Topside topside = OpexProjects.Add<Topside>(project, ComponentType.Topside);
 			topside.Alias = "Topside A";
 			topside.FunctionProduction = true;
-			topside.HasTestSeparator = true;
-			topside.MultiphaseMeterCountValue = 3;
-			topside.HasHelideck = true;
-			topside.HelideckWeight_te = 120;
+			topside.Properties["HasTestSeparator"].Parse(true);
+			topside.Properties["MultiphaseMeterCount"].Parse(3);
+			topside.Properties["HasHelideck"].Parse(true);
+			topside.Properties["HelideckWeight"].Parse(120.0, QUnitID.tonne);
 			topside.RootCostValue.ReturnQCostValue("Equipment").CostValue = 300000000m;
 			topside.RootCostValue.ReturnQCostValue("Materials").CostValue = 150000000m;
 			Jacket jacket = OpexProjects.Add<Jacket>(project, ComponentType.Jacket);

@@ -194,7 +194,7 @@ namespace RalnoTo.Tests.Schematic
 			EditCost(loading, "Installation", 20000000m);
 			double decomm = _project.GetTotalDecommCosts();
 			Assert.Equal(120.0, _project.GetTotalCapexCosts(), 6);
-			Assert.Equal(20.0 * 0.6, decomm, 6);
+			Assert.Equal(100.0 * 0.1 + 20.0 * 0.6, decomm, 6);
 
 			// The node menu's Ghost CAPEX and Ghost decommissioning.
 			Assert.True(topside.IsCapexGhostable && loading.IsDecommGhostable);
@@ -202,7 +202,7 @@ namespace RalnoTo.Tests.Schematic
 			loading.GhostedDecomm = !loading.GhostedDecomm;
 
 			Assert.Equal(20.0, _project.GetTotalCapexCosts(), 6);
-			Assert.Equal(0.0, _project.GetTotalDecommCosts(), 6);
+			Assert.Equal(100.0 * 0.1, _project.GetTotalDecommCosts(), 6);
 			Assert.True(topside.IsGhosted);
 			Assert.Equal(100000000m, topside.RootCostValue.CostValue);
 		}
