@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -67,14 +68,15 @@ namespace RalnoTo.Questor.Presentation
             }
         }
 
+        /// <summary>
+        /// Each value locked in the table, by row and year: also those of a table a project file
+        /// filled before the table was calculated, which has no rows or years yet.
+        /// </summary>
         private void AddYears(string location, YearlyValueTable table)
         {
-            foreach (string row in table.Rows)
+            foreach (KeyValuePair<Tuple<string, int>, double> locked in table.LockedValues.OrderBy(l => l.Key.Item1).ThenBy(l => l.Key.Item2))
             {
-                foreach (int year in Enumerable.Range(1, table.Years).Where(y => table.IsLocked(row, y)))
-                {
-                    _rows.Add(new[] { location, row + " (year " + year + ")", table[row, year].ToString(CultureInfo.CurrentCulture) });
-                }
+                _rows.Add(new[] { location, locked.Key.Item1 + " (year " + locked.Key.Item2 + ")", locked.Value.ToString(CultureInfo.CurrentCulture) });
             }
         }
 

@@ -15,7 +15,14 @@ namespace RalnoTo.Questor.Presentation
 		private static void Main(string[] args)
 		{
 			Application.EnableVisualStyles();
-			Application.ThreadException += frmUnhandledException.Application_ThreadException;
+			// The fault dialog ends with Application.Exit, which under Mono ends only the innermost
+			// of the nested modal loops (window load, welcome, new-project wizard): the program then
+			// ran on with no window. After the dialog, the program ends.
+			Application.ThreadException += (sender, e) =>
+			{
+				frmUnhandledException.Application_ThreadException(sender, e);
+				Environment.Exit(1);
+			};
 			Application.Run(new frmSchematic(new CommandLine(args)));
 		}
 	}

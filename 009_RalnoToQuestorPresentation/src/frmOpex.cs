@@ -196,8 +196,16 @@ namespace RalnoTo.Questor.Presentation
             ShowCell();
         }
 
+        /// <summary>
+        /// The summary, when it is shown, totals the segments' sheets as they are edited now.
+        /// </summary>
         private void tabSegments_SelectedIndexChanged(object sender, EventArgs e)
         {
+            OpexSummary summary = _opex.IncludesSegment(OpexSegmentType.Summary) ? (OpexSummary)_opex.GetSegment(OpexSegmentType.Summary) : null;
+            if (summary != null && summary.OpexSheet == ActiveSheet)
+            {
+                summary.UpdateOverallSummary();
+            }
             ShowCell();
         }
 

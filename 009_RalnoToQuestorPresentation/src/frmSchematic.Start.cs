@@ -103,6 +103,7 @@ namespace RalnoTo.Questor.Presentation
 		/// </summary>
 		private void StartQuestor()
 		{
+			RestoreWindowSettings();
 			SetMenusOnActiveProject(false);
 			UpdateToolbarsVisible();
 			SetTitleBarCaption();
@@ -130,6 +131,32 @@ namespace RalnoTo.Questor.Presentation
 							break;
 					}
 				}
+			}
+		}
+
+		/// <summary>
+		/// Opens the window as the user left it (frmSchematic_Closed keeps it): where it was and its
+		/// size, the quick access toolbar's layout and position, the ribbon minimised or not and its
+		/// layout.
+		/// </summary>
+		private void RestoreWindowSettings()
+		{
+			QSettings settings = new QSettings(QSettingType.AppData, UserData.QuestorSettingsFilename);
+			settings.GetFormLocationAndSizeSettings(this, c_FORM_SETTINGS_ID);
+			using (Stream qatStream = settings.GetFormQatSetting(c_FORM_SETTINGS_ID))
+			{
+				if (qatStream != null)
+				{
+					frmSchematicRibbonControl.Toolbar.RestoreLayoutFromStream(qatStream);
+				}
+			}
+			frmSchematicRibbonControl.ToolbarLocation = (DevExpress.XtraBars.Ribbon.RibbonQuickAccessToolbarLocation)settings.GetFormQatPositionSetting(
+				c_FORM_SETTINGS_ID, (int)frmSchematicRibbonControl.ToolbarLocation);
+			frmSchematicRibbonControl.Minimized = settings.GetFormRibbonMinimizedSetting(c_FORM_SETTINGS_ID, frmSchematicRibbonControl.Minimized);
+			// Only the classic layout is kept as such (frmSchematic_Closed).
+			if (settings.GetFormRibbonLayoutSetting(c_FORM_SETTINGS_ID, true))
+			{
+				frmSchematicRibbonControl.CommandLayout = DevExpress.XtraBars.Ribbon.CommandLayout.Classic;
 			}
 		}
 
@@ -437,6 +464,8 @@ namespace RalnoTo.Questor.Presentation
 				{
 					qCostSheet1.ClosedSub += qCostSheet1_ClosedSub;
 				}
+				// The panel takes the sheet's height; the designer's is too low for the sheet.
+				panInputs.Height = inputSheet.Height + panInputs.Height - panInputs.ClientSize.Height;
 				panInputs.Controls.Add(inputSheet);
 				panInputs.Visible = true;
 			}

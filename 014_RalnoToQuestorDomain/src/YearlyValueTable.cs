@@ -75,9 +75,9 @@ namespace RalnoTo.Questor.Domain
 		}
 
 		/// <summary>
-		/// The values the user locked, by row and year.
+		/// The values the user locked, by row and year; a table not calculated yet holds them too.
 		/// </summary>
-		internal IEnumerable<KeyValuePair<Tuple<string, int>, double>> LockedValues
+		public IEnumerable<KeyValuePair<Tuple<string, int>, double>> LockedValues
 		{
 			get { return _locked; }
 		}

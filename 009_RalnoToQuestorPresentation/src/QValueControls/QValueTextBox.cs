@@ -11,9 +11,11 @@ namespace RalnoTo.Questor.Presentation.QValueControls
     /// Shows a QValue as text in its unit, with a caption on the left and the unit on the right,
     /// and puts what the user types back into the value. Margin1 is where the box starts and
     /// Margin2 where it ends. A number that is not a number, or that the value's validator
-    /// refuses, is not taken: the box keeps the focus and shows why.
+    /// refuses, is not taken: the box keeps the focus and shows why. A Panel, not a UserControl:
+    /// under Mono, a refused box inside a container control of its own throws from the focus
+    /// path once it is corrected and left.
     /// </summary>
-    public class QValueTextBox : UserControl
+    public class QValueTextBox : Panel
     {
         #region variables
         private readonly Label _lblCaption;

@@ -56,6 +56,15 @@ namespace RalnoTo.Questor.Core.Application
 			return int.TryParse(GetSetting(key, null), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
 		}
 
+		/// <summary>
+		/// A setting that is not True or False reads as the default.
+		/// </summary>
+		public bool GetSetting(string key, bool defaultValue)
+		{
+			bool value;
+			return bool.TryParse(GetSetting(key, null), out value) ? value : defaultValue;
+		}
+
 		public void SetSetting(string key, string value)
 		{
 			XElement setting = Find(key);
@@ -151,6 +160,53 @@ namespace RalnoTo.Questor.Core.Application
 		public void SetFormRibbonLayoutSetting(string formId, bool classic)
 		{
 			SetSetting(formId + ".RibbonClassicLayout", classic.ToString());
+		}
+
+		/// <summary>
+		/// Puts the window where it was kept under its settings id, at its size, and maximises it
+		/// if it was; a window never kept stays as it is.
+		/// </summary>
+		public void GetFormLocationAndSizeSettings(Form form, string formId)
+		{
+			if (Find(formId + ".Width") == null)
+			{
+				return;
+			}
+			form.StartPosition = FormStartPosition.Manual;
+			form.Bounds = new Rectangle(GetSetting(formId + ".Left", form.Left), GetSetting(formId + ".Top", form.Top),
+				GetSetting(formId + ".Width", form.Width), GetSetting(formId + ".Height", form.Height));
+			if (GetSetting(formId + ".Maximized", false))
+			{
+				form.WindowState = FormWindowState.Maximized;
+			}
+		}
+
+		/// <summary>
+		/// The layout of the window's quick access toolbar as it was kept, for the toolbar to read;
+		/// null when none was.
+		/// </summary>
+		public Stream GetFormQatSetting(string formId)
+		{
+			string qat = GetSetting(formId + ".Qat", null);
+			return qat == null ? null : new MemoryStream(Convert.FromBase64String(qat));
+		}
+
+		public int GetFormQatPositionSetting(string formId, int defaultPosition)
+		{
+			return GetSetting(formId + ".QatPosition", defaultPosition);
+		}
+
+		public bool GetFormRibbonMinimizedSetting(string formId, bool defaultMinimized)
+		{
+			return GetSetting(formId + ".RibbonMinimized", defaultMinimized);
+		}
+
+		/// <summary>
+		/// Whether the ribbon showed its commands in the classic layout.
+		/// </summary>
+		public bool GetFormRibbonLayoutSetting(string formId, bool defaultClassic)
+		{
+			return GetSetting(formId + ".RibbonClassicLayout", defaultClassic);
 		}
 		#endregion
 

@@ -238,14 +238,16 @@ namespace RalnoTo.Questor.Domain.Project
 
 		/// <summary>
 		/// A link that carries offshore pipelines and power cables: between components out at sea,
-		/// or from one of them to the coast. A subsea link is not one.
+		/// or from one of them to the coast. A subsea template is only ever a line's far end: what
+		/// it links out to are the platforms its subsea links run to, each drawn node to node
+		/// (frmSchematic.CreateSubseaLinks).
 		/// </summary>
 		public static bool IsPipelineOffshoreLink(ComponentType start, ComponentType end)
 		{
 			bool startAtSea = _offshoreLineEnds.Contains(start);
 			bool endAtSea = _offshoreLineEnds.Contains(end);
 			return (startAtSea || _shoreLineEnds.Contains(start)) && (endAtSea || _shoreLineEnds.Contains(end)) && (startAtSea || endAtSea)
-				&& !IsSubseaLink(start, end);
+				&& start != ComponentType.Subsea;
 		}
 
 		/// <summary>
@@ -301,7 +303,8 @@ namespace RalnoTo.Questor.Domain.Project
 		/// The schematic's rules for linking the end component at the outbound end of the start
 		/// one. A topside stands on one substructure, which carries one topside, whichever way they
 		/// are docked; a bridge joins two platforms; a pipeline or power cable runs from one
-		/// component to one other, each out at sea or on the coast. Other links are allowed by
+		/// component to one other, each out at sea or on the coast, with a subsea template only at
+		/// its far end (see IsPipelineOffshoreLink). Other links are allowed by
 		/// the Is...Link rules of their types.
 		/// </summary>
 		internal static bool IsLinkAllowed(QFieldDevComponent start, QFieldDevComponent end)
@@ -326,7 +329,7 @@ namespace RalnoTo.Questor.Domain.Project
 			}
 			if (endType == ComponentType.Pipeline || endType == ComponentType.PowerCableOffshore)
 			{
-				return end.InboundLinks.Count == 0 && (_offshoreLineEnds.Contains(startType) || _shoreLineEnds.Contains(startType));
+				return end.InboundLinks.Count == 0 && startType != ComponentType.Subsea && (_offshoreLineEnds.Contains(startType) || _shoreLineEnds.Contains(startType));
 			}
 			return startType == ComponentType.PipelineOnshore || endType == ComponentType.PipelineOnshore
 				|| IsOffshoreLoadingLink(startType, endType) || IsPipelineOffshoreLink(startType, endType) || IsPipelineOnshoreLink(startType, endType)

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using FarPoint.Win.Spread;
 using RalnoTo.Questor.Core;
@@ -170,6 +171,46 @@ namespace RalnoTo.Tests.ProjectWindows
 		}
 
 		[Fact]
+		public void TheOpexSummaryTotalsTheSegmentsSheetsAsTheyAreEdited()
+		{
+			QFieldDevProject project = OffshoreProject();
+			OpexProjects.Add<Terminal>(project, ComponentType.Terminal);
+			Questor.Domain.Opex.Opex opex = new Questor.Domain.Opex.Opex(project);
+			// A year's costs of a sheet, by the rows that the summary totals.
+			Func<IOpexSummary, int, double> costs = (sheet, column) => new[] { sheet.RowOP(), sheet.RowIM(), sheet.RowLC(), sheet.RowWC(), sheet.RowIN(), sheet.RowFP(), sheet.RowTR() }
+				.Sum(row => Convert.ToDouble(sheet.OpexSheet.Cells[row, column].Value));
+			int year = -1;
+			double before = 0;
+			Answer(new frmOpex(opex), f =>
+			{
+				// A yearly value that the offshore sheet calculates is locked a million higher.
+				FpSpread spread = Find<FpSpread>(f, "fpsOffshore");
+				SheetView sheet = spread.ActiveSheet;
+				for (int r = 0; r < sheet.RowCount && year < 0; r++)
+				{
+					for (int c = 0; c < sheet.ColumnCount && year < 0; c++)
+					{
+						OpexCellData data = sheet.Cells[r, c].Tag as OpexCellData;
+						if (data != null && data.Node.Value is OpexItemYearlyValue && sheet.Cells[r, c].GetFormula() != null && sheet.Cells[r, c].Value is double)
+						{
+							year = c - ((OpexItemValue)data.Node.Value).Location.Column + 1;
+							before = costs(opex.CombinedSummary, 5 + year);
+							Click(spread, r, c);
+							Find<TextBox>(f, "txtValue").Text = ((double)sheet.Cells[r, c].Value + 1e6).ToString(System.Globalization.CultureInfo.CurrentCulture);
+						}
+					}
+				}
+				Find<Button>(f, "cmdLock").PerformClick();
+				Find<TabControl>(f, "tabSegments").SelectedIndex = 2;
+				return DialogResult.OK;
+			}, f => f.ShowDialog());
+
+			IOpexSummary[] segments = { opex.Offshore, opex.Onshore };
+			Assert.Equal(segments.Sum(s => costs(s, 5 + year)), costs(opex.CombinedSummary, 5 + year), 3);
+			Assert.NotEqual(before, costs(opex.CombinedSummary, 5 + year));
+		}
+
+		[Fact]
 		public void GhgEmissionsFollowTheProductionProfileAndTheOpexCo2()
 		{
 			QFieldDevProject project = OffshoreProject();
@@ -303,6 +344,51 @@ namespace RalnoTo.Tests.ProjectWindows
 			}, f => f.ShowDialog());
 			project.CalculateAll();
 			Assert.Equal(120 * 1.25, project.GetTotalCapexCosts(), 6);
+		}
+
+		[Fact]
+		public void ANumberTypedOverARefusedValueIsTakenWhenTheBoxIsLeft()
+		{
+			QFieldDevProject project = OffshoreProject();
+			Exception fault = null;
+			ThreadExceptionEventHandler onFault = (sender, e) => fault = e.Exception;
+			bool refusedKeptFocus = false;
+			Application.ThreadException += onFault;
+			try
+			{
+				Answer(new frmProjectDefaults(project), f =>
+				{
+					TextBox box = Find<Questor.Presentation.QValueControls.QValueTextBox>(f, "qvalWaterDepth").Controls.OfType<TextBox>().Single();
+					// A Tab key pressed where the focus is, as the message loop hands it on.
+					Action tab = () =>
+					{
+						Control focused = f.ActiveControl;
+						while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+						{
+							focused = ((ContainerControl)focused).ActiveControl;
+						}
+						Message key = Message.Create(focused.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+						focused.PreProcessMessage(ref key);
+						Application.DoEvents();
+					};
+					box.Focus();
+					Application.DoEvents();
+					box.Text = "abc";
+					tab();
+					refusedKeptFocus = box.Focused;
+					box.Text = "120";
+					tab();
+					tab();
+					return DialogResult.Cancel;
+				}, f => f.ShowDialog());
+			}
+			finally
+			{
+				Application.ThreadException -= onFault;
+			}
+			Assert.Null(fault);
+			Assert.True(refusedKeptFocus);
+			Assert.Equal(120, project.FieldDevProfile.Properties["WaterDepth"].ToDouble(QUnitID.m), 6);
 		}
 
 		[Fact]

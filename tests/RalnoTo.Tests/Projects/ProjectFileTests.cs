@@ -9,9 +9,11 @@ using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Component.ProjectCosts;
 using RalnoTo.Questor.Domain.Concept;
+using RalnoTo.Questor.Domain.Economics;
 using RalnoTo.Questor.Domain.Emissions;
 using RalnoTo.Questor.Domain.Persistence;
 using RalnoTo.Questor.Domain.Project;
+using RalnoTo.Questor.Presentation;
 using Xunit;
 
 namespace RalnoTo.Tests.Projects
@@ -141,6 +143,10 @@ namespace RalnoTo.Tests.Projects
 			item.Percentage = 2.25;
 			project.DecommissioningDefaultsOnshore.SetValue("PipelineOnshore", "Construction", 33);
 			project.GhgEmissions.Table.SetValue("Flaring (user-defined components)", 2, 99);
+			InvestmentProfile profile = new InvestmentProfile(project);
+			profile.Create();
+			profile.Sections[0].SetValue(InvestmentProfile.CapexRow, 1, 12);
+			project.InvestmentProfile = profile;
 			string file = Path.Combine(_folder, "C.qpr");
 			List<Exception> issues;
 			_dm.SaveProject(project, null, null, null, file, "", out issues);
@@ -161,6 +167,9 @@ namespace RalnoTo.Tests.Projects
 			Assert.Equal(new object[] { false, 2.25 }, new object[] { itemBack.Enabled, itemBack.Percentage });
 			Assert.Equal(33, back.DecommissioningDefaultsOnshore.GetValue("PipelineOnshore", "Construction"));
 			Assert.Equal(99, new GhgEmissions(back).Table["Flaring (user-defined components)", 2]);
+			// The locked values window lists every lock, before the windows that use them are opened.
+			Assert.Equal(new[] { "OPEX", "Investment profile, Offshore", "GHG emissions" },
+				new LockedValues(back, new Questor.Domain.Opex.Opex(back), back.InvestmentProfile, false).Rows.Select(row => row[0]));
 		}
 			[Fact]
 		public void SavingWhereNoFileCanBeWrittenOrOpeningAFileThatIsNoProjectIsRefused()

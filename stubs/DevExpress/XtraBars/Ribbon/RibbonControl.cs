@@ -17,6 +17,7 @@ namespace DevExpress.XtraBars.Ribbon
 		private readonly ToolStrip _toolbar = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
 		private readonly TabControl _tabs = new TabControl { Dock = DockStyle.Fill };
 		private bool _initializing;
+		private bool _minimized;
 		private int _restoredHeight;
 
 		public RibbonControl()
@@ -33,16 +34,24 @@ namespace DevExpress.XtraBars.Ribbon
 		public BarButtonItem ExpandCollapseItem { get; } = new BarButtonItem();
 		public BarItemLinkCollection QuickToolbarItemLinks { get; } = new BarItemLinkCollection();
 		public RibbonQuickAccessToolbar Toolbar { get; }
-		public RibbonQuickAccessToolbarLocation ToolbarLocation { get; } = RibbonQuickAccessToolbarLocation.Above;
-		public CommandLayout CommandLayout { get; } = CommandLayout.Classic;
+		public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; } = RibbonQuickAccessToolbarLocation.Above;
+		public CommandLayout CommandLayout { get; set; } = CommandLayout.Classic;
 		public int MaxItemId { get; set; }
 		public RibbonControlStyle RibbonStyle { get; set; }
 		public DefaultBoolean ShowApplicationButton { get; set; }
 
 		/// <summary>
-		/// Gets whether the ribbon shows only its tabs, without the pages' groups.
+		/// Gets or sets whether the ribbon shows only its tabs, without the pages' groups.
 		/// </summary>
-		public bool Minimized { get; private set; }
+		public bool Minimized
+		{
+			get { return _minimized; }
+			set
+			{
+				if (value != _minimized)
+					ToggleMinimized();
+			}
+		}
 
 		void ISupportInitialize.BeginInit()
 		{
@@ -58,8 +67,8 @@ namespace DevExpress.XtraBars.Ribbon
 
 		private void ToggleMinimized()
 		{
-			Minimized = !Minimized;
-			if (Minimized)
+			_minimized = !_minimized;
+			if (_minimized)
 			{
 				_restoredHeight = Height;
 				Height = _toolbar.Height + _tabs.ItemSize.Height + 4;

@@ -1,5 +1,6 @@
 // Replacement for DevExpress's RibbonQuickAccessToolbar, written from its callers in 009 (not from the vendor's code or documentation).
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace DevExpress.XtraBars.Ribbon
@@ -26,6 +27,24 @@ namespace DevExpress.XtraBars.Ribbon
 			{
 				foreach (BarItemLink link in ItemLinks)
 					writer.WriteLine(link.Item.Name + "\t" + link.Visible);
+			}
+		}
+
+		/// <summary>
+		/// Reads back a layout that <see cref="SaveLayoutToStream"/> wrote: each link of an item
+		/// named there is shown or hidden as it was. The stream is left open.
+		/// </summary>
+		public void RestoreLayoutFromStream(Stream stream)
+		{
+			using (StreamReader reader = new StreamReader(stream, new UTF8Encoding(false), false, 1024, true))
+			{
+				string line;
+				while ((line = reader.ReadLine()) != null)
+				{
+					string[] parts = line.Split('\t');
+					foreach (BarItemLink link in ItemLinks.Where(l => l.Item.Name == parts[0]))
+						link.Visible = bool.Parse(parts[1]);
+				}
 			}
 		}
 	}
