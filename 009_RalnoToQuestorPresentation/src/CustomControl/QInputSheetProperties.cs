@@ -21,6 +21,7 @@ namespace RalnoTo.Questor.Presentation.CustomControl
             Name = "QInputSheetProperties";
             qvalcntMain.AutoScroll = true;
             AddRows(component);
+            Height = _top;
         }
 
         /// <summary>
