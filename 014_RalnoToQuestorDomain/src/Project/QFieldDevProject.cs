@@ -409,6 +409,16 @@ namespace RalnoTo.Questor.Domain.Project
 
 		#region calculation
 		/// <summary>
+		/// Adds the component; each time it is calculated, as after an edit, it is given its
+		/// contingency.
+		/// </summary>
+		public override void AddComponent(QFieldDevComponent component)
+		{
+			base.AddComponent(component);
+			component.Calculated += c => Contingency.Apply(c);
+		}
+
+		/// <summary>
 		/// Lets every component of the project calculate.
 		/// </summary>
 		public void CalculationOn()
@@ -460,7 +470,8 @@ namespace RalnoTo.Questor.Domain.Project
 		/// <summary>
 		/// The decommissioning cost of each capex item of the component, by the item's name: the
 		/// item times the share of it its type's decommissioning defaults give, in the section the
-		/// component is in; a component with a decommissioning adapter is costed through it. None
+		/// component is in (Design and ProjMan take the DesignProjMan share, Contingency the
+		/// ContingTot one); a component with a decommissioning adapter is costed through it. None
 		/// for a component without costs, a type without defaults, or a component whose
 		/// decommissioning is ghosted.
 		/// </summary>
@@ -488,9 +499,10 @@ namespace RalnoTo.Questor.Domain.Project
 			}
 			foreach (QCostValue item in ((IQCostEngine)component).RootCostValue.LineItems.Values)
 			{
-				if (defaults.Keys(type).Contains(item.Name))
+				string key = item.Name == "Design" || item.Name == "ProjMan" ? "DesignProjMan" : item.Name == "Contingency" ? "ContingTot" : item.Name;
+				if (defaults.Keys(type).Contains(key))
 				{
-					costs[item.Name] = (double)item.CostValue * defaults.GetValue(type, item.Name) / 100d;
+					costs[item.Name] = (double)item.CostValue * defaults.GetValue(type, key) / 100d;
 				}
 			}
 			return costs;

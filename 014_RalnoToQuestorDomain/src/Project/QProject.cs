@@ -16,7 +16,7 @@ namespace RalnoTo.Questor.Domain.Project
 			get { return _components.ToArray(); }
 		}
 
-		public void AddComponent(QFieldDevComponent component)
+		public virtual void AddComponent(QFieldDevComponent component)
 		{
 			_components.Add(component);
 		}

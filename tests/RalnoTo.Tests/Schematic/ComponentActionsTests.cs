@@ -234,14 +234,15 @@ namespace RalnoTo.Tests.Schematic
 			topside.Properties["WaterDepth"].Parse(80.0, QUnitID.m);
 			topside.Alias = "Renamed";
 			topside.ApplyChanges();
-			Assert.Equal(45.0, _project.GetTotalCapexCosts(), 6);
+			// With its 15 % contingency.
+			Assert.Equal(45.0 * 1.15, _project.GetTotalCapexCosts(), 6);
 
 			QFieldDevComponent parent = _dm.UndoChanges(topside, _project);
 			parent.CalculateMeOnly();
 			parent.ApplyChanges();
 
 			Assert.Same(topside, parent);
-			Assert.Equal(30.0, _project.GetTotalCapexCosts(), 6);
+			Assert.Equal(30.0 * 1.15, _project.GetTotalCapexCosts(), 6);
 			Assert.False(topside.RootCostValue.ReturnQCostValue("Materials").IsLocked);
 			Assert.True(topside.Properties["WaterDepth"].IsNull);
 			Assert.Equal("Topside", topside.Alias);
@@ -251,7 +252,7 @@ namespace RalnoTo.Tests.Schematic
 			EditCost(topside, "Materials", 45000000m);
 			_dm.ResetLastClone();
 			_dm.UndoChanges(topside, _project);
-			Assert.Equal(45.0, _project.GetTotalCapexCosts(), 6);
+			Assert.Equal(45000000m, topside.RootCostValue.ReturnQCostValue("Materials").CostValue);
 		}
 
 		[Fact]

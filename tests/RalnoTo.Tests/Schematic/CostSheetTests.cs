@@ -194,15 +194,14 @@ namespace RalnoTo.Tests.Schematic
 
 			ShowCostSheet(component);
 			TypeCost("Equipment", "1000000");
-			Assert.Equal(1000000m, shown.Last());
+			// With its contingency (15 %), as the project's calculation gives it.
+			Assert.Equal(1150000m, shown.Last());
 			_sheet.Cancel();
 			Assert.Equal(0m, shown.Last());
 
 			ShowCostSheet(component);
 			TypeCost("Equipment", "1000000");
 			Assert.True(_sheet.Accept());
-			// The project's calculation tells it after the contingency is added.
-			_project.CalculateAll();
 			Assert.True(component.RootCostValue.ReturnQCostValue("ContingTot").CostValue > 0);
 			Assert.Equal(component.RootCostValue.CostValue, shown.Last());
 		}
@@ -216,12 +215,17 @@ namespace RalnoTo.Tests.Schematic
 			project.AddComponent(pipeline);
 			pipeline.RootCostValue.ReturnQCostValue("Equipment").CostValue = 1000000;
 			pipeline.RootCostValue.ReturnQCostValue("Construction").CostValue = 2000000;
+			pipeline.RootCostValue.ReturnQCostValue("ProjMan").CostValue = 1000000;
+			pipeline.RootCostValue.ReturnQCostValue("Contingency").CostValue = 1000000;
 			Dictionary<string, double> expected = project.GetDecommCosts(pipeline);
+			// Its tree's ProjMan and Contingency take the defaults' DesignProjMan and ContingTot shares.
+			Assert.Equal(100000, expected["ProjMan"], 6);
+			Assert.Equal(200000, expected["Contingency"], 6);
 
 			_sheet.ResetDecomm(pipeline, "", true);
 
 			SheetView sheet = _spread.ActiveSheet;
-			Assert.Equal((expected["Equipment"] + expected["Construction"]).ToString("#,##0"), sheet.Cells[1, 1].Text);
+			Assert.Equal(expected.Values.Sum().ToString("#,##0"), sheet.Cells[1, 1].Text);
 			Assert.Equal("100,000", sheet.Cells[Enumerable.Range(1, sheet.RowCount - 1).Single(r => sheet.Cells[r, 0].Text.Trim() == "Equipment"), 1].Text);
 			// Its shares are changed in the decommissioning options, not typed here.
 			SelectCost("Construction");
