@@ -7,6 +7,7 @@ using RalnoTo.Questor.Domain;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Economics;
 using RalnoTo.Questor.Domain.Opex;
+using RalnoTo.Questor.Domain.Persistence;
 using RalnoTo.Questor.Domain.Project;
 
 namespace RalnoTo.Questor.Presentation
@@ -29,11 +30,7 @@ namespace RalnoTo.Questor.Presentation
             AddValues("Field level data", project.FieldDevProfile, project.FieldDevProfile.Properties);
             foreach (QFieldDevComponent component in project.Components)
             {
-                IQTechnicalEngine technicalEngine = component as IQTechnicalEngine;
-                if (technicalEngine != null)
-                {
-                    AddValues(component.Alias, component, technicalEngine.Properties);
-                }
+                AddComponent(component.Alias, component);
             }
             foreach (OpexValue value in opex.OpexChanges.Values)
             {
@@ -65,6 +62,20 @@ namespace RalnoTo.Questor.Presentation
             foreach (QValue value in properties.Where(v => v.IsLocked && !QValuesExcludedHelper.ShouldBeExcluded(owner, v)))
             {
                 _rows.Add(new[] { location, value.DisplayName ?? value.Name, value.ToString(true) });
+            }
+        }
+
+        /// <summary>
+        /// The values locked on the component, then on each of its sub-components, those of its
+        /// sub-project and those it holds in properties (a user-defined component's OPEX and GHG),
+        /// under the component's name.
+        /// </summary>
+        private void AddComponent(string location, QFieldDevComponent component)
+        {
+            AddValues(location, component, component.TechnicalProperties);
+            foreach (QFieldDevComponent part in component.SubProject.Components.Concat(QProjectWriter.PartsInProperties(component).Select(p => p.Value)))
+            {
+                AddComponent(location + ", " + part.Alias, part);
             }
         }
 

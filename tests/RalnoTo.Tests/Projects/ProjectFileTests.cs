@@ -186,6 +186,16 @@ namespace RalnoTo.Tests.Projects
 			profile.Create();
 			profile.Sections[0].SetValue(InvestmentProfile.CapexRow, 1, 12);
 			project.InvestmentProfile = profile;
+			UserDefined user = (UserDefined)_dm.CreateComponent(ComponentType.UserDefined, project.NextComponentID(ComponentType.UserDefined), project, "");
+			project.AddComponent(user);
+			user.Properties["IncludeOpex"].Parse(true);
+			user.Properties["IncludeGhgEmission"].Parse(true);
+			user.Calculate();
+			foreach (QValue value in new[] { project.Components.OfType<Topside>().Single().Properties["NumberOfPersonnel"], user.Opex.TechnicalProperties["PersonnelCost"], user.Ghg.TechnicalProperties["CombustionEmission"] })
+			{
+				value.Parse(120);
+				value.IsLocked = true;
+			}
 			string file = Path.Combine(_folder, "C.qpr");
 			List<Exception> issues;
 			_dm.SaveProject(project, null, null, null, file, "", out issues);
@@ -207,7 +217,7 @@ namespace RalnoTo.Tests.Projects
 			Assert.Equal(33, back.DecommissioningDefaultsOnshore.GetValue("PipelineOnshore", "Construction"));
 			Assert.Equal(99, new GhgEmissions(back).Table["Flaring (user-defined components)", 2]);
 			// The locked values window lists every lock, before the windows that use them are opened.
-			Assert.Equal(new[] { "OPEX", "Investment profile, Offshore", "GHG emissions" },
+			Assert.Equal(new[] { "Topside", "UserDefined, OPEX", "UserDefined, GHG emissions", "OPEX", "Investment profile, Offshore", "GHG emissions" },
 				new LockedValues(back, new Questor.Domain.Opex.Opex(back), back.InvestmentProfile, false).Rows.Select(row => row[0]));
 		}
 			[Fact]
