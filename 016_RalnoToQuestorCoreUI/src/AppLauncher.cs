@@ -66,7 +66,9 @@ namespace RalnoTo.Questor.CoreUI
 			}
 			try
 			{
-				Process.Start(new ProcessStartInfo(fullFileName) { UseShellExecute = true });
+				Process.Start(Environment.OSVersion.Platform == PlatformID.Unix
+					? new ProcessStartInfo("xdg-open", "\"" + fullFileName + "\"") { UseShellExecute = false }
+					: new ProcessStartInfo(fullFileName) { UseShellExecute = true });
 			}
 			catch (Win32Exception)
 			{

@@ -88,12 +88,12 @@ namespace RalnoTo.Questor.QuestorShared
 						float columnWidth = sheet.Columns[columns[index]].Width * scale;
 						// A text runs on over the empty cells at its right, as on screen.
 						float textWidth = columnWidth;
-						for (int next = index + 1; next < columns.Length && string.IsNullOrEmpty(sheet.Cells[row, columns[next]].Text); next++)
+						for (int next = index + 1; next < columns.Length && string.IsNullOrEmpty(sheet.GetText(row, columns[next])); next++)
 						{
 							textWidth += sheet.Columns[columns[next]].Visible ? sheet.Columns[columns[next]].Width * scale : 0;
 						}
 						graphics.DrawRectangle(Pens.LightGray, x, y, columnWidth, rowHeight);
-						graphics.DrawString(sheet.Cells[row, columns[index]].Text, font, Brushes.Black, new RectangleF(x, y, textWidth, rowHeight));
+						graphics.DrawString(sheet.GetText(row, columns[index]), font, Brushes.Black, new RectangleF(x, y, textWidth, rowHeight));
 						x += columnWidth;
 					}
 					y += rowHeight;

@@ -83,6 +83,11 @@ namespace FarPoint.Win.Spread
 		/// </summary>
 		public Size GetPreferredCellSize(int row, int column) => new Size(Cells[row, column].ShownText.Length * 7 + 6, (int)Rows[row].Height);
 
+		/// <summary>
+		/// The cell's text as it shows: formatted by its cell type.
+		/// </summary>
+		public string GetText(int row, int column) => Cells[row, column].ShownText;
+
 		#endregion
 
 		#region Calculation
