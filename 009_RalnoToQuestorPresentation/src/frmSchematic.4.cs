@@ -503,6 +503,7 @@ namespace RalnoTo.Questor.Presentation
 				// Add new NodeInfoBox
 				NodeInfoBox infoBox = NewNode.AddInfoBox(labelConnectionPoint);
 				infoBox.Offset = Offset;
+				RefreshComponentStatus(qfdc, NewNode);
 
 				// Setup Value connections
 				RefreshComponentInfoBox(qfdc);

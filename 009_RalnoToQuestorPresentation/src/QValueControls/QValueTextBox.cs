@@ -100,6 +100,7 @@ namespace RalnoTo.Questor.Presentation.QValueControls
         public void RefreshValue()
         {
             _erpRefused.SetError(_txtValue, string.Empty);
+            LayoutParts();
             if (_qValue == null)
             {
                 _txtValue.Text = string.Empty;
@@ -117,10 +118,15 @@ namespace RalnoTo.Questor.Presentation.QValueControls
             LayoutParts();
         }
 
+        /// <summary>
+        /// While a refusal stands, the text box gives up its right end to the refusal's icon, so
+        /// that the icon shows inside the control whatever stands beside it.
+        /// </summary>
         private void LayoutParts()
         {
+            int icon = _erpRefused.GetError(_txtValue).Length == 0 ? 0 : _erpRefused.Icon.Width + 2;
             _lblCaption.SetBounds(0, 0, Math.Max(_margin1, 0), Height);
-            _txtValue.SetBounds(_margin1, Math.Max((Height - _txtValue.Height) / 2, 0), Math.Max(_margin2 - _margin1, 0), _txtValue.Height);
+            _txtValue.SetBounds(_margin1, Math.Max((Height - _txtValue.Height) / 2, 0), Math.Max(_margin2 - _margin1 - icon, 0), _txtValue.Height);
             _lblUnit.SetBounds(_margin2 + 2, 0, Math.Max(Width - _margin2 - 2, 0), Height);
         }
 
@@ -163,6 +169,7 @@ namespace RalnoTo.Questor.Presentation.QValueControls
             if (refusal != null)
             {
                 _erpRefused.SetError(_txtValue, refusal);
+                LayoutParts();
                 return false;
             }
 
