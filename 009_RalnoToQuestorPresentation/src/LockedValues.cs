@@ -14,9 +14,9 @@ namespace RalnoTo.Questor.Presentation
 {
     /// <summary>
     /// The values the user locked in a project, for the locked values report: those of the field
-    /// level data and of each component, the OPEX values kept, and the locked years of the
-    /// investment profile and of the GHG emissions. Each row holds where the value is, its name and
-    /// its value.
+    /// level data, the values and costs of each component, the OPEX values kept, and the locked
+    /// years of the investment profile and of the GHG emissions. Each row holds where the value is,
+    /// its name and its value.
     /// </summary>
     public class LockedValues
     {
@@ -66,16 +66,36 @@ namespace RalnoTo.Questor.Presentation
         }
 
         /// <summary>
-        /// The values locked on the component, then on each of its sub-components, those of its
-        /// sub-project and those it holds in properties (a user-defined component's OPEX and GHG),
-        /// under the component's name.
+        /// The values and costs locked on the component, then on each of its sub-components, those
+        /// of its sub-project and those it holds in properties (a user-defined component's OPEX and
+        /// GHG), under the component's name.
         /// </summary>
         private void AddComponent(string location, QFieldDevComponent component)
         {
             AddValues(location, component, component.TechnicalProperties);
+            IQCostEngine costs = component as IQCostEngine;
+            if (costs != null)
+            {
+                AddCosts(location, costs.RootCostValue);
+            }
             foreach (QFieldDevComponent part in component.SubProject.Components.Concat(QProjectWriter.PartsInProperties(component).Select(p => p.Value)))
             {
                 AddComponent(location + ", " + part.Alias, part);
+            }
+        }
+
+        /// <summary>
+        /// Each cost of the tree the user locked, by its name.
+        /// </summary>
+        private void AddCosts(string location, QCostValue cost)
+        {
+            if (cost.IsLocked)
+            {
+                _rows.Add(new[] { location, cost.Name, cost.CostValue.ToString("#,##0", CultureInfo.CurrentCulture) });
+            }
+            foreach (QCostValue item in cost.LineItems.Values)
+            {
+                AddCosts(location, item);
             }
         }
 

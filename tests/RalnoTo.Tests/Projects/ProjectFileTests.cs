@@ -196,6 +196,9 @@ namespace RalnoTo.Tests.Projects
 				value.Parse(120);
 				value.IsLocked = true;
 			}
+			QCostValue equipment = project.Components.OfType<Topside>().Single().RootCostValue.ReturnQCostValue("Equipment");
+			equipment.CostValue = 5000000m;
+			equipment.IsLocked = true;
 			string file = Path.Combine(_folder, "C.qpr");
 			List<Exception> issues;
 			_dm.SaveProject(project, null, null, null, file, "", out issues);
@@ -217,8 +220,9 @@ namespace RalnoTo.Tests.Projects
 			Assert.Equal(33, back.DecommissioningDefaultsOnshore.GetValue("PipelineOnshore", "Construction"));
 			Assert.Equal(99, new GhgEmissions(back).Table["Flaring (user-defined components)", 2]);
 			// The locked values window lists every lock, before the windows that use them are opened.
-			Assert.Equal(new[] { "Topside", "UserDefined, OPEX", "UserDefined, GHG emissions", "OPEX", "Investment profile, Offshore", "GHG emissions" },
-				new LockedValues(back, new Questor.Domain.Opex.Opex(back), back.InvestmentProfile, false).Rows.Select(row => row[0]));
+			IList<string[]> rows = new LockedValues(back, new Questor.Domain.Opex.Opex(back), back.InvestmentProfile, false).Rows;
+			Assert.Equal(new[] { "Topside", "Topside", "UserDefined, OPEX", "UserDefined, GHG emissions", "OPEX", "Investment profile, Offshore", "GHG emissions" }, rows.Select(row => row[0]));
+			Assert.Equal(new[] { "Topside", "Equipment", 5000000m.ToString("#,##0") }, rows[1]);
 		}
 			[Fact]
 		public void SavingWhereNoFileCanBeWrittenOrOpeningAFileThatIsNoProjectIsRefused()
