@@ -441,8 +441,11 @@ namespace RalnoTo.Questor.Domain.Project
 			foreach (QFieldDevComponent component in networks.SelectMany(network => network))
 			{
 				component.CalculateMeOnly();
-				Contingency.Apply(component);
-				component.OnCalculated();
+				if (!component.IsCalculationOn)
+				{
+					// Not calculated, it is still given its contingency (AddComponent) and told.
+					component.OnCalculated();
+				}
 			}
 		}
 		#endregion
