@@ -191,24 +191,16 @@ namespace RalnoTo.Tests.Projects
 			user.Properties["IncludeOpex"].Parse(true);
 			user.Properties["IncludeGhgEmission"].Parse(true);
 			user.Calculate();
-			foreach (QValue value in new[] { project.Components.OfType<Topside>().Single().Properties["NumberOfPersonnel"], user.Opex.TechnicalProperties["PersonnelCost"], user.Ghg.TechnicalProperties["CombustionEmission"] })
+			Topside topside = project.Components.OfType<Topside>().Single();
+			foreach (QValue value in new[] { topside.Properties["NumberOfPersonnel"], user.Opex.TechnicalProperties["PersonnelCost"], user.Ghg.TechnicalProperties["CombustionEmission"] })
 			{
 				value.Parse(120);
 				value.IsLocked = true;
 			}
-			QCostValue equipment = project.Components.OfType<Topside>().Single().RootCostValue.ReturnQCostValue("Equipment");
+			QCostValue equipment = topside.RootCostValue.ReturnQCostValue("Equipment");
 			equipment.CostValue = 5000000m;
 			equipment.IsLocked = true;
-			string file = Path.Combine(_folder, "C.qpr");
-			List<Exception> issues;
-			_dm.SaveProject(project, null, null, null, file, "", out issues);
-
-			string viewPort = "";
-			SchematicPersisterElementList e;
-			SchematicPersisterLinkList l;
-			SchematicPersisterInfoBoxList i;
-			ApplicationException profileError;
-			QFieldDevProject back = _dm.OpenProject(file, ref viewPort, out e, out l, out i, out profileError, true);
+			QFieldDevProject back = SaveAndOpen(project, "C.qpr");
 
 			OpexValue kept = back.Opex.Values.Single();
 			Assert.Equal(new object[] { edit.Key, 5d, 3, "Checked" }, new object[] { kept.Key, kept.Properties["Value"].ToDouble(), kept.Properties["Year"].ToInt(), kept.UserComment.Text });
