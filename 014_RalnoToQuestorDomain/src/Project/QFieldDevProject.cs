@@ -474,9 +474,10 @@ namespace RalnoTo.Questor.Domain.Project
 		/// The decommissioning cost of each capex item of the component, by the item's name: the
 		/// item times the share of it its type's decommissioning defaults give, in the section the
 		/// component is in (Design and ProjMan take the DesignProjMan share, Contingency the
-		/// ContingTot one); a component with a decommissioning adapter is costed through it. None
-		/// for a component without costs, a type without defaults, or a component whose
-		/// decommissioning is ghosted.
+		/// ContingTot one), with a Scrap credit for an onshore pipeline whose type scraps its
+		/// material, as an adapter gives; a component with a decommissioning adapter is costed
+		/// through it. None for a component without costs, a type without defaults, or a component
+		/// whose decommissioning is ghosted.
 		/// </summary>
 		public Dictionary<string, double> GetDecommCosts(QFieldDevComponent component)
 		{
@@ -507,6 +508,10 @@ namespace RalnoTo.Questor.Domain.Project
 				{
 					costs[item.Name] = (double)item.CostValue * defaults.GetValue(type, key) / 100d;
 				}
+			}
+			if (component is PipelineOnshore pipeline && defaults.GetValue(type, "Scrap") == 1)
+			{
+				costs["Scrap"] = -pipeline.ScrapSteelWeightTe() * pipeline.ScrapMaterialUnitRate_te;
 			}
 			return costs;
 		}

@@ -213,6 +213,7 @@ namespace RalnoTo.Tests.Schematic
 			QFieldDevProject project = _domainManager.CreateProjectFromConcept(ConceptDetails.GetDefaultConcept(profile, true), profile);
 			PipelineOnshore pipeline = (PipelineOnshore)_domainManager.CreateComponent(ComponentType.PipelineOnshore, "PLO1", project, "");
 			project.AddComponent(pipeline);
+			((IQTechnicalEngine)pipeline).Properties["Length"].Parse(20.0, QUnitID.km);
 			pipeline.RootCostValue.ReturnQCostValue("Equipment").CostValue = 1000000;
 			pipeline.RootCostValue.ReturnQCostValue("Construction").CostValue = 2000000;
 			pipeline.RootCostValue.ReturnQCostValue("ProjMan").CostValue = 1000000;
@@ -221,6 +222,9 @@ namespace RalnoTo.Tests.Schematic
 			// Its tree's ProjMan and Contingency take the defaults' DesignProjMan and ContingTot shares.
 			Assert.Equal(100000, expected["ProjMan"], 6);
 			Assert.Equal(200000, expected["Contingency"], 6);
+			// Its type's Scrap of 1 credits its steel: 20 km of 12 in pipe (12.75 in across, a
+			// 0.375 in wall) weigh 1,476.7 te, at 250 a tonne.
+			Assert.Equal(-369176, expected["Scrap"], 0);
 
 			_sheet.ResetDecomm(pipeline, "", true);
 
