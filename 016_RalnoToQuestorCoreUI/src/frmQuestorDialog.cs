@@ -50,6 +50,8 @@ namespace RalnoTo.Questor.CoreUI
 			pnlButtons.Controls.Add(cmdOK);
 			pnlButtons.Controls.Add(cmdCancel);
 			pnlButtons.Resize += new EventHandler(pnlButtons_Resize);
+			// Mono validates the focused box when the clicked button or its panel causes validation.
+			pnlButtons.CausesValidation = false;
 
 			AcceptButton = cmdOK;
 			CancelButton = cmdCancel;

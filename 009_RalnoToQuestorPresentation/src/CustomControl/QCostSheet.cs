@@ -126,6 +126,11 @@ namespace RalnoTo.Questor.Presentation.CustomControl
             cmdCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             cmdCancel.Location = new Point(236, 6);
             cmdCancel.Click += new EventHandler(cmdCancel_Click);
+            // Cancel undoes the edits even while a box holds a value that is refused; Mono
+            // validates the focused box when the button or any container of it causes validation.
+            cmdCancel.CausesValidation = false;
+            pnlButtons.CausesValidation = false;
+            CausesValidation = false;
 
             pnlButtons.Dock = DockStyle.Bottom;
             pnlButtons.Name = "pnlButtons";

@@ -132,7 +132,9 @@ namespace RalnoTo.Questor.Presentation.QValueControls
 
         private void txtValue_Validating(object sender, CancelEventArgs e)
         {
-            e.Cancel = !Commit();
+            // A box taken away with its sheet (Cancel) holds nothing back: Mono still validates
+            // the last box that had the focus.
+            e.Cancel = !IsDisposed && !Commit();
         }
 
         /// <summary>
