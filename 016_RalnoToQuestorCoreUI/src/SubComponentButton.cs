@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace RalnoTo.Questor.CoreUI
@@ -8,6 +9,12 @@ namespace RalnoTo.Questor.CoreUI
 	/// </summary>
 	public class SubComponentButton : Button
 	{
+		public SubComponentButton()
+		{
+			// Mono draws no text on a button lower than this.
+			MinimumSize = new Size(0, 23);
+		}
+
 		/// <summary>
 		/// The text on the button.
 		/// </summary>
