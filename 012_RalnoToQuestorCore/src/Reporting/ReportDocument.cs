@@ -157,6 +157,15 @@ namespace RalnoTo.Questor.Core.Reporting
 				{
 					area = new Rectangle(area.X, area.Y, area.Height, area.Width);
 				}
+				if (!PrintController.IsPreview)
+				{
+					// Mono prints text in points whatever the page unit: the printed page is drawn
+					// in points, scaled from the hundredths of an inch the sections lay out in
+					// (Mono hands every page the same graphics).
+					e.Graphics.PageUnit = GraphicsUnit.Point;
+					e.Graphics.ResetTransform();
+					e.Graphics.ScaleTransform(0.72f, 0.72f);
+				}
 				e.Graphics.SetClip(area);
 				if (_SectionList[_sectionIndex].PrintPage(e.Graphics))
 				{

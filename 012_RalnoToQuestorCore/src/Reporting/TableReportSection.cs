@@ -9,7 +9,8 @@ namespace RalnoTo.Questor.Core.Reporting
 {
 	/// <summary>
 	/// A section printed as a title over a table of text: headings across the page, rows of cells
-	/// in columns as wide as their widest text (narrowed to fit the page, where the text wraps),
+	/// in columns as wide as their widest text (narrowed to fit the page, where the text wraps and
+	/// numbers stay whole),
 	/// and pictures scaled to the page's width. Numbers stand at the right of their cells. Rows
 	/// that do not fit on a page go on to the next, under the title again.
 	/// </summary>
@@ -160,12 +161,13 @@ namespace RalnoTo.Questor.Core.Reporting
 
 		/// <summary>
 		/// Each column as wide as its widest cell, the widest columns narrowed to share the page
-		/// when together they are wider.
+		/// when together they are wider, though no narrower than their widest number.
 		/// </summary>
 		private float[] MeasureColumns(Graphics gfx, float pageWidth)
 		{
 			int columns = _rows.Where((row, index) => !_headings.Contains(index) && !_images.ContainsKey(index)).Select(row => row.Length).DefaultIfEmpty(0).Max();
 			float[] widths = new float[columns];
+			float[] numberWidths = new float[columns];
 			for (int index = 0; index < _rows.Count; index++)
 			{
 				if (_headings.Contains(index) || _images.ContainsKey(index))
@@ -175,16 +177,23 @@ namespace RalnoTo.Questor.Core.Reporting
 				Font font = _boldRows.Contains(index) ? _boldFont : _font;
 				for (int column = 0; column < _rows[index].Length; column++)
 				{
-					float width = gfx.MeasureString(_rows[index][column] ?? string.Empty, font).Width + 2 * _cPADDING;
-					widths[column] = Math.Max(widths[column], Math.Min(width, pageWidth / 2));
+					string text = _rows[index][column] ?? string.Empty;
+					float width = Math.Min(gfx.MeasureString(text, font).Width + 2 * _cPADDING, pageWidth / 2);
+					widths[column] = Math.Max(widths[column], width);
+					if (IsNumber(column, text))
+					{
+						numberWidths[column] = Math.Max(numberWidths[column], width);
+					}
 				}
 			}
 			float total = widths.Sum();
 			if (total > pageWidth)
 			{
+				float least = numberWidths.Sum();
+				float factor = Math.Max(0f, pageWidth - least) / Math.Max(total - least, 1f);
 				for (int column = 0; column < columns; column++)
 				{
-					widths[column] *= pageWidth / total;
+					widths[column] = numberWidths[column] + (widths[column] - numberWidths[column]) * factor;
 				}
 			}
 			return widths;
@@ -244,12 +253,10 @@ namespace RalnoTo.Questor.Core.Reporting
 			for (int column = 0; column < _rows[index].Length; column++)
 			{
 				string text = _rows[index][column] ?? string.Empty;
-				double number;
 				using (StringFormat format = new StringFormat())
 				{
 					format.Trimming = StringTrimming.Word;
-					format.Alignment = column > 0 && double.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out number)
-						? StringAlignment.Far : StringAlignment.Near;
+					format.Alignment = IsNumber(column, text) ? StringAlignment.Far : StringAlignment.Near;
 					gfx.DrawString(text, font, Brushes.Black, new RectangleF(x + _cPADDING, bounds.Top, _columnWidths[column] - 2 * _cPADDING, bounds.Height), format);
 				}
 				x += _columnWidths[column];
@@ -258,6 +265,15 @@ namespace RalnoTo.Questor.Core.Reporting
 			{
 				gfx.DrawLine(Pens.Black, bounds.Left, bounds.Bottom - 1, x, bounds.Bottom - 1);
 			}
+		}
+
+		/// <summary>
+		/// True for a number after the first column, which stands at the right of its cell.
+		/// </summary>
+		private static bool IsNumber(int column, string text)
+		{
+			double number;
+			return column > 0 && double.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out number);
 		}
 		#endregion
 	}
