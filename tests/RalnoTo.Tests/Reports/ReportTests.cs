@@ -279,6 +279,45 @@ namespace RalnoTo.Tests.Reports
 		}
 
 		[Fact]
+		public void ATableNarrowedToItsPageWrapsItsHeadingsButKeepsEachNumberOnOneLine()
+		{
+			TableReportSection table = new TableReportSection("Costs");
+			table.AddColumnHeadings("A heading far wider than its column's text", "1", "2", "3", "4", "5", "6");
+			for (int row = 0; row < 150; row++)
+			{
+				table.AddRow("", "100,000,000", "100,000,000", "100,000,000", "100,000,000", "100,000,000", "100,000,000");
+			}
+			Func<float, int> pages = width =>
+			{
+				using (Bitmap page = new Bitmap(2100, 1169))
+				using (Graphics gfx = Graphics.FromImage(page))
+				{
+					gfx.SetClip(new RectangleF(50, 50, width, 1069));
+					table.BeginSection();
+					int count = 1;
+					while (!table.PrintPage(gfx) && count < 100)
+					{
+						count++;
+					}
+					return count;
+				}
+			};
+			float numbers, heading;
+			using (Bitmap bitmap = new Bitmap(1, 1))
+			using (Graphics gfx = Graphics.FromImage(bitmap))
+			using (Font font = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Regular, GraphicsUnit.Point))
+			using (Font bold = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Bold, GraphicsUnit.Point))
+			{
+				numbers = 6 * (gfx.MeasureString("100,000,000", font).Width + 8);
+				heading = gfx.MeasureString(table.Rows[0][0], bold).Width + 8;
+			}
+
+			// Half the heading's column is taken from the page: the heading wraps, each row
+			// still takes one line, and so the rows take as many pages as on a page wide enough.
+			Assert.Equal(pages(2000), pages(numbers + heading / 2));
+		}
+
+		[Fact]
 		public void TheExcelExportOfAProjectReadsBackWithItsSheetsAndValues()
 		{
 			QFieldDevProject project = OffshoreAndOnshoreProject();
