@@ -78,7 +78,7 @@ namespace RalnoTo.Questor.Presentation
             {
                 AddCosts(location, costs.RootCostValue);
             }
-            foreach (QFieldDevComponent part in component.SubProject.Components.Concat(QProjectWriter.PartsInProperties(component).Select(p => p.Value)))
+            foreach (QFieldDevComponent part in QProjectWriter.Parts(component))
             {
                 AddComponent(location + ", " + part.Alias, part);
             }

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using RalnoTo.Questor.Domain.Component;
 using RalnoTo.Questor.Domain.Persistence;
@@ -30,7 +29,7 @@ namespace RalnoTo.Questor.Presentation.CustomControl
         private void AddRows(QFieldDevComponent component)
         {
             _top = qvalcntMain.AddRows(component.TechnicalProperties, _top);
-            foreach (QFieldDevComponent part in component.SubProject.Components.Concat(QProjectWriter.PartsInProperties(component).Select(p => p.Value)))
+            foreach (QFieldDevComponent part in QProjectWriter.Parts(component))
             {
                 Label heading = new Label { Text = part.Alias, Location = new Point(4, _top), Size = new Size(340, 20) };
                 heading.Font = new Font(Font, FontStyle.Bold);

@@ -141,6 +141,15 @@ namespace RalnoTo.Questor.Domain.Persistence
 		}
 
 		/// <summary>
+		/// The component's sub-components: those of its sub-project, in order, then those it holds
+		/// in properties of its own.
+		/// </summary>
+		public static IEnumerable<QFieldDevComponent> Parts(QFieldDevComponent component)
+		{
+			return component.SubProject.Components.Concat(PartsInProperties(component).Select(part => part.Value));
+		}
+
+		/// <summary>
 		/// The component with its sub-components: those of its sub-project, in order, then those
 		/// it holds in properties of its own.
 		/// </summary>
