@@ -157,10 +157,10 @@ namespace RalnoTo.Questor.Core.Reporting
 				{
 					area = new Rectangle(area.X, area.Y, area.Height, area.Width);
 				}
-				if (!PrintController.IsPreview)
+				if (!PrintController.IsPreview && Environment.OSVersion.Platform == PlatformID.Unix)
 				{
-					// Mono prints text in points whatever the page unit: the printed page is drawn
-					// in points, scaled from the hundredths of an inch the sections lay out in
+					// Mono prints text in points whatever the page unit: there the printed page is
+					// drawn in points, scaled from the hundredths of an inch the sections lay out in
 					// (Mono hands every page the same graphics).
 					e.Graphics.PageUnit = GraphicsUnit.Point;
 					e.Graphics.ResetTransform();

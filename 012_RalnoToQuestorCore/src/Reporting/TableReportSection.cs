@@ -217,10 +217,14 @@ namespace RalnoTo.Questor.Core.Reporting
 				return gfx.MeasureString(_rows[index][0], font, (int)width).Height + 2 * _cPADDING;
 			}
 			float height = font.GetHeight(gfx);
-			for (int column = 0; column < _rows[index].Length; column++)
+			// Each cell wrapped as DrawRow draws it: in its exact width, broken at words.
+			using (StringFormat format = new StringFormat { Trimming = StringTrimming.Word })
 			{
-				float cellWidth = Math.Max(1f, _columnWidths[column] - 2 * _cPADDING);
-				height = Math.Max(height, gfx.MeasureString(_rows[index][column] ?? string.Empty, font, (int)Math.Ceiling(cellWidth)).Height);
+				for (int column = 0; column < _rows[index].Length; column++)
+				{
+					SizeF cell = new SizeF(Math.Max(1f, _columnWidths[column] - 2 * _cPADDING), float.MaxValue);
+					height = Math.Max(height, gfx.MeasureString(_rows[index][column] ?? string.Empty, font, cell, format).Height);
+				}
 			}
 			return height + _cPADDING;
 		}

@@ -279,15 +279,19 @@ namespace RalnoTo.Tests.Reports
 		}
 
 		[Fact]
-		public void ATableNarrowedToItsPageWrapsItsHeadingsButKeepsEachNumberOnOneLine()
+		public void ATableNarrowedToItsPageWrapsItsNamesAndHeadingsButKeepsEachNumberOnOneLine()
 		{
-			TableReportSection table = new TableReportSection("Costs");
-			table.AddColumnHeadings("A heading far wider than its column's text", "1", "2", "3", "4", "5", "6");
-			for (int row = 0; row < 150; row++)
+			Func<string, TableReportSection> costs = name =>
 			{
-				table.AddRow("", "100,000,000", "100,000,000", "100,000,000", "100,000,000", "100,000,000", "100,000,000");
-			}
-			Func<float, int> pages = width =>
+				TableReportSection table = new TableReportSection("Costs");
+				table.AddColumnHeadings("A heading far wider than its column's text", "1", "2", "3", "4", "5", "6");
+				for (int row = 0; row < 150; row++)
+				{
+					table.AddRow(row % 2 == 0 ? name : "", "100,000,000", "100,000,000", "100,000,000", "100,000,000", "100,000,000", "100,000,000");
+				}
+				return table;
+			};
+			Func<TableReportSection, float, int> pages = (table, width) =>
 			{
 				using (Bitmap page = new Bitmap(2100, 1169))
 				using (Graphics gfx = Graphics.FromImage(page))
@@ -302,19 +306,19 @@ namespace RalnoTo.Tests.Reports
 					return count;
 				}
 			};
-			float numbers, heading;
+			float numbers, name;
 			using (Bitmap bitmap = new Bitmap(1, 1))
 			using (Graphics gfx = Graphics.FromImage(bitmap))
 			using (Font font = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Regular, GraphicsUnit.Point))
-			using (Font bold = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Bold, GraphicsUnit.Point))
 			{
 				numbers = 6 * (gfx.MeasureString("100,000,000", font).Width + 8);
-				heading = gfx.MeasureString(table.Rows[0][0], bold).Width + 8;
+				name = gfx.MeasureString("Offshore loading", font).Width;
 			}
 
-			// Half the heading's column is taken from the page: the heading wraps, each row
-			// still takes one line, and so the rows take as many pages as on a page wide enough.
-			Assert.Equal(pages(2000), pages(numbers + heading / 2));
+			// The name's column, half a unit narrower than the name, is all the page leaves: the
+			// name and the heading wrap, each row is as tall as the lines of its name, and each
+			// number keeps one line, so the rows take as many pages as on a page wide enough.
+			Assert.Equal(pages(costs("Offshore\nloading"), 2000), pages(costs("Offshore loading"), numbers + name - 0.5f + 8));
 		}
 
 		[Fact]

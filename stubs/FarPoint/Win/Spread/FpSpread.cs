@@ -164,7 +164,7 @@ namespace FarPoint.Win.Spread
 
 		/// <summary>
 		/// Closes the text box; a kept edit that changed the text sets the cell to the number
-		/// typed, or else to the text, and raises Change.
+		/// typed, or else to the text, and raises Change, where the cell's type takes that value.
 		/// </summary>
 		private void EndEdit(bool keep)
 		{
@@ -179,11 +179,12 @@ namespace FarPoint.Win.Spread
 			editor.Dispose();
 			SheetView sheet = ActiveSheet;
 			Cell cell = sheet.Cells[sheet.ActiveRow, sheet.ActiveColumn];
-			if (keep && editor.Text != cell.Text)
+			object value = double.TryParse(editor.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out double number)
+				? number
+				: editor.Text.Length == 0 ? null : (object)editor.Text;
+			if (keep && editor.Text != cell.Text && (cell.CellType?.Accepts(value) ?? true))
 			{
-				cell.Value = double.TryParse(editor.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out double number)
-					? number
-					: editor.Text.Length == 0 ? null : (object)editor.Text;
+				cell.Value = value;
 				Change?.Invoke(this, new ChangeEventArgs(sheet, sheet.ActiveRow, sheet.ActiveColumn));
 			}
 			Invalidate();
