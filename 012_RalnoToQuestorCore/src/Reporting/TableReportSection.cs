@@ -217,13 +217,14 @@ namespace RalnoTo.Questor.Core.Reporting
 				return gfx.MeasureString(_rows[index][0], font, (int)width).Height + 2 * _cPADDING;
 			}
 			float height = font.GetHeight(gfx);
-			// Each cell wrapped as DrawRow draws it: in its exact width, broken at words.
-			using (StringFormat format = new StringFormat { Trimming = StringTrimming.Word })
+			for (int column = 0; column < _rows[index].Length; column++)
 			{
-				for (int column = 0; column < _rows[index].Length; column++)
+				// Each cell wrapped as DrawRow draws it: in its exact width, in its format.
+				string text = _rows[index][column] ?? string.Empty;
+				using (StringFormat format = CellFormat(column, text))
 				{
 					SizeF cell = new SizeF(Math.Max(1f, _columnWidths[column] - 2 * _cPADDING), float.MaxValue);
-					height = Math.Max(height, gfx.MeasureString(_rows[index][column] ?? string.Empty, font, cell, format).Height);
+					height = Math.Max(height, gfx.MeasureString(text, font, cell, format).Height);
 				}
 			}
 			return height + _cPADDING;
@@ -257,10 +258,8 @@ namespace RalnoTo.Questor.Core.Reporting
 			for (int column = 0; column < _rows[index].Length; column++)
 			{
 				string text = _rows[index][column] ?? string.Empty;
-				using (StringFormat format = new StringFormat())
+				using (StringFormat format = CellFormat(column, text))
 				{
-					format.Trimming = StringTrimming.Word;
-					format.Alignment = IsNumber(column, text) ? StringAlignment.Far : StringAlignment.Near;
 					gfx.DrawString(text, font, Brushes.Black, new RectangleF(x + _cPADDING, bounds.Top, _columnWidths[column] - 2 * _cPADDING, bounds.Height), format);
 				}
 				x += _columnWidths[column];
@@ -269,6 +268,14 @@ namespace RalnoTo.Questor.Core.Reporting
 			{
 				gfx.DrawLine(Pens.Black, bounds.Left, bounds.Bottom - 1, x, bounds.Bottom - 1);
 			}
+		}
+
+		/// <summary>
+		/// How a cell's text is laid out: broken at words, a number at the right.
+		/// </summary>
+		private static StringFormat CellFormat(int column, string text)
+		{
+			return new StringFormat { Trimming = StringTrimming.Word, Alignment = IsNumber(column, text) ? StringAlignment.Far : StringAlignment.Near };
 		}
 
 		/// <summary>
