@@ -31,6 +31,10 @@ namespace RalnoTo.Questor.Presentation
         /// The first and last rows of each sheet's first section.
         /// </summary>
         private readonly Dictionary<SheetView, Tuple<int, int>> _overview = new Dictionary<SheetView, Tuple<int, int>>();
+        /// <summary>
+        /// The formula of the cell being edited, which the value typed replaces.
+        /// </summary>
+        private string _editedFormula;
         private TabControl tabSegments;
         private Panel pnlCell;
         private Label lblCell;
@@ -61,6 +65,7 @@ namespace RalnoTo.Questor.Presentation
                 if (segment != OpexSegmentType.Summary)
                 {
                     _editable.Add(section);
+                    spread.EditModeOn += new EventHandler(spread_EditModeOn);
                     spread.Change += new EventHandler<ChangeEventArgs>(spread_Change);
                 }
                 TabPage page = new TabPage(section.SheetName);
@@ -183,15 +188,27 @@ namespace RalnoTo.Questor.Presentation
             ShowCell();
         }
 
+        private void spread_EditModeOn(object sender, EventArgs e)
+        {
+            SheetView sheet = ((FpSpread)sender).ActiveSheet;
+            _editedFormula = sheet.Cells[sheet.ActiveRowIndex, sheet.ActiveColumnIndex].GetFormula();
+        }
+
         /// <summary>
-        /// An input cell edited in place is marked as entered by the user.
+        /// An input cell edited in place is marked as entered by the user, and locked as the Lock
+        /// button locks it where the value typed replaced its formula.
         /// </summary>
         private void spread_Change(object sender, ChangeEventArgs e)
         {
             Cell cell = e.View.Cells[e.Row, e.Column];
             if (Opex.GetOpexNode(cell) != null)
             {
-                Opex.SetEditedCell(cell, cell.Value);
+                object value = cell.Value;
+                if (string.IsNullOrEmpty(cell.GetFormula()))
+                {
+                    cell.SetFormula(_editedFormula);
+                }
+                Opex.SetEditedCell(cell, value);
             }
             ShowCell();
         }
@@ -210,15 +227,20 @@ namespace RalnoTo.Questor.Presentation
         }
 
         /// <summary>
-        /// Locks the active cell at the value typed: a number, True or False, or else text.
+        /// Locks the active cell at the value typed: a number, True or False, or else text. A number
+        /// cell takes only a number within its type's range, as typing into it does.
         /// </summary>
         private void cmdLock_Click(object sender, EventArgs e)
         {
             Cell cell = ActiveValueCell;
             double number;
             bool flag;
-            Opex.SetEditedCell(cell, double.TryParse(txtValue.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out number)
-                ? number : bool.TryParse(txtValue.Text, out flag) ? flag : (object)txtValue.Text);
+            bool isNumber = double.TryParse(txtValue.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out number);
+            FarPoint.Win.Spread.CellType.NumberCellType numberType = cell.CellType as FarPoint.Win.Spread.CellType.NumberCellType;
+            if (numberType == null || isNumber && number >= numberType.MinimumValue && number <= numberType.MaximumValue)
+            {
+                Opex.SetEditedCell(cell, isNumber ? number : bool.TryParse(txtValue.Text, out flag) ? flag : (object)txtValue.Text);
+            }
             RefreshSheet();
         }
 

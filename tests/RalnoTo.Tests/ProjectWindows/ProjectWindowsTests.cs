@@ -137,7 +137,7 @@ namespace RalnoTo.Tests.ProjectWindows
 					}
 				}
 				Click(spread, row, column);
-				Find<TextBox>(f, "txtValue").Text = "12345";
+				Find<TextBox>(f, "txtValue").Text = "50";
 				Find<Button>(f, "cmdLock").PerformClick();
 				Find<TextBox>(f, "txtComment").Text = "Checked with the operator";
 				Find<Button>(f, "cmdComment").PerformClick();
@@ -149,11 +149,11 @@ namespace RalnoTo.Tests.ProjectWindows
 
 			Assert.Contains(pastLife, project.Opex.Values);
 			OpexValue kept = project.Opex.Values.Single(v => v != pastLife);
-			Assert.Equal(12345, kept.Properties["Value"].ToDouble());
+			Assert.Equal(50, kept.Properties["Value"].ToDouble());
 			Questor.Domain.Opex.Opex again = new Questor.Domain.Opex.Opex(project);
 			again.Create();
 			Cell applied = again.Offshore.OpexSheet.Cells[row, column];
-			Assert.Equal(12345d, Convert.ToDouble(applied.Value));
+			Assert.Equal(50d, Convert.ToDouble(applied.Value));
 			Assert.True(Questor.Domain.Opex.Opex.IsCellLocked(applied));
 			Assert.Equal("Checked with the operator", Questor.Domain.Opex.Opex.GetUserComment(applied).Text);
 
@@ -168,6 +168,40 @@ namespace RalnoTo.Tests.ProjectWindows
 			project.Opex = form.GetEdits();
 			form.Dispose();
 			Assert.Equal(new[] { pastLife }, project.Opex.Values);
+		}
+
+		[Fact]
+		public void AValueTypedIntoACalculatedOpexCellIsLockedAtOnceAndTheLockBoxTakesOnlyANumberForIt()
+		{
+			bool unlockable = false;
+			double computed = 0, afterText = 0, afterUnlock = 0;
+			using (frmOpex form = new frmOpex(new Questor.Domain.Opex.Opex(OffshoreProject())))
+			{
+				Answer(form, f =>
+				{
+					FpSpread spread = Find<FpSpread>(f, "fpsOffshore");
+					SheetView sheet = spread.ActiveSheet;
+					var (row, column) = (from r in Enumerable.Range(0, sheet.RowCount) from c in Enumerable.Range(0, sheet.ColumnCount) select (r, c)).First(rc =>
+						sheet.Cells[rc.r, rc.c].Tag is OpexCellData && sheet.Cells[rc.r, rc.c].CellType is FarPoint.Win.Spread.CellType.NumberCellType
+						&& sheet.Cells[rc.r, rc.c].GetFormula() != null && sheet.Cells[rc.r, rc.c].Value is double);
+					Cell cell = sheet.Cells[row, column];
+					computed = (double)cell.Value;
+					Click(spread, row, column);
+					spread.EditMode = true;
+					spread.EditingControl.Text = (computed + 1).ToString(System.Globalization.CultureInfo.CurrentCulture);
+					spread.EditMode = false;
+					unlockable = Find<Button>(f, "cmdUnlock").Enabled;
+					Find<TextBox>(f, "txtValue").Text = "abc";
+					Find<Button>(f, "cmdLock").PerformClick();
+					afterText = Convert.ToDouble(cell.Value);
+					Find<Button>(f, "cmdUnlock").PerformClick();
+					afterUnlock = Convert.ToDouble(cell.Value);
+					return DialogResult.OK;
+				}, f => f.ShowDialog());
+			}
+			Assert.True(unlockable, "The typed value is locked.");
+			Assert.Equal(computed + 1, afterText);
+			Assert.Equal(computed, afterUnlock);
 		}
 
 		[Fact]

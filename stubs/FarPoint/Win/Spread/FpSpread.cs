@@ -61,6 +61,11 @@ namespace FarPoint.Win.Spread
 		public event EventHandler<ChangeEventArgs> Change;
 
 		/// <summary>
+		/// Raised when the active cell starts to be edited, while it still holds what it held.
+		/// </summary>
+		public event EventHandler EditModeOn;
+
+		/// <summary>
 		/// True while the active cell is edited; setting it starts editing, clearing it keeps the
 		/// edit.
 		/// </summary>
@@ -151,6 +156,7 @@ namespace FarPoint.Win.Spread
 			Controls.Add(_editor);
 			_editor.Focus();
 			_editor.SelectAll();
+			EditModeOn?.Invoke(this, EventArgs.Empty);
 		}
 
 		private void Editor_KeyDown(object sender, KeyEventArgs e)
