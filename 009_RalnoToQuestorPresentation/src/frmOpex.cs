@@ -196,7 +196,8 @@ namespace RalnoTo.Questor.Presentation
 
         /// <summary>
         /// An input cell edited in place is marked as entered by the user, and locked as the Lock
-        /// button locks it where the value typed replaced its formula.
+        /// button locks it where the value typed replaced its formula: the value is set with the
+        /// formula back in the cell, as the Lock button finds it.
         /// </summary>
         private void spread_Change(object sender, ChangeEventArgs e)
         {
@@ -204,10 +205,7 @@ namespace RalnoTo.Questor.Presentation
             if (Opex.GetOpexNode(cell) != null)
             {
                 object value = cell.Value;
-                if (string.IsNullOrEmpty(cell.GetFormula()))
-                {
-                    cell.SetFormula(_editedFormula);
-                }
+                cell.SetFormula(_editedFormula);
                 Opex.SetEditedCell(cell, value);
             }
             ShowCell();
