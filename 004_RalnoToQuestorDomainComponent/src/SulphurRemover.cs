@@ -218,7 +218,7 @@ namespace RalnoTo.Questor.Domain.Component
 		/// <returns></returns>
 		private SulphurRemovalProcess SelectSulphurRemovalProcess()
 		{
-			bool onShore = true;
+			bool onShore = !_qPropTE[PropertyName.Offshore].ToBoolean();
 
 			SulphurRemovalProcess process = SulphurRemovalProcess.None;
 			AcidGasRemovalProcess prevProcess = this.Adapter.AcidGasRemovalProcess;
