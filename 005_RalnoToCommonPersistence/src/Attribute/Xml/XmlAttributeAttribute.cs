@@ -49,9 +49,8 @@ namespace RalnoTo.Common.Persistence.Attribute.Xml
             if(obj != null && obj is XmlAttributeAttribute)
             {
                 XmlAttributeAttribute attribute = (XmlAttributeAttribute) obj;
-                // This throws NullReferenceException when the other marker's name is null, and the
-                // comparison is culture-sensitive rather than ordinal.
-                if(attribute.attributeName.CompareTo(attributeName) == 0)
+                // The comparison is culture-sensitive rather than ordinal.
+                if(string.Compare(attribute.attributeName, attributeName) == 0)
                 {
                     equals =  true;
                 }
@@ -62,8 +61,8 @@ namespace RalnoTo.Common.Persistence.Attribute.Xml
 
         public override int GetHashCode()
         {
-            // Throws when the name is null, as the parameterless constructor leaves it.
-            return (this.attributeName.GetHashCode());
+            // A null name, as the parameterless constructor leaves it, hashes to zero.
+            return (this.attributeName == null ? 0 : this.attributeName.GetHashCode());
         }
 
         public override string ToString()
