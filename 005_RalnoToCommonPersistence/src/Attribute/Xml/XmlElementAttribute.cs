@@ -49,9 +49,9 @@ namespace RalnoTo.Common.Persistence.Attribute.Xml
             if(obj != null && obj is XmlElementAttribute)
             {
                 XmlElementAttribute attribute = (XmlElementAttribute) obj;
-                // The other marker's name is dereferenced, so comparing with an unnamed marker
-                // throws; the comparison is culture-sensitive.
-                if(attribute.elementName.CompareTo(elementName) == 0)
+                // An unnamed marker equals only another unnamed marker; the comparison is
+                // culture-sensitive.
+                if(string.Compare(attribute.elementName, elementName) == 0)
                 {
                     equals =  true;
                 }
@@ -62,8 +62,8 @@ namespace RalnoTo.Common.Persistence.Attribute.Xml
 
         public override int GetHashCode()
         {
-            // Throws when ElementName is null.
-            return (this.elementName.GetHashCode());
+            // An unnamed marker hashes to zero.
+            return (this.elementName == null ? 0 : this.elementName.GetHashCode());
         }
 
         public override string ToString()
