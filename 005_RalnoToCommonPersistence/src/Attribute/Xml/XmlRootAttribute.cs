@@ -47,9 +47,9 @@ namespace RalnoTo.Common.Persistence.Attribute.Xml
             if(obj != null && obj is XmlRootAttribute)
             {
                 XmlRootAttribute attribute = (XmlRootAttribute) obj;
-                // Throws when the other marker's ElementName is null; the comparison is
+                // A null ElementName equals only another null; the comparison is
                 // culture-sensitive.
-                if(attribute.elementName.CompareTo(elementName) == 0)
+                if(string.Compare(attribute.elementName, elementName) == 0)
                 {
                     equals =  true;
                 }
@@ -60,8 +60,8 @@ namespace RalnoTo.Common.Persistence.Attribute.Xml
 
         public override int GetHashCode()
         {
-            // Throws when ElementName is null, as the parameterless constructor leaves it.
-            return (this.elementName.GetHashCode());
+            // A null ElementName, as the parameterless constructor leaves it, hashes to zero.
+            return (this.elementName == null ? 0 : this.elementName.GetHashCode());
         }
 
         public override string ToString()
