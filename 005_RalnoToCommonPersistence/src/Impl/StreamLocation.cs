@@ -65,9 +65,9 @@ namespace RalnoTo.Common.Persistence.Impl
 		/// <returns>true if the stream exists, false if not.</returns>
 		public bool Exists()
 		{
-			// Length throws NotSupportedException on streams that cannot seek, and an empty but
+			// Streams that cannot seek have no Length and are taken to exist, and an empty but
 			// valid stream reports as not existing.
-			if(stream.Length > 0)
+			if(!stream.CanSeek || stream.Length > 0)
 			{
 				return true;
 			}
