@@ -185,7 +185,12 @@ namespace RalnoTo.Common.Persistence.Impl
 
 			if ( location is StreamLocation )
 			{
-				return new XmlTextWriter( ( (StreamLocation) location ).Stream, new UTF8Encoding() );
+				Stream stream = ( (StreamLocation) location ).Stream;
+				if ( stream.CanSeek && stream.CanWrite )
+				{
+					stream.SetLength( stream.Position );
+				}
+				return new XmlTextWriter( stream, new UTF8Encoding() );
 			}
 
 			if ( location is TextLocation )
@@ -234,7 +239,12 @@ namespace RalnoTo.Common.Persistence.Impl
 					{
 						// For a stream location the same stream is read here and written later, so
 						// its position after loading decides where the output lands.
+						long start = stream.CanSeek ? stream.Position : 0;
 						document.Load( stream );
+						if ( stream.CanSeek )
+						{
+							stream.Position = start;
+						}
 					}
 					catch ( XmlException e )
 					{
