@@ -120,9 +120,9 @@ namespace RalnoTo.Common.Persistence
 					throw new PersistenceException("More than one XmlRoot attribute found.");
 				}
 				XmlRootAttribute att = (XmlRootAttribute) attributes[0];
-				// ElementName may be empty when XmlRoot is given without a name, which yields the
-				// XPath "/" rather than the type name.
-				typeName = att.ElementName;
+				// ElementName may be empty when XmlRoot is given without a name, in which case the
+				// type name is used instead.
+				typeName = (att.ElementName != null && att.ElementName.Length > 0) ? att.ElementName : type.Name;
 			}
 			else
 			{
