@@ -232,10 +232,10 @@ namespace RalnoTo.Common.Persistence.Version
 						{
 							if(p.Version == w)
 							{
-								// The same existingPath list is shared by every branch, so entries
-								// added while exploring one branch remain when the next branch is
+								// Each branch gets its own copy of existingPath, so entries added
+								// while exploring one branch do not remain when the next branch is
 								// explored.
-								ArrayList list = BuildMigrationPath(w,toVersion,existingPath);
+								ArrayList list = BuildMigrationPath(w,toVersion,new ArrayList(existingPath));
 								if(list != null)
 								{
 									if(returnPath == null)
