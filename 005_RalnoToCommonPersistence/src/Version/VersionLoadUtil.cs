@@ -52,6 +52,7 @@ namespace RalnoTo.Common.Persistence.Version
 					// set the version number
 					previous[j].Version = persistenceValue.Persistable[k].PreviousVersion[j].VersionNumber;
 					// set the little migration packages
+					if(persistenceValue.Persistable[k].PreviousVersion[j].Migration != null)
 					foreach(MigrationValue mv in persistenceValue.Persistable[k].PreviousVersion[j].Migration)
 					{
 						Type type = PersistenceUtil.GetType(mv.AssemblyName,mv.ClassName);
