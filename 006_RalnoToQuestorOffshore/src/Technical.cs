@@ -38,7 +38,7 @@ namespace RalnoTo.Questor.Offshore
 
         /// <summary>
         /// If the chosen vessel has no day rate, this takes the first vessel with a rate above it
-        /// in enum order, then the first below it, and otherwise None. So the search depends on the
+        /// in enum order, then the nearest below it, and otherwise None. So the search depends on the
         /// numeric order of the LinePipeLayVessel values.
         /// </summary>
         private LinePipeLayVessel ValidateLayVessel(LinePipeLayVessel unValidatedLinePipeLayVessel)
@@ -67,6 +67,7 @@ namespace RalnoTo.Questor.Offshore
                 // Going down
                 if (!valid)
                 {
+                    Array.Reverse(layVessels);
                     foreach (int i in layVessels)
                     {
                         // None is left out here, although IsLayVesselValid would accept it, so the
