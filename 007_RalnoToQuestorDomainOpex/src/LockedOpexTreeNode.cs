@@ -44,6 +44,10 @@ namespace RalnoTo.Questor.Domain.Opex
                         if (currentStructureDirectory == targetNode)
                         {
                             AddValueToHierarchy(currentLockedDirectory, currentStructureDirectory, value);
+                            if (!currentLockedDirectory.Contains(part))
+                            {
+                                return;
+                            }
                         }
                         else
                         {
