@@ -92,7 +92,7 @@ namespace RalnoTo.Questor.Domain.Opex
                     OpexSheet.Cells[iRow, 4].StyleName = "unit";
                     OpexSheet.Cells[iRow, _colConversionn].Value = maintHrsPerConv;
                     // Weight is divided by the same conversion factor that the hours rate is
-                    // multiplied by in the manhours formula, so the product stays unit-consistent.
+                    // divided by in the manhours formula, so the product stays unit-consistent.
                     SetSpreadFormula(OpexSheet.Cells[iRow, 5], "LNG_EquipWt_" + j.ToString() + "/" + _colConversions + (iRow + 1));
                     OpexSheet.Cells[iRow, 5].StyleName = "EdNo";
                     iRow++;
@@ -104,7 +104,7 @@ namespace RalnoTo.Questor.Domain.Opex
                     // The A1 references use iRow without +1, so they point one row up, at the
                     // equipment weight row. For example, if the weight sits at index 20 and this
                     // row at index 21, the reference "…21" means the weight row.
-                    SetSpreadFormula(OpexSheet.Cells[iRow, 6], _dataColns + iRow + "*" + _colConversions + iRow + "*(LNG_MaintHrPerTonne*LNG_MaintHrPerTonneConv)" + ComponentPresenceStr("LNG", j));
+                    SetSpreadFormula(OpexSheet.Cells[iRow, 6], _dataColns + iRow + "*" + _colConversions + iRow + "*(LNG_MaintHrPerTonne/LNG_MaintHrPerTonneConv)" + ComponentPresenceStr("LNG", j));
                     OpexSheet.Cells[iRow, 6].StyleName = "EdCur";
                     iRow++;
 
