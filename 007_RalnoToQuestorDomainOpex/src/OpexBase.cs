@@ -611,11 +611,12 @@ namespace RalnoTo.Questor.Domain.Opex
 		{
 			get
 			{
-				// When there are no leases, the summary starts below the tariffs total row;
+				// When there are no leases, the summary starts below the CO2 taxes total row, or
+				// below the tariffs total row when there is no CO2 section;
 				// otherwise it starts below the leases total row. In both cases it runs to the
 				// Other Totals row.
 				if (_rowLSTotal == -1)
-					return Rectangle.FromLTRB(_colText0, _rowTRTotal + 1, OpexSheet.ColumnCount - 1, _rowOCTotal);
+					return Rectangle.FromLTRB(_colText0, (_rowCO2Total < 0 ? _rowTRTotal : _rowCO2Total) + 1, OpexSheet.ColumnCount - 1, _rowOCTotal);
 				return Rectangle.FromLTRB(_colText0, _rowLSTotal + 1, OpexSheet.ColumnCount - 1, _rowOCTotal);
 			}
 		}
