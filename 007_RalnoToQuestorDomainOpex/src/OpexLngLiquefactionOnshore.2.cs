@@ -119,8 +119,8 @@ namespace RalnoTo.Questor.Domain.Opex
                 double OilPlateauRate = _qFDL["OilPlateauRate"].ToDouble(QUnitID.MegaBarrelsPerYear);
                 double dGOR = _qFDL["GorCalculated"].ToDouble(QUnitID.StandardCubicFeetPerBarrel);
                 // For an oil-led field, the gas rate comes from the oil rate times the GOR. For
-                // example, 10 MMbbl/yr * 1000 * 5000 scf/bbl * 365 / 1e9 gives 18.25.
-                dPlateauRate = OilPlateauRate * 1000 * dGOR * onstreamDays / 1000000000.0;
+                // example, 10 MMbbl/yr * 1e6 * 5000 scf/bbl / 1e9 gives 50.
+                dPlateauRate = OilPlateauRate * 1000000 * dGOR / 1000000000.0;
             }
             else
             {
@@ -713,10 +713,9 @@ namespace RalnoTo.Questor.Domain.Opex
                 if (power != null)
                 {
                     QProperties properties = power.Properties;
-                    // The MW value is divided by 1000 before summing. For example, 50 MW adds
-                    // 0.05.
+                    // The MW value is summed as is. For example, 50 MW adds 50.
                     powerBalanceEmergencyPower = powerBalanceEmergencyPower +
-                                                 properties["EmergencyPower"].ToDouble(QUnitID.MegaWatt) / 1000;
+                                                 properties["EmergencyPower"].ToDouble(QUnitID.MegaWatt);
                 }
             }
 
