@@ -96,7 +96,7 @@ namespace RalnoTo.Questor.Domain.Opex
                     OpexSheet.AddCustomName("LNG_Control_" + _noLNG.ToString(), OpexSheet.Cells[iRow, 4].ToString(), 0, 0);
                     OpexSheet.Cells[iRow, 4].StyleName = "EdNo";
 
-                    OpexSheet.Cells[iRow, 5].Value = LNG.TotalEquipmentWeight(QUnitID.Mass_kilotonne);
+                    OpexSheet.Cells[iRow, 5].Value = LNG.TotalEquipmentWeight(QUnitID.Te);
                     OpexSheet.AddCustomName("LNG_EquipWt_" + _noLNG.ToString(), OpexSheet.Cells[iRow, 5].ToString(), 0, 0);
 
                     // Throws if the "Equipment" or "Materials" line item is missing from the root
@@ -114,7 +114,7 @@ namespace RalnoTo.Questor.Domain.Opex
                     OpexSheet.AddCustomName("LNG_TotalCAPEX_" + _noLNG.ToString(), OpexSheet.Cells[iRow, 8].ToString(), 0, 0);
                     OpexSheet.Cells[iRow, 4, iRow, 8].StyleName = "EdNo2dp";
 
-                    double Area = LNG.Civils.Properties[PropertiesLngRegasOnshore_Civils.TotalPlotArea].ToDouble(QUnitID.DimensionLessRockDensityRatio);
+                    double Area = LNG.Civils.Properties[PropertiesLngRegasOnshore_Civils.TotalPlotArea].ToDouble(QUnitID.Area_m2);
                     OpexSheet.Cells[iRow, 9].Value = Area;
                     OpexSheet.AddCustomName("LNG_Area_" + _noLNG.ToString(), OpexSheet.Cells[iRow, 9].ToString(), 0, 0);
                     // Each plant re-points the single "LNG_Area" name at the block from the first
@@ -171,7 +171,7 @@ namespace RalnoTo.Questor.Domain.Opex
                     OpexSheet.AddCustomName("_LNG_NitrogenFlowrate_" + _noLNG.ToString(), OpexSheet.Cells[iRow, 14].ToString(), 0, 0);
                     OpexSheet.Cells[iRow, 14].StyleName = "EdNo2dp";
 
-                    double inletCapacityLng = LNG.Properties[PropertiesLngRegasOnshore.InletCapacityLng].ToDouble(QUnitID.VolumeRate_bblPerYear);
+                    double inletCapacityLng = LNG.Properties[PropertiesLngRegasOnshore.InletCapacityLng].ToDouble(QUnitID.BblPerDay);
 
                     double refTankerSize = 0;
                     MarineInfrastructure marineInfrastructureSubComponent = (MarineInfrastructure)LNG.GetSubcomponentFromType(LngRegasOnshore.LngRegasOnshoreSubcomponent.Marine);
