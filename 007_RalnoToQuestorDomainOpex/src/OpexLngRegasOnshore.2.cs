@@ -136,9 +136,9 @@ namespace RalnoTo.Questor.Domain.Opex
             {
                 double oilRate = _qFDL["OilPlateauRate"].ToDouble(QUnitID.barrelsPerDay);
                 double gor = _qFDL["GorCalculated"].ToDouble(QUnitID.standardCubicFootPerStb);
-                // For example, 10,000 bbl/d × 1000 × GOR 1000 × 350 days / 1e9 gives 3500. The
+                // For example, 10,000 bbl/d × GOR 1000 × 350 days / 1e9 gives 3.5. The
                 // factors are applied exactly as written.
-                PlateauRateLiq = oilRate * 1000 * gor * iOnstreamDays/1000000000;
+                PlateauRateLiq = oilRate * gor * iOnstreamDays/1000000000;
             }
             else
                 PlateauRateLiq =
