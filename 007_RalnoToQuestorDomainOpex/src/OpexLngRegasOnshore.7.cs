@@ -157,7 +157,7 @@ namespace RalnoTo.Questor.Domain.Opex
                         // The fuel gas row is divided by GasVolumeConversion, a name defined
                         // further down in the nitrogen unit-cost row. Spread resolves names at
                         // calculation time, so the later definition still works.
-                        OpexNode.CreateValue(OpexSheet, nodeLNGName, "FuelGasRq", "Fuel gas requirements", QValueType.Number, iRow, 5, consEUnitP.Abbr);
+                        OpexNode.CreateValue(OpexSheet, nodeLNGName, "FuelGasRq", "Fuel gas requirements", QValueType.Number, iRow, 5, consFGQUnit.Abbr + "/d");
 
                         // Only loads whose source is 0 are summed here. The electrical load is
                         // left out when its driver type is Gas, because that part goes into
