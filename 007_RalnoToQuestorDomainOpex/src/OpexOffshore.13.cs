@@ -281,16 +281,16 @@ namespace RalnoTo.Questor.Domain.Opex
 				OpexSheet.Cells[iRow, 1].Text = "Survey vessel speed";
 				this.ShowHeaderText(iRow);
 				QUnit unit = CoreUnitDatabase.QUnitDatabase.GetQUnitCategory(QUnitCategoryID.VELOCITY).DefaultQUnit;
-				double conversion = CoreUnitDatabase.Convert(QUnitCategoryID.VELOCITY, QUnitID.KPH, unit.ID, 1);
+				double conversion = CoreUnitDatabase.Convert(QUnitCategoryID.VELOCITY, unit.ID, QUnitID.KPH, 1);
 
 				OpexSheet.Cells[iRow, 4].Text = unit.Abbr;
 				OpexSheet.Cells[iRow, 4].StyleName = "unit";
 				OpexSheet.Cells[iRow, _colConversionn].Value = conversion;
 				OpexSheet.AddCustomName("SSSurvey_Vessel_Speed_Conversion", OpexSheet.Cells[iRow, _colConversionn].ToString(), 0, 0);
 
-				// Convert(KPH -> default, 1) is the value of 1 kph in the display unit. Dividing
+				// Convert(default -> KPH, 1) is the value of one display unit in kph. Dividing
 				// here and multiplying back in the DSV formula keeps _Survey_Vessel_Speed in kph.
-				// For example, with a factor of 0.54, 10 kph shows as about 18.5.
+				// For example, with a factor of 1.852, 10 kph shows as about 5.4.
 				OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 5], "_Survey_Vessel_Speed/$" + _colConversions + "$" + (iRow + 1));
 				OpexSheet.Cells[iRow, 5].StyleName = "EdCur";
 
