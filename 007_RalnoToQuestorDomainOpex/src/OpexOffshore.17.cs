@@ -485,7 +485,7 @@ namespace RalnoTo.Questor.Domain.Opex
                 ShowHeaderText(iRow);
                 SetSpreadFormula(OpexSheet.Cells[iRow, 4], "Curr");
                 OpexSheet.Cells[iRow, 4].StyleName = "unit";
-                SetSpreadFormula(OpexSheet.Cells[iRow, 6], _dataCol1s + "$" + (_rowDCTotal + 61).ToString() + "*Offshore_Support/100");
+                SetSpreadFormula(OpexSheet.Cells[iRow, 6], _dataCol1s + "$" + _rowDCTotal.ToString() + "*Offshore_Support/100");
                 OpexSheet.Cells[iRow, 6].StyleName = "EdCur";
                 OpexSheet.FillRange(iRow, 6, 1, 1, _fieldLife - 1, FillDirection.Right);
                 OpexNode.CreateYearlyValue(OpexSheet, nodeFProject, "OpsSupportCost", "Operations support", QValueType.Value, iRow, 6, _fieldLife, GetCurrency());
