@@ -30,8 +30,8 @@ namespace RalnoTo.Questor.Domain.Opex
                         {
                             usesAcidInjectionFluid = true;
                         }
-                        // MW times 1000 gives the table's lookup unit; e.g. 0.5 MW becomes 500.
-                        var pwrPerMotorW = ((IComponentOffshoreDrilling)drilling).PowerPerESP_MW() * 1000;
+                        // MW times 1000000 gives the table's lookup unit (W); e.g. 0.5 MW becomes 500000.
+                        var pwrPerMotorW = ((IComponentOffshoreDrilling)drilling).PowerPerESP_MW() * 1000000;
 
                         if (pwrPerMotorW > totalPwrPerMotorW)
                         {
