@@ -350,7 +350,7 @@ namespace RalnoTo.Questor.Domain.Opex
                                 {
                                     if (isFixed)
                                     {
-                                        text2Search = "Quarters_ONLY_5000_Fixed";
+                                        text2Search = "No_Quarters_3000_Fixed";
                                     }
                                     else
                                     {
