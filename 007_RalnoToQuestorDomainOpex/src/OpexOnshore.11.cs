@@ -1016,7 +1016,7 @@ namespace RalnoTo.Questor.Domain.Opex
 					// are an exact multiple of the repair interval. The cost in those years is
 					// length km × diameter in × unit rate.
 					sRepairCalculation = sRepairCalculation + lengthKm + "* NOT(MOD(" + firstOfYear + "-(PLO_" + i.ToString() + "_Install-1)-PLRepairFirst_" + i.ToString() + ",PLRepairFreq_" + i.ToString() + "))*IF("
-										 + firstOfYear + ">=(PLRepairFirst_" + i.ToString() + "-(PLO_" + i.ToString() + "_Install-1)),1,0)*PLRepairRate_" + i.ToString()
+										 + firstOfYear + ">=(PLRepairFirst_" + i.ToString() + "+(PLO_" + i.ToString() + "_Install-1)),1,0)*PLRepairRate_" + i.ToString()
 										 + "*" + diaIn;
 
 					sRepairCalculation = sRepairCalculation + ",0)";
