@@ -1059,7 +1059,7 @@ namespace RalnoTo.Questor.Domain.Opex
             // back to base units, turned into yearly energy (24 × _OnstreamDays) and scaled by a
             // fixed 1.02. The SUM range spans compressor, water injection and export pump rows, so
             // those three rows must stay adjacent.
-            TConRowCalc = String.Format(@"((({0}{1}+{2}{3})*(1-Microturbine_power_fraction)
+            TConRowCalc = String.Format(@"((({0}{1}+{2}{3})*(1-Microturbine_power_fraction)*MWPowerConversion
 						+SUM({4}{5}:{6}{7})*MWPowerConversion)*_f_521
 						+(({8}{9}+{10}{11})*(Microturbine_power_fraction))
 						*MWPowerConversion*_f_522)*24*_OnstreamDays*Fuel_Gas_Rate_Conversion/1000/_DesignFactor*1.02",
@@ -1447,7 +1447,7 @@ namespace RalnoTo.Questor.Domain.Opex
                         powerFormula = String.Format("({0}{1}*PowerMWConversion+0)", _dataCol1s, powerSourcesOffsiteTotalRow);
                 }
                 else
-                    powerFormula = "0";
+                    powerFormula = String.Format("({0}0)", TConRowCalcGridPF);
 
                 if (_OilField == true)
                 {
