@@ -51,6 +51,7 @@ namespace RalnoTo.Questor.Domain.Opex
             OpexSheet.Cells[iRow, 15].Value = "MW";
             OpexSheet.Cells[iRow, 17].Value = "-";
 
+            int iGroupsBeforeSection = _noWellpadGroups;
             foreach (QFieldDevComponent oComponent2 in _project.Components)
             {
                 if (oComponent2.ComponentType == Component.ComponentType.QTWellpadGroup)
@@ -141,9 +142,9 @@ namespace RalnoTo.Questor.Domain.Opex
                         OpexSheet.AddCustomName("WG_Area_" + _noWellpadGroups.ToString(), OpexSheet.Cells[iRow, 12].ToString());
                         // WG_Area spans from the first group row to the current one and is
                         // redefined on each pass, so after the loop it covers all groups. The span
-                        // assumes group rows are contiguous and that _noWellpadGroups started this
-                        // section at zero; e.g. third group at row 20 gives rows 18 to 20.
-                        OpexSheet.AddCustomName("WG_Area", OpexSheet.Cells[iRow - _noWellpadGroups + 1, 12, iRow, 12].ToString());
+                        // assumes group rows are contiguous and counts only groups numbered in this
+                        // section; e.g. third group at row 20 gives rows 18 to 20.
+                        OpexSheet.AddCustomName("WG_Area", OpexSheet.Cells[iRow - (_noWellpadGroups - iGroupsBeforeSection) + 1, 12, iRow, 12].ToString());
 
                         // This 2dp style covers columns 7 to 12, but the later style on 12 to 14
                         // overrides column 12, so only 7 to 11 keep two decimals.
