@@ -288,7 +288,7 @@ namespace RalnoTo.Questor.Domain.Opex
 				OpexSheet.AddCustomName("PF_PowerSource_" + _noPF, OpexSheet.Cells[iRow, 12].ToString(), 0, 0);
 				OpexSheet.Cells[iRow, 12].StyleName = "EdNo";
 
-                var derivedFromType = ((ProductionFacilityPowerGenerationAndDistribution)pfpg.PowerGenerationAndDistribution).Properties["DriverType"].ToInt();
+                var derivedFromType = ((ProductionFacilityPowerGenerationAndDistribution)pfpg?.PowerGenerationAndDistribution)?.Properties["DriverType"].ToInt() ?? 0;
                 OpexSheet.Cells[iRow, 27].Value = derivedFromType;
                 OpexSheet.AddCustomName("PF_DriverType_" + _noPF, OpexSheet.Cells[iRow, 27].ToString(), 0, 0);
                 OpexSheet.Cells[iRow, 27].StyleName = "EdNo";
@@ -479,7 +479,7 @@ namespace RalnoTo.Questor.Domain.Opex
 				OpexSheet.AddCustomName("PF_Water_Injection_Elec_Power_Reqd_" + _noPF, OpexSheet.Cells[iRow + 5, 6, iRow + 5, _fieldLife + 5].ToString(), 0, 0);
 
 				//Water inj effective pmp power																	
-				var refersToRange_12 = string.Format("IF(OR(MAX(WaterInjProfile)=0,MAX(Visible_WI_Pressure_Profile)=0),0,\r\n\t\t\t\t\t\t\t\t\t\t\t\t\t\t(INDEX(Visible_WI_Pressure_Profile,1,{0}${1})/MAX(Visible_WI_Pressure_Profile))*INDEX(WaterInjProfile,1,G$128)\r\n\t\t\t\t\t\t\t\t\t\t\t\t\t\t/MAX(WaterInjProfile))", _dataCol1s, _yearRow);
+				var refersToRange_12 = string.Format("IF(OR(MAX(WaterInjProfile)=0,MAX(Visible_WI_Pressure_Profile)=0),0,\r\n\t\t\t\t\t\t\t\t\t\t\t\t\t\t(INDEX(Visible_WI_Pressure_Profile,1,{0}${1})/MAX(Visible_WI_Pressure_Profile))*INDEX(WaterInjProfile,1,{0}${1})\r\n\t\t\t\t\t\t\t\t\t\t\t\t\t\t/MAX(WaterInjProfile))", _dataCol1s, _yearRow);
 				// Written in column 6 and then copied right into the remaining _fieldLife-1 year
 				// columns. Gives 0 when either the injection or the pressure profile is all zero,
 				// which also avoids dividing by a zero MAX.
