@@ -214,9 +214,9 @@ public sealed partial class OpexOnshore : OpexBase
 		iRow += 1;
 		OpexSheet.Cells[iRow, 1].Text = "Plateau rate gas";
 		OpexSheet.Cells[iRow, 2].Text = "BScf/yr";
-		// The same daily-to-yearly scaling applies to gas. For example, 100000 scf/day × 350 /
-		// 1000 = 35000.
-		OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 3], (_qFDL["GasPlateauRate"].ToDouble(QUnitID.StdGasFlow_scf_day) * onStreamDays / 1000).ToString(System.Globalization.CultureInfo.InvariantCulture));
+		// A daily gas rate in scf times onstream days divided by 1e9 gives Bscf per year. For
+		// example, 100000000 scf/day × 350 / 1e9 = 35.
+		OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 3], (_qFDL["GasPlateauRate"].ToDouble(QUnitID.StdGasFlow_scf_day) * onStreamDays / 1000000000).ToString(System.Globalization.CultureInfo.InvariantCulture));
 		OpexSheet.Cells[iRow, 3].StyleName = "EdNo";
 		OpexSheet.AddCustomName("_PlateauRateGas", OpexSheet.Cells[iRow, 3].ToString());
 
