@@ -652,7 +652,7 @@ namespace RalnoTo.Questor.Domain.Opex
                 for(int i=0;i< namedRange.ColumnCount; i++)
                 {
                     double n;
-                    var input = _opexSheet.Cells[namedRange.Row, namedRange.Column + i].Value.ToString();
+                    var input = Convert.ToString(_opexSheet.Cells[namedRange.Row, namedRange.Column + i].Value);
                     bool isNumeric = double.TryParse(input, out n);
 
                     if (isNumeric && n > 0)
