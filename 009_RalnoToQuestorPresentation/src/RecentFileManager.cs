@@ -337,6 +337,11 @@ namespace RalnoTo.Questor.Presentation
         private static readonly ToolTip _tooltip = new ToolTip();
 
         /// <summary>
+        /// Radio buttons added to the group box by the last refresh.
+        /// </summary>
+        private List<RadioButton> _lRadioButtons = new List<RadioButton>();
+
+        /// <summary>
         /// Refresh the MRU menus (if supplied or else the dropdown group boxes)
         /// </summary>
         private void Refresh()
@@ -398,6 +403,13 @@ namespace RalnoTo.Questor.Presentation
                 int iMaximum;                   //max no of items to show
                 int iTab;    //tab sequence
                 RadioButton rb;
+                // Buttons from the previous refresh are taken out before the list is redrawn.
+                foreach (RadioButton rbOld in _lRadioButtons)
+                {
+                    _tooltip.SetToolTip(rbOld, null);
+                    _oGroupBox.Controls.Remove(rbOld);
+                }
+                _lRadioButtons.Clear();
                 iTab = 1;
                 // Radio buttons are appended after any controls already in the box; the first
                 // control sets the tab and left position.
@@ -412,8 +424,7 @@ namespace RalnoTo.Questor.Presentation
                     {
                         rb.Left = _oGroupBox.Controls[0].Left;
                         // Each new button is placed 1.25 control heights below the control at
-                        // index i. Existing buttons are not removed, so repeated refreshes keep
-                        // adding more.
+                        // index i.
                         rb.Top = _oGroupBox.Controls[i].Top + (int)(_oGroupBox.Controls[i].Height * 1.25);
 
                     }
@@ -439,6 +450,7 @@ namespace RalnoTo.Questor.Presentation
                     if (!File.Exists(_cFileList[i]))
                         rb.Enabled = false;
                     _oGroupBox.Controls.Add(rb);
+                    _lRadioButtons.Add(rb);
 
                 }
             }
@@ -460,9 +472,9 @@ namespace RalnoTo.Questor.Presentation
 
                     BarButtonItem buttonItem = new BarButtonItem();
                     buttonItem.Caption = sCaption;
-                    // The tag holds the path with "&" doubled, and that string is what the click
+                    // The tag holds the unaltered path, and that string is what the click
                     // handler passes to the callback.
-                    buttonItem.Tag = sTemp;
+                    buttonItem.Tag = _cFileList[i];
                     buttonItem.AllowRightClickInMenu = false;
                     SuperToolTip superToolTip = new SuperToolTip();
                     string sToolTip = (_cFileList[i]);
@@ -732,8 +744,8 @@ namespace RalnoTo.Questor.Presentation
         }
 
         /// <summary>
-        /// Removes File01 to File09 only; the menu and group box are not rebuilt, and the parent
-        /// menus are just disabled.
+        /// Removes File01 to File09 only, then rebuilds the menus and group box from the emptied
+        /// list.
         /// </summary>
         private void ClearRecentProjectsMenu()
         {
@@ -752,6 +764,7 @@ namespace RalnoTo.Questor.Presentation
                 string sKeyName = string.Format(_sSettingPrefix + ".File{0:00}", i + 1);
                 settings.RemoveSetting(sKeyName);
             }
+            settings.WriteSettings();
 
             // Highest is set to 9 so that the next Load scans every slot.
             _nHighest = _menuMaximumNumber;
@@ -762,6 +775,7 @@ namespace RalnoTo.Questor.Presentation
                 _oClientMenu.Enabled = false;
             if (_oBarSubItem != null)
                 _oBarSubItem.Enabled = false;
+            Refresh();
         }
 
 
