@@ -791,6 +791,7 @@ namespace RalnoTo.Questor.Presentation
 					// the panel.
 					panInputs.Controls.RemoveAt(i);
 					control.Dispose();
+					i--;
 				}
 			}
 
