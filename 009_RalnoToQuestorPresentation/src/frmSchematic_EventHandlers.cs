@@ -56,6 +56,7 @@ namespace RalnoTo.Questor.Presentation
                     List<Action> changesToUndo = new List<Action>();
                     // Iterate through the components in the link, if the connection has already been created for the new canvas link
                     // mark as to be undone, if not, undo the opposite change 
+                    if (lnk != null)
                     foreach (QFieldDevComponent componentInLink in lnk.All.Components)
                     {
                         // When the start node is unchanged, the destination end was dragged.
@@ -655,7 +656,12 @@ namespace RalnoTo.Questor.Presentation
 
             if (QFieldDevProject.IsPipelineOnshoreLink(fsource.ComponentType, fdstn.ComponentType))
             {
-                OnshoreLinkContent linkedonshore = (OnshoreLinkContent)link.Tag;
+                OnshoreLinkContent linkedonshore = link.Tag as OnshoreLinkContent;
+                if (linkedonshore == null)
+                {
+                    linkedonshore = new OnshoreLinkContent();
+                    link.Tag = linkedonshore;
+                }
                 MenuItem itemonshore = new MenuItem("Show all pipelines in link", LinkContextMenu_EditAllPipelines_Click);
                 itemonshore.DefaultItem = true;
                 ctxmnu.MenuItems.Add(itemonshore);
