@@ -1035,7 +1035,9 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 		private string GetRootName(Type type) {
 			if (type.GetCustomAttributes(typeof(XmlRootAttribute), true).Length>0) {
 				XmlRootAttribute rootAttribute=(XmlRootAttribute)type.GetCustomAttributes(typeof(XmlRootAttribute), true)[0];
-				return rootAttribute.ElementName;
+				if (rootAttribute.ElementName!=null && rootAttribute.ElementName.Length>0) {
+					return rootAttribute.ElementName;
+				}
 			}
 			return type.Name;
 		}
