@@ -204,10 +204,9 @@ namespace RalnoTo.Common.Persistence.Version
 				}
 			}
 			// got the start point, see if it can go where we need it to go.
-			if(candidate != null)
+			// A previous version with no migration paths has no versions, so no path leads from it.
+			if(candidate != null && candidate.GetSupportedVersions() != null)
 			{
-				// A previous version with no migration paths returns null here, and the following
-				// foreach throws NullReferenceException.
 				string[] versions = candidate.GetSupportedVersions();
 				// first check to see if the current object can be migrated
 				// directly to the requested schema.
