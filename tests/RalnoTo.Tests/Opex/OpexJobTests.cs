@@ -219,6 +219,18 @@ namespace RalnoTo.Tests.Opex
 		}
 
 		[Fact]
+		public void AFixedTopsideWithoutQuartersTakesTheSupplyBoatDaysOfItsWeightBand()
+		{
+			QFieldDevProject project = OffshoreProject();
+			project.Components.OfType<Topside>().Single().FunctionQuarters = false;
+			OpexModel opex = new OpexModel(project);
+			opex.Create();
+
+			FarPoint.Win.Spread.SheetView sheet = opex.Offshore.OpexSheet;
+			Assert.Equal(sheet.Cells["No_Quarters_3000_Fixed"].Value, sheet.Cells["T_Supply_Boat_Days_1"].Value);
+		}
+
+		[Fact]
 		public void GasProcessingOfTheFacilitySetsTheOnshoreSulphurProductionAndTariff()
 		{
 			OpexModel sweet = new OpexModel(OnshoreProject());

@@ -56,6 +56,12 @@ namespace RalnoTo.Tests.Projects
 			Assert.Equal(expected.Take(3), Listed(next));
 			again.Remove("/p/F11.qpr");
 			Assert.Equal(new[] { "/p/F5.qpr", "/p/F10.qpr" }, Listed(next));
+
+			// Clearing the history is kept too.
+			next.DropDownItems.OfType<ToolStripMenuItem>().Last().PerformClick();
+			ToolStripMenuItem afterClear = new ToolStripMenuItem();
+			new RecentFileManager(afterClear, new BarSubItem(), opened.Add, "RecentProjects");
+			Assert.Empty(Listed(afterClear));
 		}
 	}
 }
