@@ -49,11 +49,9 @@ namespace RalnoTo.Questor.Core
 			Add(QUnitID.Weight_tonne, QUnitCategoryID.Mass, "tonne", "te", 1.0);
 			Add(QUnitID.Kilogram, QUnitCategoryID.Mass, "kilogram", "kg", 0.001);
 			Add(QUnitID.lb, QUnitCategoryID.Mass, "pound", "lb", 0.00045359237);
-			Add(QUnitID.Mass_kilotonne, QUnitCategoryID.Mass, "kilotonne", "kte", 1000.0);
 			Add(QUnitID.Volumetric_Mbbl_day, QUnitCategoryID.OilFlowRate, "thousand barrels per day", "Mbbl/d", 1.0);
 			Add(QUnitID.Rate_MMSCF_d, QUnitCategoryID.OilFlowRate, "million standard cubic feet per day", "MMscf/d", 178.107607);
 			Add(QUnitID.Volumetric_MMbbl_day_Per_time_year, QUnitCategoryID.OilFlowRate, "million barrels per year", "MMbbl/yr", 1000.0 / 365.25);
-			Add(QUnitID.VolumeRate_bblPerYear, QUnitCategoryID.OilFlowRate, "barrels per year", "bbl/yr", 0.001 / 365.25);
 			Add(QUnitID.ManDay, QUnitCategoryID.Manhours, "man-day", "manday", 8.0);
 			Add(QUnitID.Time_day, QUnitCategoryID.Time, "day", "day", 1.0);
 			Add(QUnitID.Time_hour, QUnitCategoryID.Time, "hour", "hr", 1.0 / 24.0);

@@ -78,7 +78,6 @@ namespace RalnoTo.Questor.Core
 		None = eDisplay,
 		none = eDisplay,
 		NONE = eDisplay,
-		DimensionLessRockDensityRatio = eDisplay,
 		divisor = eDisplay,
 		Meter = m,
 		M = m,
@@ -111,7 +110,6 @@ namespace RalnoTo.Questor.Core
 		Kilogram = 3010,
 		Mass_kg = Kilogram,
 		lb = 3020,
-		Mass_kilotonne = 3030,
 		dollarPerBarrel = 3070,
 		BarrelPerDay = bbl_per_day,
 		BarrelsPerDay = bbl_per_day,
@@ -128,7 +126,6 @@ namespace RalnoTo.Questor.Core
 		/// </summary>
 		Rate_MMSCF_d = 4050,
 		MegaBarrelsPerYear = Volumetric_MMbbl_day_Per_time_year,
-		VolumeRate_bblPerYear = 4070,
 		ManDay = 5010,
 		Manpower_manday = ManDay,
 		Time_hour = 6020,
