@@ -77,7 +77,7 @@ namespace RalnoTo.Questor.Domain.Opex
                         OpexSheet.Cells[iRow, 4].StyleName = "unit";
 
                         // The input is divided by PowerMWConversion so it shows in the default
-                        // power unit; the formulas multiply it back to kW.
+                        // power unit; the formulas multiply it back to MW.
                         SetSpreadFormula(OpexSheet.Cells[iRow, 5], "_LNG_Power_" + count.ToString() + "/PowerMWConversion");
                         OpexSheet.Cells[iRow, 5].StyleName = "EdNo2dp";
                         OpexSheet.AddCustomName("LNGPower_" + count.ToString(), OpexSheet.Cells[iRow, 5].ToString(), 0, 0);
@@ -391,8 +391,8 @@ namespace RalnoTo.Questor.Domain.Opex
 				Power1String = Power1String + ")";
 
 				// Only units whose power source is 1 are counted as bought electricity; units with
-				// source 0 are counted in fuel gas instead (PowerFormulaOnStream). Power in kW
-				// times 24 × onstream days times the load factor gives yearly energy.
+				// source 0 are counted in fuel gas instead (PowerFormulaOnStream). Power in MW
+				// times 24 × onstream days times the load factor gives yearly energy in MWh.
 				Power1String = Power1String + "*24*_OnstreamDays*(_f_600+((1-_f_600)*(" + this._dataCol1s + (rowSourceData + 1).ToString() + "*GasFlowConversion/_PlateauRateGas)))";
 
 				PowerFormula = PowerFormula + SpreadHelper.Round(Power1String, 0);

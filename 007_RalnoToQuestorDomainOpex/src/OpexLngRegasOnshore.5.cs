@@ -425,8 +425,7 @@ namespace RalnoTo.Questor.Domain.Opex
                 OpexSheet.Cells[iRow, 2].Text = "Maintenance";
                 SetSpreadFormula(OpexSheet.Cells[iRow, 4], "");
                 OpexSheet.Cells[iRow, 4].StyleName = "unit";
-                // Night maintenance starts at zero, which makes night base personnel zero until
-                // this value is edited.
+                // Night maintenance starts at zero.
                 SetSpreadFormula(OpexSheet.Cells[iRow, 6], "0");
                 OpexSheet.Cells[iRow, 6].StyleName = "EdNo";
                 OpexNode.CreateYearlyValue(OpexSheet, nodeOthrNight, "Maint", "Maintenance", QValueType.gdbCurrn, iRow, 6, _fieldLife);
@@ -436,8 +435,9 @@ namespace RalnoTo.Questor.Domain.Opex
                 OpexSheet.Cells[iRow, 2].Text = "Base personnel";
                 SetSpreadFormula(OpexSheet.Cells[iRow, 4], "");
                 OpexSheet.Cells[iRow, 4].StyleName = "unit";
-                // Night base personnel is night maintenance × 0.7 × 0.3, rounded up. Example: 10
-                // maintenance gives 2.1, rounded up to 3.
+                // Night base personnel is night operators × 0.7 × 0.3, rounded up: A1 row iRow - 1
+                // is the night operators row, two rows up. Example: 10 operators give 2.1, rounded
+                // up to 3.
                 string formulaBase2 = SpreadHelper.RoundUp(_dataCol1s + (iRow - 1) + "*0.7*0.3", 0);
                 formulaBase2 += ComponentPresenceStr("LNG", i);
                 SetSpreadFormula(OpexSheet.Cells[iRow, 6], formulaBase2);

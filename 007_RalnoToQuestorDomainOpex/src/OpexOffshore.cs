@@ -1243,8 +1243,8 @@ namespace RalnoTo.Questor.Domain.Opex
 			OpexSheet.Cells[iRow, 2].Text = "";
 			// The first non-routine intervention falls at half the interval plus one. Example: an
 			// interval of 5 gives INT(2.5)+1 = 3. These formulas name
-			// Non_Routine_Maintenance_Interval_* without the leading underscore used when the
-			// cells were named above.
+			// Non_Routine_Maintenance_Interval_*, the intervals of the well cost sections
+			// (SetWellCostData), which start from the cells named above and take the user's edits.
 			OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 3], "INT(Non_Routine_Maintenance_Interval_Oil/2)+1");
 			OpexSheet.AddCustomName("Start_Oil", OpexSheet.Cells[iRow, 3].ToString());
 			OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 4], "INT(Non_Routine_Maintenance_Interval_Gas/2)+1");
