@@ -1,5 +1,5 @@
-// Replacement for ChartFX's Chart, written from its callers in 009 (not from the vendor's code or documentation).
-// 009 only hands a chart on (PipelineOnshoreTerrainSchematicReport's constructor), so it is a plain control
+// Replacement for ChartFX's Chart, written from its callers in the program's windows (not from the vendor's code or documentation).
+// The program only hands a chart on (PipelineOnshoreTerrainSchematicReport's constructor), so it is a plain control
 // that a report can draw with Control.DrawToBitmap.
 using System.Windows.Forms;
 

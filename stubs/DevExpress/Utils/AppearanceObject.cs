@@ -1,4 +1,4 @@
-// Replacement for DevExpress's AppearanceObject, written from its callers in 009 (not from the vendor's code or documentation).
+// Replacement for DevExpress's AppearanceObject, written from its callers in the program's windows (not from the vendor's code or documentation).
 using System.Drawing;
 
 namespace DevExpress.Utils

@@ -1,4 +1,4 @@
-// Replacement for DevExpress's CommandLayout, written from its callers in 009 (not from the vendor's code or documentation).
+// Replacement for DevExpress's CommandLayout, written from its callers in the program's windows (not from the vendor's code or documentation).
 namespace DevExpress.XtraBars.Ribbon
 {
 	/// <summary>

@@ -1,4 +1,4 @@
-// Replacement for DevExpress's TreeListNode, written from its callers in 009 (not from the vendor's code or documentation).
+// Replacement for DevExpress's TreeListNode, written from its callers in the program's windows (not from the vendor's code or documentation).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

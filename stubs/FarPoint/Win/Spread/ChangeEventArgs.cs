@@ -1,4 +1,4 @@
-// Replaces FarPoint Spread; written from the calls that 009 makes to it.
+// Replaces FarPoint Spread; written from the calls that the program's windows make to it.
 using System;
 
 namespace FarPoint.Win.Spread

@@ -1,4 +1,4 @@
-// Replaces FarPoint Spread; written from the calls that 007 and 009 make to it.
+// Replaces FarPoint Spread; written from the calls that the OPEX sheets and the program's windows make to it.
 namespace FarPoint.Win.Spread
 {
 	/// <summary>
