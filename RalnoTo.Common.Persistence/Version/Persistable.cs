@@ -205,9 +205,9 @@ namespace RalnoTo.Common.Persistence.Version
 			}
 			// got the start point, see if it can go where we need it to go.
 			// A previous version with no migration paths has no versions, so no path leads from it.
-			if(candidate != null && candidate.GetSupportedVersions() != null)
+			string[] versions = candidate != null ? candidate.GetSupportedVersions() : null;
+			if(versions != null)
 			{
-				string[] versions = candidate.GetSupportedVersions();
 				// first check to see if the current object can be migrated
 				// directly to the requested schema.
 				foreach(string w in versions)
