@@ -13,7 +13,8 @@ namespace RalnoTo.Common.Persistence.Impl
 	/// <code lang="XML">
 	/// <![CDATA[
 	/// <encrypted-data>
-	///		<hash>base64 encoded hash of data</hash>
+	///		<iv>base64 encoded initialization vector</iv>
+	///		<hash>base64 encoded hash of the vector and the encrypted data</hash>
 	///		base64 encoded encrypted data
 	/// </encrypted-data>
 	/// ]]>
@@ -27,6 +28,7 @@ namespace RalnoTo.Common.Persistence.Impl
 		/// </summary>
 		private byte[] data;
 		private byte[] hash;
+		private byte[] iv;
 		/// <summary>
 		/// Property for the data as a base64 encoded string.
 		/// </summary>
@@ -105,6 +107,45 @@ namespace RalnoTo.Common.Persistence.Impl
 			set
 			{
 				hash = value;
+			}
+		}
+		/// <summary>
+		/// Property for the initialization vector that the data was encrypted with, as a base64
+		/// encoded string. Data written without one was encrypted with the algorithm's own vector,
+		/// and its hash is of the data before encryption.
+		/// </summary>
+		[XmlElement("iv")]
+		public string IVAsString
+		{
+			get
+			{
+				if(iv != null)
+				{
+					return Convert.ToBase64String(iv);
+				}
+				return null;
+			}
+			set
+			{
+				if(value != null)
+				{
+					iv = Convert.FromBase64String(value);
+				}
+			}
+		}
+		/// <summary>
+		/// Property for the initialization vector as a byte array.
+		/// </summary>
+		[XmlIgnore()]
+		public byte[] IVAsBytes
+		{
+			get
+			{
+				return iv;
+			}
+			set
+			{
+				iv = value;
 			}
 		}
 		/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -101,7 +102,12 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 				} else if (parts[0]==null || parts[0].Length==0) {
 					throw new PersistenceException("Type not specified in type name: "+typeName);
 				}
-				retrievedType=PersistenceUtil.GetType(parts[1], parts[0]);
+				// Only the assembly's file name counts: it is looked for in the program's own folder.
+				retrievedType=PersistenceUtil.GetType(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(parts[1].Replace('\\', '/'))), parts[0]);
+				// Only the core library's types and the program's own are made from what a file names.
+				if (retrievedType.Assembly!=typeof(Object).Assembly && !retrievedType.Assembly.Location.StartsWith(AppDomain.CurrentDomain.BaseDirectory, StringComparison.OrdinalIgnoreCase)) {
+					throw new PersistenceException("The type attribute ("+retrievedType.FullName+") names a type from outside the program.");
+				}
 			}
 			if (!requestedType.IsAssignableFrom(retrievedType)) {
 				throw new PersistenceException("The type attribute ("+retrievedType.FullName+") is not compatible with the requested type("+requestedType.FullName+").");
@@ -398,14 +404,15 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 				log.Debug("Value is hashed: "+name);
 			}
 			EncryptedValue encryptedValue=(EncryptedValue)this.DeserializeComplexElement(reader, typeof(EncryptedValue), null);
+			byte[] iv=encryptedValue.IVAsBytes;
 			MemoryStream memoryStream=new MemoryStream();
-			CryptoStream cryptoStream=new CryptoStream(memoryStream, symmetricAlgorithm.CreateDecryptor(), CryptoStreamMode.Write);
+			CryptoStream cryptoStream=new CryptoStream(memoryStream, (iv!=null)?symmetricAlgorithm.CreateDecryptor(symmetricAlgorithm.Key, iv):symmetricAlgorithm.CreateDecryptor(), CryptoStreamMode.Write);
 			cryptoStream.Write(encryptedValue.DataAsBytes, 0, encryptedValue.DataAsBytes.Length);
 			cryptoStream.FlushFinalBlock();
 			memoryStream.Position=0;
 			Object retrievedValue;
 			if (hash) {
-				byte[] hashValue=this.hashAlgorithm.ComputeHash(memoryStream);
+				byte[] hashValue=(iv!=null)?this.hashAlgorithm.ComputeHash(Concat(iv, encryptedValue.DataAsBytes)):this.hashAlgorithm.ComputeHash(memoryStream);
 				if (hashValue.Length!=encryptedValue.HashAsBytes.Length) {
 					throw new PersistenceException("Hash values aren't the same length, data integrity failed for element: "+name);
 				}
@@ -429,6 +436,13 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 			reader.Close();
 			return retrievedValue;
 
+		}
+
+		private static byte[] Concat(byte[] first, byte[] second) {
+			byte[] both=new byte[first.Length+second.Length];
+			first.CopyTo(both, 0);
+			second.CopyTo(both, first.Length);
+			return both;
 		}
 
 		private Object DeserializeComplexElement(XmlReader reader, Type type, MemberInfo member) {
@@ -695,19 +709,24 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 			this.encrypting=true;
 			memoryStream=new MemoryStream();
 
-			XmlWriter respondingWriter=new XmlTextWriter(memoryStream, Encoding.Default);
+			// Written as UTF-8, which the reader of the decrypted bytes takes them for.
+			XmlWriter respondingWriter=new XmlTextWriter(memoryStream, new UTF8Encoding(false));
 			this.SerializeComplexElement(respondingWriter, elementName, value, member, includeType);
 			respondingWriter.Flush();
 			byte[] unencryptedBytes=memoryStream.ToArray();
 			EncryptedValue encryptedValue=new EncryptedValue();
-			if (hashValue) {
-				encryptedValue.HashAsBytes=this.hashAlgorithm.ComputeHash(unencryptedBytes);
-			}
+			// Each value gets a vector of its own, so equal values are not stored alike.
+			encryptedValue.IVAsBytes=new byte[symmetricAlgorithm.BlockSize/8];
+			new RNGCryptoServiceProvider().GetBytes(encryptedValue.IVAsBytes);
 			MemoryStream cipherStream=new MemoryStream();
-			CryptoStream cryptoStream=new CryptoStream(cipherStream, symmetricAlgorithm.CreateEncryptor(), CryptoStreamMode.Write);
+			CryptoStream cryptoStream=new CryptoStream(cipherStream, symmetricAlgorithm.CreateEncryptor(symmetricAlgorithm.Key, encryptedValue.IVAsBytes), CryptoStreamMode.Write);
 			cryptoStream.Write(unencryptedBytes, 0, unencryptedBytes.Length);
 			cryptoStream.FlushFinalBlock();
 			encryptedValue.DataAsBytes=cipherStream.ToArray();
+			if (hashValue) {
+				// The hash is of what is stored, so it tells nothing of the value.
+				encryptedValue.HashAsBytes=this.hashAlgorithm.ComputeHash(Concat(encryptedValue.IVAsBytes, encryptedValue.DataAsBytes));
+			}
 			SerializeComplexElement(writer, elementName, encryptedValue, member);
 			this.encrypting=false;
 			respondingWriter.Close();
@@ -1375,7 +1394,7 @@ namespace RalnoTo.Common.Persistence.Impl.Xml {
 			} else if (value.GetType()==typeof(Char)) {
 				return XmlConvert.ToString((char)value);
 			} else if (value.GetType()==typeof(DateTime)) {
-				return ((DateTime)value).ToString(DATE_FORMAT);
+				return ((DateTime)value).ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
 			} else if (value.GetType()==typeof(Decimal)) {
 				return XmlConvert.ToString((decimal)value);
 			} else if (value.GetType()==typeof(Double)) {
