@@ -319,14 +319,12 @@ namespace RalnoTo.Questor.Domain.Factory
 							}
 							break;
 						case linkStatus.PipelineLink:
-							// Unlike the depth lookup, this takes the first Pipeline in link order
-							// whatever its FlowType. LinkStatus only returns PipelineLink when
-							// some pipeline has FlowType 0, so a different pipeline can supply the
-							// length.
+							// As in the depth lookup, the first Pipeline in link order with
+							// FlowType 0 supplies the length.
 							for (int i = 0, n = _offshoreLoading.InboundLinks.Count; i < n; i++)
 							{
 								Pipeline pipe = _offshoreLoading.InboundLinks[i] as Pipeline;
-								if (pipe != null)
+								if (pipe != null && pipe.Properties["FlowType"].ToInt() == 0)
 								{
 									distance = pipe.Properties["Length"].ToDouble(QUnitID.Kilometres);
 									break;

@@ -55,6 +55,15 @@ namespace RalnoTo.Tests.Domain
 		}
 
 		[Fact]
+		public void TheDistanceComesFromTheOilPipelineNotAGasLineLinkedBeforeIt()
+		{
+			IOffshoreLoadingAdapter adapter = Create(new QFieldDevProject(), Pipe(1, 0, 90, 3), Pipe(0, 40, 95, 12.5)).Adapter;
+
+			Assert.Equal(95, adapter.WaterDepth_m, 6);
+			Assert.Equal(12500, adapter.DistanceToPlatform_metres, 6);
+		}
+
+		[Fact]
 		public void DecommissioningReadsTheOffshoreDefaultsOfItsType()
 		{
 			OffshoreLoading ol = Create(new QFieldDevProject());
