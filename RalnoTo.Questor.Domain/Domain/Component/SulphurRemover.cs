@@ -664,25 +664,31 @@ namespace RalnoTo.Questor.Domain.Component
 				areaScrubber = _qPropTE.Items(PropertyName.ClausInletScrubberArea).ToDouble((QUnitID)QUnitIDs.SquareMetres);
 			}
 
-			// The total weight and area include only the scrubber and the Claus unit. The
-			// incinerator and tail gas sizes are reported separately and never added here.
+			// The total weight and area add up the scrubber and each unit the process sizes.
+			// The tail gas sizes are 0 for Claus alone, as ResetSizes left them.
+			double weightTailGas = _qPropTE.Items(PropertyName.TailGasUnitWeight).ToDouble((QUnitID)QUnitIDs.TonnesMass);
+			double areaTailGas = _qPropTE.Items(PropertyName.TailGasUnitArea).ToDouble((QUnitID)QUnitIDs.SquareMetres);
 			switch (_process)
 			{
 				case SulphurRemovalProcess.Incineration:
-					weightOperating = weightScrubber;
-					areaOperating = areaScrubber;
+					weightOperating = weightScrubber + _qPropTE.Items(PropertyName.IncineratorUnitWeight).ToDouble((QUnitID)QUnitIDs.TonnesMass);
+					areaOperating = areaScrubber + _qPropTE.Items(PropertyName.IncineratorUnitArea).ToDouble((QUnitID)QUnitIDs.SquareMetres);
 					break;
 
 				case SulphurRemovalProcess.Claus:
 				case SulphurRemovalProcess.ClausAndTailGas:
 					double weightClaus = _qPropTE.Items(PropertyName.ClausUnitWeight).ToDouble((QUnitID)QUnitIDs.TonnesMass);
 					double areaClaus = _qPropTE.Items(PropertyName.ClausUnitArea).ToDouble((QUnitID)QUnitIDs.SquareMetres);
-					weightOperating = weightClaus + weightScrubber;
-					areaOperating = areaClaus + areaScrubber;
+					weightOperating = weightClaus + weightScrubber + weightTailGas;
+					areaOperating = areaClaus + areaScrubber + areaTailGas;
+					break;
+
+				case SulphurRemovalProcess.TailGasUnitOnly:
+					weightOperating = weightTailGas;
+					areaOperating = areaTailGas;
 					break;
 
 				case SulphurRemovalProcess.None:
-				case SulphurRemovalProcess.TailGasUnitOnly:
 					break;
 
 

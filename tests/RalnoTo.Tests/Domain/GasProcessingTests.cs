@@ -42,7 +42,30 @@ namespace RalnoTo.Tests.Domain
 			// 0.5 % H2S of 100 MMscfd is 19.16 t/d of sulphur, 99.5 % of it recovered.
 			Assert.Equal(19.07, remover.Plant.Quantity_teday, 2);
 			Assert.True(sizes[SulphurRemover.PropertyName.TailGasUnitWeight].ToDouble(QUnitID.tonne) > 0);
-			Assert.Equal(0, sizes[SulphurRemover.PropertyName.SulphurRemovalWeight].ToDouble(QUnitID.tonne));
+			Assert.Equal(sizes[SulphurRemover.PropertyName.TailGasUnitWeight].ToDouble(QUnitID.tonne),
+				sizes[SulphurRemover.PropertyName.SulphurRemovalWeight].ToDouble(QUnitID.tonne), 6);
+		}
+
+		[Theory]
+		[InlineData(250000, 5)]
+		[InlineData(1000, 3)]
+		[InlineData(1000, 0.5)]
+		public void TheCombinedSizeHoldsEveryUnitSizedForTheProcess(double h2sPpm, double co2Percent)
+		{
+			GasProcessing train = CreateTrain(h2sPpm, co2Percent, AcidGasRemovalProcess.Amine);
+
+			train.Calculate();
+
+			QProperties sizes = ((IQTechnicalEngine)train.SulphurRemoverUnit()).Properties;
+			double weight = 0, area = 0;
+			foreach (string unit in new[] { "ClausInletScrubber", "ClausUnit", "TailGasUnit", "IncineratorUnit" })
+			{
+				weight += sizes[unit + "Weight"].ToDouble(QUnitID.tonne);
+				area += sizes[unit + "Area"].ToDouble(QUnitID.m2);
+			}
+			Assert.True(weight > 0);
+			Assert.Equal(weight, sizes[SulphurRemover.PropertyName.SulphurRemovalWeight].ToDouble(QUnitID.tonne), 6);
+			Assert.Equal(area, sizes[SulphurRemover.PropertyName.SulphurRemovalArea].ToDouble(QUnitID.m2), 6);
 		}
 
 		[Theory]
