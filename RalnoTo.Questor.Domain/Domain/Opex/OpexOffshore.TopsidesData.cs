@@ -218,14 +218,12 @@ namespace RalnoTo.Questor.Domain.Opex
                         OpexSheet.AddCustomName("T_EmergencyPower_" + _noTopsides, OpexSheet.Cells[iRow, 3].ToString(), 0, 0);
 
 
-                        // isFixed starts true and is cleared only for the two substructure types
-                        // listed. A topside with no substructure counts as fixed.
+                        // isFixed starts true and is cleared only when the substructure is a
+                        // floater. A topside with no substructure counts as fixed.
                         bool isFixed = true;
                         if (topsides.SubStructure() != null)
                         {
-                            ComponentType c = topsides.SubStructure().ComponentType;
-                            if (c == ComponentType.FixedPlatform ||
-                               c == ComponentType.ArcticFPSO)
+                            if (((IComponentSubstructure)topsides.SubStructure()).IsFloater())
                             {
                                 isFixed = false;
                             }

@@ -231,6 +231,20 @@ namespace RalnoTo.Tests.Opex
 		}
 
 		[Fact]
+		public void ATopsideOnAFloaterTakesTheFloaterSupplyBoatDaysOfItsWeightBand()
+		{
+			QFieldDevProject project = OffshoreProject();
+			Topside topside = project.Components.OfType<Topside>().Single();
+			project.RemoveLink(project.Components.OfType<Jacket>().Single(), topside);
+			Assert.True(project.CreateLink(OpexProjects.Add<Floater>(project, ComponentType.FPSO), topside));
+			OpexModel opex = new OpexModel(project);
+			opex.Create();
+
+			FarPoint.Win.Spread.SheetView sheet = opex.Offshore.OpexSheet;
+			Assert.Equal(sheet.Cells["Quarters_Plus_To_20000_Floater"].Value, sheet.Cells["T_Supply_Boat_Days_1"].Value);
+		}
+
+		[Fact]
 		public void GasProcessingOfTheFacilitySetsTheOnshoreSulphurProductionAndTariff()
 		{
 			OpexModel sweet = new OpexModel(OnshoreProject());
