@@ -761,9 +761,10 @@ namespace RalnoTo.Questor.Domain.Opex
 						"EdNo");
 				iRow = iRow + 1;
 
-			// Days per trip are the round-trip hours plus the in-field hours, over 24, rounded up.
+			// Days per trip are the round-trip hours plus the in-field hours, over 24, rounded up;
+			// distance and speed are taken back to km and kph, as in the trip time.
 			// Example: 2*40/20 = 4 hours plus 10 in the field gives ROUNDUP(14/24)=1 day.
-			var preventiveDurationPerTrip = SpreadHelper.RoundUp("((2 * CrewTransferVessel_Distance_to_base / CrewTransferVessel_Speed) + _WF_Ctv_DurInField)/24", 0);
+			var preventiveDurationPerTrip = SpreadHelper.RoundUp("((2 * CrewTransferVessel_Distance_to_base * Dist_To_Base_Conversion / (CrewTransferVessel_Speed / CrewTransferVesselSpeed_Conversion * Speed_ConversionKnotToKph)) + _WF_Ctv_DurInField)/24", 0);
 			AddOpexItem(nodeCrewTransferVessel, OpexSheet, iRow, "WF_PreventiveDurationPerTrip", "Preventive duration / trip",
 						preventiveDurationPerTrip,
 						"days",

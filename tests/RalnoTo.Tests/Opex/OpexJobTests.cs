@@ -244,6 +244,32 @@ namespace RalnoTo.Tests.Opex
 			Assert.Equal(sheet.Cells["Quarters_Plus_To_20000_Floater"].Value, sheet.Cells["T_Supply_Boat_Days_1"].Value);
 		}
 
+		/// <summary>
+		/// The offshore sheet of the offshore project with a wind farm of 40 turbines 60 km from
+		/// its operations base.
+		/// </summary>
+		private static FarPoint.Win.Spread.SheetView WindFarmSheet()
+		{
+			QFieldDevProject project = OffshoreProject();
+			WindFarmOffshore farm = OpexProjects.Add<WindFarmOffshore>(project, ComponentType.WindFarmOffshore);
+			farm.NumberOfTurbines = 40;
+			farm.DistanceToOperationsBaseKm = 60;
+			OpexModel opex = new OpexModel(project);
+			opex.Create();
+			return opex.Offshore.OpexSheet;
+		}
+
+		[Fact]
+		public void ACrewTransferVesselTripToTheWindFarmTakesTheWholeDaysOfItsHours()
+		{
+			FarPoint.Win.Spread.SheetView sheet = WindFarmSheet();
+
+			// 120 km out and back at the vessel's knots (1.852 km/hr each), and the hours in the field.
+			double hours = 120 / ((double)sheet.Cells["_WF_Ctv_Speed"].Value * 1.852) + (double)sheet.Cells["_WF_Ctv_DurInField"].Value;
+			Assert.Equal(Math.Ceiling(hours / 24), sheet.Cells["CrewTransferVessel_PrevDurPerTrip"].Value);
+			Assert.Equal(Math.Ceiling(hours / 24), sheet.Cells["CrewTransferVessel_CorrDurPerTrip"].Value);
+		}
+
 		[Fact]
 		public void GasProcessingOfTheFacilitySetsTheOnshoreSulphurProductionAndTariff()
 		{
