@@ -409,7 +409,8 @@ namespace RalnoTo.Questor.Domain.Opex
             iRow = iRow + 1;
             OpexSheet.Cells[iRow, 1].Text = "Helicopter small speed";
             OpexSheet.Cells[iRow, 2].Text = "km/hr";
-            SetSpreadFormula(OpexSheet.Cells[iRow, 3], _dbTechReader.GetItem(DataItem.OXWFSovSpeed, QUnitID.XSpeed));
+            // The helicopter speed item (the main helicopter's), in km/hr as the row shows.
+            SetSpreadFormula(OpexSheet.Cells[iRow, 3], _dbTechReader.GetItem(804111uL, QUnitID.kph));
             OpexSheet.Cells[iRow, 3].StyleName = "EdNo";
             OpexSheet.AddCustomName("_WF_HeliSmall_Speed", OpexSheet.Cells[iRow, 3].ToString());
 

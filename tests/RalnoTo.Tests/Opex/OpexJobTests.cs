@@ -271,6 +271,15 @@ namespace RalnoTo.Tests.Opex
 		}
 
 		[Fact]
+		public void TheSmallHelicopterFliesToTheWindFarmAtTheHelicopterSpeed()
+		{
+			FarPoint.Win.Spread.SheetView sheet = WindFarmSheet();
+
+			// 120 km out and back at the helicopter's km/hr, and 3 hours more.
+			Assert.Equal(120 / (double)sheet.Cells["_Helicopter_Speed"].Value + 3, (double)sheet.Cells["Helicopter_Small_Trip_Time"].Value, 6);
+		}
+
+		[Fact]
 		public void GasProcessingOfTheFacilitySetsTheOnshoreSulphurProductionAndTariff()
 		{
 			OpexModel sweet = new OpexModel(OnshoreProject());
