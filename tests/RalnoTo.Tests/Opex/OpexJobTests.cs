@@ -231,6 +231,55 @@ namespace RalnoTo.Tests.Opex
 		}
 
 		[Fact]
+		public void ATopsideOnAFloaterTakesTheFloaterSupplyBoatDaysOfItsWeightBand()
+		{
+			QFieldDevProject project = OffshoreProject();
+			Topside topside = project.Components.OfType<Topside>().Single();
+			project.RemoveLink(project.Components.OfType<Jacket>().Single(), topside);
+			Assert.True(project.CreateLink(OpexProjects.Add<Floater>(project, ComponentType.FPSO), topside));
+			OpexModel opex = new OpexModel(project);
+			opex.Create();
+
+			FarPoint.Win.Spread.SheetView sheet = opex.Offshore.OpexSheet;
+			Assert.Equal(sheet.Cells["Quarters_Plus_To_20000_Floater"].Value, sheet.Cells["T_Supply_Boat_Days_1"].Value);
+		}
+
+		/// <summary>
+		/// The offshore sheet of the offshore project with a wind farm of 40 turbines 60 km from
+		/// its operations base.
+		/// </summary>
+		private static FarPoint.Win.Spread.SheetView WindFarmSheet()
+		{
+			QFieldDevProject project = OffshoreProject();
+			WindFarmOffshore farm = OpexProjects.Add<WindFarmOffshore>(project, ComponentType.WindFarmOffshore);
+			farm.NumberOfTurbines = 40;
+			farm.DistanceToOperationsBaseKm = 60;
+			OpexModel opex = new OpexModel(project);
+			opex.Create();
+			return opex.Offshore.OpexSheet;
+		}
+
+		[Fact]
+		public void ACrewTransferVesselTripToTheWindFarmTakesTheWholeDaysOfItsHours()
+		{
+			FarPoint.Win.Spread.SheetView sheet = WindFarmSheet();
+
+			// 120 km out and back at the vessel's knots (1.852 km/hr each), and the hours in the field.
+			double hours = 120 / ((double)sheet.Cells["_WF_Ctv_Speed"].Value * 1.852) + (double)sheet.Cells["_WF_Ctv_DurInField"].Value;
+			Assert.Equal(Math.Ceiling(hours / 24), sheet.Cells["CrewTransferVessel_PrevDurPerTrip"].Value);
+			Assert.Equal(Math.Ceiling(hours / 24), sheet.Cells["CrewTransferVessel_CorrDurPerTrip"].Value);
+		}
+
+		[Fact]
+		public void TheSmallHelicopterFliesToTheWindFarmAtTheHelicopterSpeed()
+		{
+			FarPoint.Win.Spread.SheetView sheet = WindFarmSheet();
+
+			// 120 km out and back at the helicopter's km/hr, and 3 hours more.
+			Assert.Equal(120 / (double)sheet.Cells["_Helicopter_Speed"].Value + 3, (double)sheet.Cells["Helicopter_Small_Trip_Time"].Value, 6);
+		}
+
+		[Fact]
 		public void GasProcessingOfTheFacilitySetsTheOnshoreSulphurProductionAndTariff()
 		{
 			OpexModel sweet = new OpexModel(OnshoreProject());
