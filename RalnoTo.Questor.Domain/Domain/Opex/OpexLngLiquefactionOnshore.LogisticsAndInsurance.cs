@@ -243,7 +243,7 @@ namespace RalnoTo.Questor.Domain.Opex
 			OpexSheet.Cells[iRow, 2].Text = "Transportation(% of consumable costs)";
 			OpexSheet.Cells[iRow, 4].Text = string.Empty;
 			OpexSheet.Cells[iRow, 4].StyleName = "unit";
-			OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 5], "_Messing");
+			OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 5], "INDEX(_Transportation_Percent,(Other_Method+1),1)");
 			OpexSheet.Cells[iRow, 5].StyleName = "EdNo";
 			iRow++;
 			ShowHeaderText(iRow);

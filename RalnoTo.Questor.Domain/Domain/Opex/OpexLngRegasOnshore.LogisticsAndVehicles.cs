@@ -353,7 +353,7 @@ namespace RalnoTo.Questor.Domain.Opex {
 			OpexSheet.Cells[iRow, 2].Text = "Transportation (% of consumable costs)";
 			OpexSheet.Cells[iRow, 4].Text = "%";
 			OpexSheet.Cells[iRow, 4].StyleName = "unit";
-			SetSpreadFormula(OpexSheet.Cells[iRow, 5], "_Messing");
+			SetSpreadFormula(OpexSheet.Cells[iRow, 5], "INDEX(_Transportation_Percent,(Other_Method+1),1)");
 			OpexSheet.Cells[iRow, 5].StyleName = "EdNo";
 			// Create the consumables node
 			OpexNode.CreateValue(OpexSheet, nodeParent7, "Transportation", "Transportation (% of consumable costs)", QValueType.Input, iRow, 5, "%");

@@ -198,6 +198,21 @@ namespace RalnoTo.Tests.Opex
 		}
 
 		[Fact]
+		public void LngConsumablesTransportTakesThePercentageOfTheOtherLabourMethod()
+		{
+			OpexModel opex = new OpexModel(LngProject());
+			opex.Create();
+
+			foreach (IOpexSummary segment in new IOpexSummary[] { opex.LngRegasificationOnshore, opex.LngLiquefactionOnshore })
+			{
+				FarPoint.Win.Spread.SheetView sheet = segment.OpexSheet;
+				int row = Enumerable.Range(0, sheet.RowCount).Single(r => sheet.Cells[r, 2].Text.EndsWith("% of consumable costs)"));
+				// Other labour goes by road, the first of the road, rail and air percentages.
+				Assert.Equal(sheet.Cells["_Transportation_Percent"].Value, sheet.Cells[row, 5].Value);
+			}
+		}
+
+		[Fact]
 		public void TopsidePersonnelTypedOnItsInputSheetRaisesTheOffshoreOpex()
 		{
 			QFieldDevProject project = OffshoreProject();
