@@ -14,13 +14,13 @@ namespace RalnoTo.Questor.Domain.Opex
         {
             double lngRatio = 0;
 
-            // Sums the send-out rate over every non-ghosted onshore LNG component, read in mscmd
-            // despite the MMscfd method name. It returns 0 when there are none.
+            // Sums the send-out rate in MMscfd over every non-ghosted onshore LNG component. It
+            // returns 0 when there are none.
             foreach (QFieldDevComponent comp in _project.Components)
             {
                 if (comp.ComponentType == ComponentType.LngLiquefactionOnshore && comp.GhostedOpex == false)
                 {
-                    double val = ((LngRegasOnshore)comp).Properties[RalnoTo.Questor.QuestorShared.PropertiesLngRegasOnshore.SendOutRate].ToDouble(QUnitID.VolumeRate_mscmd);
+                    double val = ((LngRegasOnshore)comp).Properties[RalnoTo.Questor.QuestorShared.PropertiesLngRegasOnshore.SendOutRate].ToDouble(QUnitID.MMscfd);
                     lngRatio += val;
                 }
             }

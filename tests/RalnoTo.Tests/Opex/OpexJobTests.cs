@@ -213,6 +213,16 @@ namespace RalnoTo.Tests.Opex
 		}
 
 		[Fact]
+		public void LiquefactionGasProductionIsTheSendOutInMMscfdOverTheOnstreamDays()
+		{
+			OpexModel opex = new OpexModel(LngProject());
+			opex.Create();
+
+			// 400 MMscfd over 350 days is 140 Bcf a year.
+			Assert.Equal(140.0, (double)opex.LngLiquefactionOnshore.OpexSheet.Cells["Gas_Production_Profile"].Value, 6);
+		}
+
+		[Fact]
 		public void TopsidePersonnelTypedOnItsInputSheetRaisesTheOffshoreOpex()
 		{
 			QFieldDevProject project = OffshoreProject();
