@@ -221,8 +221,8 @@ namespace RalnoTo.Questor.Domain.Opex
 			OpexSheet.Cells[iRow, 1].Text = "Gas injection profile";
 			OpexSheet.Cells[iRow, 2].Text = "Bcf/yr";
 			// This row is filled from GasProfile with the same per-year values as the gas
-			// production row, read through the unit-less ToArray overload.
-			double[] array4 = (double[])_qFDL["GasProfile"].ToArray();
+			// production row, in Bscf/yr.
+			double[] array4 = (double[])_qFDL["GasProfile"].ToArray(41100uL);
 			for (int n = 0; n < _fieldLife; n++)
 			{
 				OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, n + 6], array4[n].ToString(CultureInfo.InvariantCulture));

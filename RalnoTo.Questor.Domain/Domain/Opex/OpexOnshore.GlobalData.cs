@@ -1436,7 +1436,7 @@ public sealed partial class OpexOnshore : OpexBase
 		iRow += 1;
 		OpexSheet.Cells[iRow, 1].Text = "Gas injection profile";
 		OpexSheet.Cells[iRow, 2].Text = "Bcf/yr";
-		double[] gasInjProf = (double[])_qFDL["GasProfile"].ToArray();
+		double[] gasInjProf = (double[])_qFDL["GasProfile"].ToArray(QUnitID.StdGasVolume_MMscf_Per_time_year);
 		for (int jj = 0; jj < _fieldLife; jj++)
 		{
 			OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, jj + 6], gasInjProf[jj].ToString(System.Globalization.CultureInfo.InvariantCulture));

@@ -167,6 +167,22 @@ namespace RalnoTo.Tests.Opex
 		}
 
 		[Fact]
+		public void GasInjectionProfilesHoldTheGasProfileInBcfAYear()
+		{
+			QFieldDevProject project = OffshoreProject();
+			AddOnshoreComponents(project);
+			OpexModel opex = new OpexModel(project);
+			opex.Create();
+
+			foreach (IOpexSummary segment in new IOpexSummary[] { opex.Offshore, opex.Onshore })
+			{
+				FarPoint.CalcEngine.RangeExpression profile = (FarPoint.CalcEngine.RangeExpression)segment.OpexSheet.GetCustomName("Gas_Injection_Profile");
+				// Year 3 of the gas profile is 6 Bscf/yr.
+				Assert.Equal(6.0, (double)segment.OpexSheet.Cells[profile.Row, profile.Column + 2].Value, 6);
+			}
+		}
+
+		[Fact]
 		public void LngPlantsGetTheirOwnSheetsAndYearlyResults()
 		{
 			OpexModel opex = new OpexModel(LngProject());
