@@ -229,8 +229,8 @@ namespace RalnoTo.Questor.Domain.Opex
             iRow++;
 
             
-            var unit1 = CoreUnitDatabase.QUnitDatabase.GetQUnitCategory(QUnitCategoryID.OpexUnits).DefaultQUnit;
-            var conversion = CoreUnitDatabase.Convert(QUnitCategoryID.OpexUnits, unit1.ID, QUnitID.Person_per_Day, 1);
+            var unit1 = CoreUnitDatabase.QUnitDatabase.GetQUnitCategory(QUnitCategoryID.GasSurfaceFlow).DefaultQUnit;
+            var conversion = CoreUnitDatabase.Convert(QUnitCategoryID.GasSurfaceFlow, unit1.ID, QUnitID.MMSCFD, 1);
 
 
             // The factor goes in a cell and gets a sheet name so that the formulas below can refer
