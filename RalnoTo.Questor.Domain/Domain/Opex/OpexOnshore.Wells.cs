@@ -603,8 +603,8 @@ namespace RalnoTo.Questor.Domain.Opex
 					OpexSheet.Cells[iRow, 5].StyleName = "LcCur";
 					// The cost falls in every year whose year number divides exactly by the
 					// interval. For example, an interval of 3 charges years 3, 6 and 9. Both input
-					// cells are written as relative references, so they shift when the formula is
-					// filled east.
+					// cells are written as absolute references ($F$n), so they stay put when the
+					// formula is filled east.
 					OpexBase.SetSpreadFormula(OpexSheet.Cells[iRow, 6], "IF(MOD(" + _dataCol1s +this._yearRow.ToString(CultureInfo.InvariantCulture) +
                         "," + OpexSheet.Cells[iRow-2,5].ToString() + ") =0," + OpexSheet.Cells[iRow-1,5].ToString() + ",0)");
 					OpexSheet.Cells[iRow, 6].StyleName = "EdCur";
