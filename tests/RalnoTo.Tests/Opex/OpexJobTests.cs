@@ -167,6 +167,22 @@ namespace RalnoTo.Tests.Opex
 		}
 
 		[Fact]
+		public void GasInjectionProfilesHoldTheGasProfileInBcfAYear()
+		{
+			QFieldDevProject project = OffshoreProject();
+			AddOnshoreComponents(project);
+			OpexModel opex = new OpexModel(project);
+			opex.Create();
+
+			foreach (IOpexSummary segment in new IOpexSummary[] { opex.Offshore, opex.Onshore })
+			{
+				FarPoint.CalcEngine.RangeExpression profile = (FarPoint.CalcEngine.RangeExpression)segment.OpexSheet.GetCustomName("Gas_Injection_Profile");
+				// Year 3 of the gas profile is 6 Bscf/yr.
+				Assert.Equal(6.0, (double)segment.OpexSheet.Cells[profile.Row, profile.Column + 2].Value, 6);
+			}
+		}
+
+		[Fact]
 		public void LngPlantsGetTheirOwnSheetsAndYearlyResults()
 		{
 			OpexModel opex = new OpexModel(LngProject());
@@ -195,6 +211,31 @@ namespace RalnoTo.Tests.Opex
 				Assert.DoesNotContain(Enumerable.Range(0, sheet.RowCount).SelectMany(row => Enumerable.Range(0, sheet.ColumnCount).Select(column => sheet.Cells[row, column].Value)),
 					value => value is FarPoint.CalcEngine.CalcError);
 			}
+		}
+
+		[Fact]
+		public void LngConsumablesTransportTakesThePercentageOfTheOtherLabourMethod()
+		{
+			OpexModel opex = new OpexModel(LngProject());
+			opex.Create();
+
+			foreach (IOpexSummary segment in new IOpexSummary[] { opex.LngRegasificationOnshore, opex.LngLiquefactionOnshore })
+			{
+				FarPoint.Win.Spread.SheetView sheet = segment.OpexSheet;
+				int row = Enumerable.Range(0, sheet.RowCount).Single(r => sheet.Cells[r, 2].Text.EndsWith("% of consumable costs)"));
+				// Other labour goes by road, the first of the road, rail and air percentages.
+				Assert.Equal(sheet.Cells["_Transportation_Percent"].Value, sheet.Cells[row, 5].Value);
+			}
+		}
+
+		[Fact]
+		public void LiquefactionGasProductionIsTheSendOutInMMscfdOverTheOnstreamDays()
+		{
+			OpexModel opex = new OpexModel(LngProject());
+			opex.Create();
+
+			// 400 MMscfd over 350 days is 140 Bcf a year.
+			Assert.Equal(140.0, (double)opex.LngLiquefactionOnshore.OpexSheet.Cells["Gas_Production_Profile"].Value, 6);
 		}
 
 		[Fact]
